@@ -1,0 +1,19 @@
+using Xamarin.Forms;
+
+using J5.Core;
+using J5.ViewModels.Charts;
+
+namespace J5.Views.Charts
+{
+    public partial class ShortFormChart : ContentPage
+    {
+        #region Constructor
+        public ShortFormChart()
+        {
+            InitializeComponent();
+            NavigationPage.SetHasNavigationBar(this, false);
+            BindingContext = new LongFormChartViewModel(Navigation);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,84 @@
+using J5.Server;
+using J5.ViewModels;
+using System;
+using System.Windows.Input;
+using WebModels;
+using Xamarin.Forms;
+using System.Linq;
+using J5.Models;
+
+namespace J5.ForMe
+{
+    public class LessonBuilderVocabInputViewModel : ViewModel
+    {
+        private String jlptLevelText;
+        private String kjText;
+        private String kText;
+        private String engText;
+
+        public LessonBuilderVocabInputViewModel(INavigation navigation) : base(navigation)
+        {
+            JlptLevelText = "6";
+        }
+
+        public String JlptLevelText
+        {
+            get => jlptLevelText;
+            set => Set(ref jlptLevelText, value);
+        }
+        public String KjText
+        {
+            get => kjText;
+            set => Set(ref kjText, value);
+        }
+        public String KText
+        {
+            get => kText;
+            set => Set(ref kText, value);
+        }
+        public String EngText
+        {
+            get => engText;
+            set => Set(ref engText, value);
+        }
+
+        public ICommand AddButtonHit
+        {
+            get => new Command(async () =>
+            {
+                var allVocab = ServerHelper.GetAll().GetAwaiter().GetResult();
+                int maxId = 0;
+                allVocab.Where(o => o.JlptLevel == 6).ToList().ForEach(o =>
+                {
+                    if (o.JlptLevel == 6 && o.id > maxId) 
+                        maxId=Convert.ToInt32(o.id);
+                    });
+
+                int jlpt;
+                if (int.TryParse(JlptLevelText, out jlpt))
+                {
+                    if (ServerHelper.AddOrUpdateVocab(new Vocab(jlpt, maxId + 1, 0, KjText, KText, EngText, "", "", "", "", "", 9999999, 1)).GetAwaiter().GetResult())
+                    {
+                        JlptLevelText = "6";
+                        KjText = string.Empty;
+                        KText = string.Empty;
+                        EngText = string.Empty;
+
+                    }
+                    else
+                    {
+
+                        JlptLevelText = "!!!!!!!!!!!! Upload Error !!!!!!!!!!!!!!";
+                    }
+                    
+                }
+                else
+                {
+                    JlptLevelText = "Error!!!!!!!!!!!!!!!!!!!!!!!!!!";
+                }
+            });
+        }
+
+
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using J5.Model.SQLEntities;
+using Xamarin.Essentials;
+
+namespace J5.Model
+{
+    public static class ProgUnlocker
+    {
+        public static void UnlockProgsForGID(int groupId)
+        {
+            var _ = Task.Run(async () =>
+            {
+                (await DB.GetWordsWithUnlockGroupId(groupId).ConfigureAwait(false)).ForEach(o =>
+                {
+                    ProgressModel.InitializeProgressForW(o, true).GetAwaiter().GetResult();
+                });
+            });
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace J5.Model.Revamp
+{
+    public class QA
+    {
+        public QA()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+
+namespace CordLoaderData
+{
+    class @await
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Xamarin.Forms;
+
+namespace TORVETIA.Views.CustomControls
+{
+    public class CustomEditor : Editor
+    {
+
+    }
+}

@@ -1,0 +1,42 @@
+using TORVETIA.Model;
+using TORVETIA.ViewModels;
+
+namespace TORVETIA.Views.CustomControls
+{
+    public class ShownQuestionData
+    {
+        #region Fields
+
+
+
+
+        public HandsFreeQuestion Question;
+
+        public ReviewData ReviewData;
+
+        public double OriginalYLocation;
+        public double TranslatedYLocation;
+
+
+        public double Opacity;
+
+        #endregion
+
+        #region Constructor
+
+
+
+
+        public ShownQuestionData(HandsFreeQuestion question, ReviewData reviewData, double originalYLocation, double opacity)
+        {
+            this.Question = question;
+            this.ReviewData = reviewData;
+
+            this.OriginalYLocation = originalYLocation;
+
+            this.Opacity = opacity;
+        }
+
+        #endregion
+    }
+}

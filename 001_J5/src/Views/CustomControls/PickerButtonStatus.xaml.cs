@@ -1,0 +1,9 @@
+namespace J5.Views.CustomControls
+{
+    public enum PickerButtonStatus
+    {
+        Option,
+        Correct,
+        Incorrect
+    }
+}

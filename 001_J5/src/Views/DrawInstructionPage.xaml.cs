@@ -1,0 +1,17 @@
+using TORVETIA.ViewModels;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace TORVETIA.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class DrawInstructionPage : ContentPage
+    {
+        public DrawInstructionPage()
+        {
+            InitializeComponent();
+            NavigationPage.SetHasNavigationBar(this, false);
+            BindingContext = new DrawInstructionViewModel(Navigation);
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using TORVETIA.Model.SQLEntities;
+using TORVETIA.ViewModels;
+using System.Collections.Generic;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace TORVETIA.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class HandsFreeQuizPage : ContentPage
+    {
+        public HandsFreeQuizPage(List<Prog> progs, int level, bool autoNextMode)
+        {
+            InitializeComponent();
+            NavigationPage.SetHasNavigationBar(this, false);
+
+            this.BindingContext = new HandsFreeQuizViewModel(this, Navigation, progs, level, autoNextMode);
+        }
+
+        public void ViewClosing()
+        {
+            HandsFreeQuizControl.ParentViewClosing();
+        }
+
+        public double GetCompletionPercent()
+        {
+            return HandsFreeQuizControl.PercentComplete;
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using System.ComponentModel;
+using J5.Views.CustomControls;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.iOS;
+using UIKit;
+using CoreGraphics;
+
+namespace J5.iOS.CustomRenderers
+{
+	public class BlurredImageViewRenderer : ImageRenderer
+	{
+		protected override void OnElementChanged(ElementChangedEventArgs<Image> e)
+		{
+			base.OnElementChanged(e);
+
+			if (e.NewElement != null)
+			{
+				e.NewElement.PropertyChanged += NewElementOnPropertyChanged;
+			}
+
+			if (e.OldElement != null)
+			{
+				e.OldElement.PropertyChanged -= NewElementOnPropertyChanged;
+			}
+		}
+
+		private void NewElementOnPropertyChanged(object sender, PropertyChangedEventArgs eventArgs)
+		{
+			if (eventArgs.PropertyName == "Width" || eventArgs.PropertyName == "Height")
+			{
+				var blurredImage = sender as BlurredImage;
+
+				var blurr = new UIVisualEffectView(UIBlurEffect.FromStyle(UIBlurEffectStyle.Dark));
+				blurr.Frame = new CGRect(blurredImage.Bounds.X, blurredImage.Bounds.Y, blurredImage.Bounds.Width,
+					blurredImage.Bounds.Height);
+
+				this.Control.AddSubview(blurr);
+			}
+		}
+	}
+}
