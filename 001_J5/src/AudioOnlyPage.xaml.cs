@@ -1,8 +1,8 @@
-using TORVETIA.ViewModels.ForMe;
+using J5.ViewModels.ForMe;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-namespace TORVETIA.Views.ForMe
+namespace J5.Views.ForMe
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AudioOnlyPage : ContentPage

@@ -9,7 +9,7 @@ namespace J5
     public class ColumnInfo
     {
         public int cid { get; set; }
-        public string name { get; set; }
+        public string Name { get; set; }
         public string type { get; set; }
         public int notnull { get; set; }
         public Object dfflt_value { get; set; }

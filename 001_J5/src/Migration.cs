@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using J5.Model.SQLEntities;
-using Key = J5.Utils.Util.Key;
 
 namespace J5.Model
 {

@@ -2,13 +2,13 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using TORVETIA.Model;
+using J5.Model;
 using Xamarin.Forms;
  using Xamarin.Forms.Xaml;
 
 
 
-namespace TORVETIA.Views.CustomControls
+namespace J5.Views.CustomControls
 {
     [DesignTimeVisible (true)] 
     public partial class InstructionImageView : ContentView

@@ -1,7 +1,7 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-namespace TORVETIA.ForMe
+namespace J5.ForMe
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LessonBuilderVocabEditPage : ContentPage

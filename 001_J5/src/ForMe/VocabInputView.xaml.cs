@@ -4,7 +4,7 @@ using Xamarin.Forms.Xaml;
 using System.Net.Http;
 using Plugin.Segmented;
 
-namespace TORVETIA.ForMe
+namespace J5.ForMe
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class VocabInputView : ContentPage

@@ -11,7 +11,7 @@ using J5.Server;
 
 namespace J5.Model
 {
-    public static class Migration
+    public static partial class Migration
     {
         private static string EscapeSql(string value)
         {
@@ -296,7 +296,7 @@ namespace J5.Model
                 await DB.CopyETOKProgToKTOE("PROG", "ETOK_NEXTR", "KTOE_NEXTR").ConfigureAwait(false);
                 await DB.AddColumnToTable("PROG", "ETOK_DIRTY", Enumerations.SqliteColumnType.INTEGER, "0").ConfigureAwait(false);
                 await DB.AddColumnToTable("PROG", "KTOE_DIRTY", Enumerations.SqliteColumnType.INTEGER, "0").ConfigureAwait(false);
-                List<Prog> progsToSetDirty = await DB.GetLearnedProgs().ConfigureAwait(false);
+                List<LearnedProg> progsToSetDirty = await DB.GetLearnedProgs().ConfigureAwait(false);
                 App.Output("--------------------------------------------------");
                 App.Output("--------------------------------------------------");
                 App.Output($"{progsToSetDirty.Count} learn progresses being set dirty");
@@ -326,7 +326,7 @@ namespace J5.Model
             var oldTableList = tableList.Where(o => !o.Name.Contains("_")).ToList();
             await oldTableList.ForEachAsync(async o =>
             {
-                await DB.RemoveZsFromTable(o.Name).ConfigureAwait(false);
+                await RemoveZsFromTableAsync(o.Name).ConfigureAwait(false);
             }).ConfigureAwait(false);
         }
 

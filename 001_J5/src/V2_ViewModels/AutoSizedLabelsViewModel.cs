@@ -1,4 +1,3 @@
-using J5.GraphicsViews;
 using J5.Model.SQLEntities;
 using J5.ViewModels;
 using Xamarin.Forms;

@@ -1,5 +1,4 @@
 using J5.Extensions;
-using J5.ToDo;
 using J5.Utilities;
 using J5.Views;
 using Color = System.Drawing.Color;
@@ -7,7 +6,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
-using static J5.HelperPageViewModel;
 
 namespace J5.ViewModels
 {

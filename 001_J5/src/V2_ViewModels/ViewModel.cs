@@ -44,6 +44,11 @@ namespace J5.ViewModels
         {
 
         }
+
+        public virtual bool IsKanaLevel()
+        {
+            return false;
+        }
         void App_FontChanged(object sender, System.EventArgs e)
         {
             RaisePropertyChanged("KanjiFont");

@@ -27,6 +27,9 @@ namespace J5.ViewModels {
 		bool instructionImageViewVisible;
 		string instructionImageName;
 		string instructionImageText;
+		bool hintViewVisible;
+		string hintTitle;
+		string hintData;
 
 		public QuizViewModel(INavigation navigation, int groupId, QuizMode mode, QuizViewModels.HintVisibility hintVisibility = QuizViewModels.HintVisibility.Show) : base(navigation) {
 			model = new TestQuizModel(groupId, mode, hintVisibility);
@@ -36,7 +39,11 @@ namespace J5.ViewModels {
 
 		public QuizViewModel(LessonSelectViewModel lessonSelectViewModel, INavigation navigation, int groupId) : base(navigation) {
 			this.lessonSelectViewModel = lessonSelectViewModel;
-			model = new WordCramQuizModel(this, groupId);
+			var group = DB.GetGroupWithPk(groupId).GetAwaiter().GetResult();
+			model = group.note?.Contains("::") == true ? new ConjCramQuizModel(group)
+				: group.gType == "gram" ? new GramCramQuizModel(DB.GetGrammar(group.gr).GetAwaiter().GetResult())
+				: group.gType == "kana" ? new KanaCramQuizModel(groupId)
+				: (QuizModel)new WordCramQuizModel(this, groupId);
 			SubscribeToEvents();
 			Initialize();
 		}
@@ -71,6 +78,7 @@ namespace J5.ViewModels {
 			model.QuizDone += QuizDone;
 			model.InstructionUpdated += InstructionUpdated;
 			model.InstructionImageChanged += InstructionImageChanged;
+			model.HintChanged += HintChanged;
 		}
 
 		public void SequeToKanjiDetailsPage(string kj) {
@@ -146,6 +154,7 @@ namespace J5.ViewModels {
 			lessonSelectViewModel?.CheckProgressDataFireAndForget();
 			customReviewViewModel?.LoadData(null);
 			ServerProgressHelper.SyncFireAndForget();
+			model.RunCodeBeforeQuizIsClosedViaBackButton();
 		}
 
 		void InstructionUpdated(object sender, EventArgs args) {
@@ -217,6 +226,36 @@ namespace J5.ViewModels {
 				return new Command(() => {
 					InstructionImageViewVisible = false;
 					model.InstructionImageClosed();
+				});
+			}
+		}
+
+		void HintChanged(object sender, EventArgs args) {
+			HintTitle = model.Hint?.Title;
+			HintData = model.Hint?.Data;
+			HintViewVisible = model.Hint != null;
+		}
+
+		public bool HintViewVisible {
+			get => hintViewVisible;
+			set => Set(ref hintViewVisible, value);
+		}
+
+		public string HintTitle {
+			get => hintTitle;
+			set => Set(ref hintTitle, value);
+		}
+
+		public string HintData {
+			get => hintData;
+			set => Set(ref hintData, value);
+		}
+
+		public ICommand HintDone {
+			get {
+				return new Command(() => {
+					HintViewVisible = false;
+					model.HintClosed();
 				});
 			}
 		}

@@ -66,7 +66,7 @@ namespace J5.ViewModels {
 				"KJTOKE_NEXTR = NULL, " +
 				"KJTOKE_PASS = NULL, " +
 				"LASTMODIFIED = NULL " +
-				"WHERE ETOK_CRAM IS NOT NULL;"
+				"WHERE id > 0;"
 			).ConfigureAwait(false);
 		}
 

@@ -1,8 +1,8 @@
-using TORVETIA.ViewModels;
+using J5.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-namespace TORVETIA.Views
+namespace J5.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DrawInstructionPage : ContentPage

@@ -1,10 +1,10 @@
-using TORVETIA.Model.SQLEntities;
-using TORVETIA.ViewModels;
+using J5.Model.SQLEntities;
+using J5.ViewModels;
 using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-namespace TORVETIA.Views
+namespace J5.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class HandsFreeQuizPage : ContentPage

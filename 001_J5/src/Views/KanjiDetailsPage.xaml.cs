@@ -2,7 +2,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using J5.ViewModels;
-using J5.Models;
 using J5.Views.CustomControls;
 
 namespace J5.Views

@@ -1,10 +1,10 @@
-using TORVETIA.ViewModels;
+using J5.ViewModels;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Xaml;
 
-namespace TORVETIA.Views
+namespace J5.Views
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class LevelSelectPage : ContentPage
@@ -12,7 +12,7 @@ namespace TORVETIA.Views
 		public LevelSelectPage(bool showBackButton)
 		{
 			InitializeComponent();
-			NavigationPage.SetHasNavigationBar(this, false);
+			Xamarin.Forms.NavigationPage.SetHasNavigationBar(this, false);
 			var vm = new LevelSelectViewModel(Navigation, showBackButton);
 			BindingContext = vm;
 		}

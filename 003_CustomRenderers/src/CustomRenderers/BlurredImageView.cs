@@ -5,6 +5,8 @@ using Xamarin.Forms.Platform.iOS;
 using UIKit;
 using CoreGraphics;
 
+[assembly: ExportRenderer(typeof(BlurredImage), typeof(J5.iOS.CustomRenderers.BlurredImageViewRenderer))]
+
 namespace J5.iOS.CustomRenderers
 {
 	public class BlurredImageViewRenderer : ImageRenderer

@@ -9,6 +9,8 @@ using UIKit;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.iOS;
 
+[assembly: ExportRenderer(typeof(CustomButton), typeof(J5.iOS.CustomRenderers.CustomButtonRenderer))]
+
 namespace J5.iOS.CustomRenderers
 {
     public class CustomButtonRenderer : ButtonRenderer

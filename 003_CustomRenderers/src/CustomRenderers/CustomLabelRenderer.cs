@@ -15,6 +15,8 @@ using FormattedString = Xamarin.Forms.FormattedString;
 using TextAlignment = Xamarin.Forms.TextAlignment;
 using View = Xamarin.Forms.View;
 
+[assembly: ExportRenderer(typeof(CustomLabel), typeof(J5.iOS.CustomRenderers.CustomLabelRenderer))]
+
 namespace J5.iOS.CustomRenderers
 {
     public class CustomLabelRenderer : LabelRenderer

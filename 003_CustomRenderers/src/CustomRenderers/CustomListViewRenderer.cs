@@ -4,6 +4,8 @@ using Foundation;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.iOS;
 
+[assembly: ExportRenderer(typeof(ListView), typeof(J5.iOS.CustomRenderers.CustomListViewRenderer))]
+
 namespace J5.iOS.CustomRenderers
 {
     public class CustomListViewRenderer : ListViewRenderer

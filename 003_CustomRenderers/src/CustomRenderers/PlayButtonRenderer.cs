@@ -4,6 +4,8 @@ using J5.iOS.Extensions;
 using UIKit;
 using Xamarin.Forms.Platform.iOS;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(J5.Views.CustomControls.PlayButton), typeof(J5.iOS.CustomRenderers.PlayButtonRenderer))]
+
 namespace J5.iOS.CustomRenderers
 {
     public class PlayButtonRenderer : ButtonRenderer

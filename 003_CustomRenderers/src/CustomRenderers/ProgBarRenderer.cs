@@ -5,6 +5,8 @@ using UIKit;
 using Xamarin.Forms.Platform.iOS;
 using CoreGraphics;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(ProgBar), typeof(J5.iOS.CustomRenderers.ProgBarRenderer))]
+
 namespace J5.iOS.CustomRenderers
 {
     public class ProgBarRenderer : ViewRenderer

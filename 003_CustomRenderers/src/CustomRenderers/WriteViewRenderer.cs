@@ -12,6 +12,8 @@ using Xamarin.Forms.Internals;
 using Xamarin.Forms.Platform.iOS;
 using Application = Xamarin.Forms.Application;
 
+[assembly: ExportRenderer(typeof(WriteViewModel), typeof(J5.iOS.CustomRenderers.WriteViewRenderer))]
+
 namespace J5.iOS.CustomRenderers
 {
     public class WriteViewRenderer : ImageRenderer

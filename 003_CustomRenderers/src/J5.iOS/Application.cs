@@ -39,7 +39,7 @@ namespace J5.iOS
 
             global::Xamarin.Forms.Forms.Init();
             LoadApplication(new App(appId, fileName, new J5.iOS.InjectionClasses.AudioPlayer(), new J5.iOS.InjectionClasses.Vibration(),
-                new J5.iOS.InjectionClasses.UniqueIDHelper(), new J5.iOS.CustomRenderers.MaxFontSize(), new J5.iOS.InjectionClasses.ReviewRequest(), new J5.iOS.InjectionClasses.InAppPurchase(), new J5.iOS.InjectionClasses.BundlePathHelper()));
+                new J5.iOS.InjectionClasses.UniqueIDHelper(), new J5.iOS.CustomRenderers.MaxFontSize(), new J5.iOS.InjectionClasses.ReviewRequest(), new J5.iOS.InjectionClasses.InAppPurchase(), null, new J5.iOS.InjectionClasses.BundlePathHelper()));
 
             UIApplication.SharedApplication.StatusBarHidden = true;
 

@@ -1,11 +1,6 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using J5.Constants;
-using J5.Data;
-using Japanese.Lib;
-using static J5.Constants.ReviewGrade;
-using static J5.Model.Notification;
 
 namespace J5.Model
 {

@@ -216,11 +216,58 @@ namespace J5.Model
 	{
 		public W W;
 		public bool EToK;
+		public Prog prog;
+		public Prog backupProg;
+		public Gr Grammar;
+		public ProgType ProgType;
+		public bool AnsweredIncorrectly;
+		public bool MissedQuestion;
+		public string description;
 
 		public ReviewData(W w, bool eToK)
 		{
 			W = w;
 			EToK = eToK;
+		}
+
+		public ReviewData(Prog prog, bool eToK, List<Prog> allProgs, List<W> allWords, bool isConj) : this(prog, eToK)
+		{
+			if (isConj)
+			{
+				var gram = DB.GetGrammarWithProgId(prog.id).GetAwaiter().GetResult();
+				var group = DB.GetGroupWithPk(gram.g).GetAwaiter().GetResult();
+				var words = DB.GetWordsWithUnlockGroupId(group.id).GetAwaiter().GetResult();
+				W = words[new System.Random().Next(words.Count)];
+			}
+			else
+			{
+				W = DB.GetWord(prog, allProgs, allWords).GetAwaiter().GetResult();
+			}
+			description = $"{W?.JShow} {(eToK ? "EToK" : "KToE")}";
+		}
+
+		public ReviewData(Prog prog, Gr gram, bool eToK) : this(prog, eToK)
+		{
+			Grammar = gram;
+			description = $"{gram.title} {(eToK ? "EToK" : "KToE")}";
+		}
+
+		ReviewData(Prog prog, bool eToK)
+		{
+			this.prog = prog;
+			EToK = eToK;
+			ProgType = prog.GetProgType();
+			backupProg = new Prog
+			{
+				id = prog.id,
+				CLOUDUNID = prog.CLOUDUNID,
+				ETOK_LEVEL = prog.ETOK_LEVEL,
+				ETOK_PASS = prog.ETOK_PASS,
+				ETOK_NEXTR = prog.ETOK_NEXTR,
+				KTOE_LEVEL = prog.KTOE_LEVEL,
+				KTOE_PASS = prog.KTOE_PASS,
+				KTOE_NEXTR = prog.KTOE_NEXTR
+			};
 		}
 	}
 }

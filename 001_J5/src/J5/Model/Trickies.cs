@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using J5.Model.SQLEntities;
 using System;
 using J5.Helpers;
+using System.Text.RegularExpressions;
 
 namespace J5.Model
 {
@@ -160,6 +161,96 @@ namespace J5.Model
 			}
 
 			return trickies;
+		}
+
+		public static async Task<TrickyData> Js(W w, bool cramming)
+		{
+			return await KanjiWordOptions(w, o => o.JShowWithNaIfAvail, new List<string> { "一緒[いっしょ]", "傘[かさ]", "走[はし]る", "新幹線[しんかんせん]", "桜[さくら]", "聞[き]く", "鍵[かぎ]", "飛行機[ひこうき]" }).ConfigureAwait(false);
+		}
+
+		public static async Task<TrickyData> KanjiWords(W w, bool cramming)
+		{
+			return await KanjiWordOptions(w, o => o.KjShow, new List<string> { "一緒", "傘", "走る", "新幹線", "桜", "聞く", "鍵", "飛行機" }).ConfigureAwait(false);
+		}
+
+		static async Task<TrickyData> KanjiWordOptions(W w, Func<W, string> text, List<string> fallback)
+		{
+			var random = new System.Random();
+			var trickies = new List<string>();
+
+			// Nearby words first, then learned words, then the fallback list
+			for (int i = 0; i <= 3 && trickies.Count < 3; i++)
+				AddKanjiWords(w, text, random, trickies, await DB.GetWords(w.G + i).ConfigureAwait(false));
+
+			if (trickies.Count < 3)
+				AddKanjiWords(w, text, random, trickies, await DB.GetLearnedWords(100).ConfigureAwait(false));
+
+			AddRandomFromListUntilFull(text(w), random, trickies, fallback);
+
+			var correct = GetCorrectIndex(random, 3, trickies.Count);
+			trickies.Insert(correct, text(w));
+
+			return new TrickyData(correct, trickies);
+		}
+
+		static void AddKanjiWords(W w, Func<W, string> text, System.Random random, List<string> trickies, List<W> wordList)
+		{
+			AddRandomFromListUntilFull(text(w), random, trickies, wordList.Where(o => o.KJ != w.KJ && o.ENG != w.ENG && KanaHelper.StringWithoutKanas(o.KJ).Length > 0).Select(text).ToList());
+		}
+
+		public static async Task<TrickyData> FuriganaReplacement(W w, bool cramming)
+		{
+			var furigana = new Regex(@"\[([^\]]*)\]");
+			var matches = furigana.Matches(w.JShow);
+			if (matches.Count == 0)
+				return await KanaWords(w, cramming).ConfigureAwait(false);
+
+			// Same word, one furigana swapped for a reading of another word
+			var random = new System.Random();
+			var wordList = cramming ? await DB.GetWords(w.G).ConfigureAwait(false) : await DB.GetLearnedWords(100).ConfigureAwait(false);
+			var readings = wordList.SelectMany(o => furigana.Matches(o.JShow).Select(m => m.Groups[1].Value)).ToList();
+			readings.AddRange(new List<string> { "か", "し", "みず", "やま", "ひと", "がく", "せい", "にち", "ほん", "じん" });
+
+			var trickies = new List<string>();
+			for (var retryCount = 0; trickies.Count < 3 && retryCount < 50; retryCount++)
+			{
+				var match = matches[random.Next(matches.Count)];
+				var option = w.JShow.Substring(0, match.Index) + "[" + readings[random.Next(readings.Count)] + "]" + w.JShow.Substring(match.Index + match.Length);
+				if (option != w.JShow && !trickies.Contains(option))
+					trickies.Add(option);
+			}
+
+			var correct = GetCorrectIndex(random, 3, trickies.Count);
+			trickies.Insert(correct, w.JShow);
+
+			return new TrickyData(correct, trickies);
+		}
+
+		public static async Task<List<string>> KjCharsList(W w, bool cramming, int count)
+		{
+			var random = new System.Random();
+			var correctKanjis = KanaHelper.StringWithoutKanas(w.KjShow);
+			var trickies = (await KjChars(w, cramming).ConfigureAwait(false))
+				.Where(o => !correctKanjis.Contains(o))
+				.Select(o => o.ToString())
+				.Take(count - 1)
+				.ToList();
+
+			trickies.Insert(GetCorrectIndex(random, 0, trickies.Count), correctKanjis);
+
+			return trickies;
+		}
+
+		public static async Task<W> TrickyForWord(System.Random random, W w, List<W> auxWords, List<W> learnedWords, List<W> exclude)
+		{
+			var sameKindWords = auxWords.Any(o => o.JShow == w.JShow) ? auxWords : learnedWords.Where(o => o.TYPE == w.TYPE).ToList();
+			return await RandomLearnedWord(random, sameKindWords, exclude).ConfigureAwait(false);
+		}
+
+		public static async Task<W> RandomLearnedWord(System.Random random, List<W> learnedWords, List<W> exclude)
+		{
+			var candidates = learnedWords.Where(o => !exclude.Any(e => e.JShow == o.JShow)).ToList();
+			return candidates.Count == 0 ? null : candidates[random.Next(candidates.Count)];
 		}
 
 		static void AddRandomFromListUntilFull(string correctString, System.Random random, List<string> currentList, List<string> toAddList)

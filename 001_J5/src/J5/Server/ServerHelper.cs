@@ -14,7 +14,7 @@ namespace J5.Server
     {
         public static bool UseTestAppId { get; set; }
 
-        private static string ServerURI => "http://203.0.113.10:5000";
+        private static readonly string ServerURI = Environment.GetEnvironmentVariable("J5_SERVER_URI") ?? "http://203.0.113.10:5000";
 
         public static async Task LogAsync(int num)
         {

@@ -11,6 +11,7 @@ namespace J5.ViewModels
         string circleCharText;
         string levelTitle;
         string levelDescription;
+        Xamarin.Forms.Color circleColor;
 
         public LevelDescriptionViewModel(INavigation navigation, LevelRowData levelRowData, int levelNum) : base(navigation)
         {

@@ -1,4 +1,3 @@
-using J5.Models;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using J5.ViewModels;

@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using J5.Model.SQLHelper;
 using J5.ViewModels;
 using J5.Helpers;
 using J5.Model.SQLEntities;
@@ -67,6 +66,7 @@ namespace J5.Views
 
 		public async Task LoadLevelData(int lvl)
 		{
+			await WaitTillWidthAndHeightSet().ConfigureAwait(false);
 			List<string> kjsForLevel = await GetDataKanjisForLevel(lvl);
 
 			GridAbsoluteLayoutView.Children.Clear();
@@ -286,7 +286,8 @@ namespace J5.Views
 			newButton.Text = charString;
 			newButton.FontSize = 34;
 			newButton.FontFamily = App.KanjiFont;
-			newButton.TextColor = Color.DarkGray;
+			newButton.TextColor = kanjiGridViewModel.IsLearned(charString) ? Color.White : Color.DarkGray;
+			newButton.Clicked += async (sender, e) => await PushKanjiDetails(charString).ConfigureAwait(false);
 
 			AbsoluteLayout.SetLayoutBounds(newButton,
 				new Rectangle(x, y, buttonSize, buttonSize));

@@ -1,8 +1,6 @@
 using System;
 using Xamarin.Forms;
 
-using J5.Models;
-using J5.Controllers;
 using J5.ViewModels;
 
 namespace J5.Views

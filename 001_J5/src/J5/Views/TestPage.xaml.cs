@@ -1,9 +1,4 @@
-using DrariVan;
-using J5.Models;
-using J5.UserAppData;
 using J5.ViewModels;
-using J5.Views.Common;
-using J5.Views.Essentials;
 using Newtonsoft.Json;
 using SQLite;
 using System.Security.Cryptography.X509Certificates;

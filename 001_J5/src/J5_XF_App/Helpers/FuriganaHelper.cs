@@ -11,6 +11,7 @@ namespace J5.Helpers
     {
         public string Kj;
         public string K;
+        public Color Color;
 
         public FuriganaData(string kj, string k, Color color)
         {

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using J5.Model.Loader;
-using J5.Model.QISelectors;
 using J5.Model.SQLEntities;
 using J5.ViewModels.QuizViewModels;
-using J5.Views.QuizPages;
 
 namespace J5.Model
 {
@@ -127,7 +125,7 @@ namespace J5.Model
 
         public override void HintClosed()
         {
-            var viewModel = this.QuestionAnswerView.BindingContext as SentPickerViewModel;
+            var viewModel = this.QuestionContent.BindingContext as SentPickerViewModel;
             if (viewModel != null)
                 viewModel.HintClosed();
         }

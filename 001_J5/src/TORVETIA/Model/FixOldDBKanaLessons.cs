@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 
-namespace TORVETIA.Model
+namespace J5.Model
 {
     public static class FixOldDBKanaLessons
     {

@@ -1,9 +1,7 @@
 using System.Windows.Input;
 using J5.Extensions;
-using J5.GraphicsViews;
 using J5.Model.SQLEntities;
 using J5.ViewModels.TestPages;
-using J5.ViewModels.WritingPracticePageViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

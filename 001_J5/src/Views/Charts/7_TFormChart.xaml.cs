@@ -1,7 +1,7 @@
-using TORVETIA.ViewModels.Charts;
+using J5.ViewModels.Charts;
 using Xamarin.Forms;
 
-namespace TORVETIA.Views.Charts {
+namespace J5.Views.Charts {
     public partial class TFormChart: ContentPage {
         public TFormChart() {
             InitializeComponent();

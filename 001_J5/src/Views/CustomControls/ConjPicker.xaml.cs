@@ -4,7 +4,7 @@ using System.Windows.Input;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-namespace TORVETIA.Views.CustomControls
+namespace J5.Views.CustomControls
 {
     [DesignTimeVisible(true)]
     [XamlCompilation(XamlCompilationOptions.Compile)]

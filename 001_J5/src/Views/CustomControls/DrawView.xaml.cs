@@ -101,6 +101,18 @@ namespace J5.Views.CustomControls
             typeof(DrawView),
             null);
 
+        public static readonly BindableProperty FullyDoneCommandProperty = BindableProperty.Create(
+            nameof(FullyDoneCommand),
+            typeof(ICommand),
+            typeof(DrawView),
+            null);
+
+        public static readonly BindableProperty IsKanaProperty = BindableProperty.Create(
+            nameof(IsKana),
+            typeof(bool),
+            typeof(DrawView),
+            false);
+
         public static readonly BindableProperty HideHintCommandProperty = BindableProperty.Create(
             nameof(HideHintCommand),
             typeof(ICommand),
@@ -291,6 +303,7 @@ namespace J5.Views.CustomControls
                 HintCharOpacity = 0.1;
                 IncorrectStrokeMessage = string.Empty;
                 Execute(DoneCommand);
+                Execute(FullyDoneCommand);
                 StrokeAbsoluteLayoutView.IsEnabled = false;
                 return;
             }
@@ -341,6 +354,18 @@ namespace J5.Views.CustomControls
         {
             get => (ICommand) GetValue(DoneCommandProperty);
             set => SetValue(DoneCommandProperty, value);
+        }
+
+        public ICommand FullyDoneCommand
+        {
+            get => (ICommand) GetValue(FullyDoneCommandProperty);
+            set => SetValue(FullyDoneCommandProperty, value);
+        }
+
+        public bool IsKana
+        {
+            get => (bool) GetValue(IsKanaProperty);
+            set => SetValue(IsKanaProperty, value);
         }
 
         public ICommand HideHintCommand

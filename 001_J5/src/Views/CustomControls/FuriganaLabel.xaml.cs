@@ -1,10 +1,10 @@
 using System;
 using System.ComponentModel;
-using TORVETIA.Helpers;
+using J5.Helpers;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
-namespace TORVETIA.Views.CustomControls
+namespace J5.Views.CustomControls
 {
     [DesignTimeVisible(true)]
     public partial class FuriganaLabel : ContentView
@@ -47,6 +47,8 @@ namespace TORVETIA.Views.CustomControls
                 Color.DarkGray,
                 BindingMode.OneWay, null,
                 KanjiColorPropertyChanged);
+
+        public Color KanjiColor { get; set; }
         private static void KanjiColorPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
             ((FuriganaLabel)bindable).KanjiColor = (Color)newValue;
@@ -60,6 +62,8 @@ namespace TORVETIA.Views.CustomControls
                 Color.DarkGray,
                 BindingMode.OneWay, null,
                 FuriganaColorPropertyChanged);
+
+        public Color FuriganaColor { get; set; }
         private static void FuriganaColorPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
             ((FuriganaLabel)bindable).FuriganaColor = (Color)newValue;
@@ -151,6 +155,11 @@ namespace TORVETIA.Views.CustomControls
         private static void HorizontalTextAlignmentPropertyPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
             ((FuriganaLabel)bindable).HorizontalTextAlignment = (TextAlignment)newValue;
+        }
+
+        public FuriganaLabel()
+        {
+            InitializeComponent();
         }
 
         protected override void OnPropertyChanged(string propertyName = null)

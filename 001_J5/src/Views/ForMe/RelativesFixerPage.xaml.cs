@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TORVETIA.Model;
-using TORVETIA.Model.SQLEntities;
-using TORVETIA.Views.CustomControls;
+using J5.Model;
+using J5.Model.SQLEntities;
+using J5.Views.CustomControls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using FormsApp = Xamarin.Forms.Application;
-using TORVETIA.ViewModels.CustomControls;
+using J5.ViewModels.CustomControls;
 
-namespace TORVETIA.Views.ForMe
+namespace J5.Views.ForMe
 {
 	public partial class RelativesFixerPage : ContentPage
 	{

@@ -5,7 +5,6 @@ using J5.Utilities;
 using J5.ViewModels.QuizViewModels;
 using J5.ViewModels;
 using J5.Model.SQLEntities;
-using J5.Model.CardStats;
 using J5.Model;
 using J5.Views.CustomControls;
 

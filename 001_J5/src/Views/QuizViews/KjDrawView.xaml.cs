@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using J5.Model.SQLEntities;
-using J5.StringManagers;
 using J5.Utilities;
 using J5.Model;
 using J5.ViewModels.QuizViewModels;

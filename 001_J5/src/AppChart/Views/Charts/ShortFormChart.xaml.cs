@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 
-using J5.Core;
 using J5.ViewModels.Charts;
 
 namespace J5.Views.Charts
@@ -12,7 +11,7 @@ namespace J5.Views.Charts
         {
             InitializeComponent();
             NavigationPage.SetHasNavigationBar(this, false);
-            BindingContext = new LongFormChartViewModel(Navigation);
+            BindingContext = new ShortFormChartViewModel(Navigation);
         }
         #endregion
     }

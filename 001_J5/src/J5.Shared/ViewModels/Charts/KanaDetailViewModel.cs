@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using J5.Model.SQLEntities;
+using J5.Views;
 using Xamarin.Forms;
 using Color = Xamarin.Forms.Color;
 
@@ -13,6 +14,7 @@ namespace J5.ViewModels.Charts
 		bool isDrawViewVisible;
 		bool isStaticViewVisible;
 		string englishText;
+		string incorrectStrokeMessage;
 
 		public KanaDetailViewModel(INavigation navigation, string kanaChar) : base(navigation)
         {
@@ -215,6 +217,46 @@ namespace J5.ViewModels.Charts
 				return new Command(async () =>
 				{
 					OKButtonColor = Theme.AffirmativeButtonColor;
+				});
+			}
+		}
+
+		public ICommand DrawViewDone
+		{
+			get
+			{
+				return new Command(() =>
+				{
+					if (string.IsNullOrEmpty(IncorrectStrokeMessage))
+						OKButtonColor = Theme.AffirmativeButtonColor;
+				});
+			}
+		}
+
+		public ICommand DrawViewHideHint
+		{
+			get
+			{
+				return new Command(() =>
+				{
+					OKButtonColor = Theme.CautionButtonColor;
+				});
+			}
+		}
+
+		public string IncorrectStrokeMessage
+		{
+			set => Set(ref incorrectStrokeMessage, value);
+			get => incorrectStrokeMessage;
+		}
+
+		public ICommand SettingsButtonHit
+		{
+			get
+			{
+				return new Command(async () =>
+				{
+					await Navigation.PushAsync(new SettingsPage(string.Empty), false).ConfigureAwait(false);
 				});
 			}
 		}

@@ -5,7 +5,6 @@ using System.Windows.Input;
 using WebModels;
 using Xamarin.Forms;
 using System.Linq;
-using J5.Models;
 
 namespace J5.ForMe
 {

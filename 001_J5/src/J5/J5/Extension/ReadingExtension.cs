@@ -1,6 +1,4 @@
 using J5.Model.Data;
-using J5.Model.State;
-using J5.Model.Parser;
 using J5.Model.Loader;
 
 namespace J5.Model.Data

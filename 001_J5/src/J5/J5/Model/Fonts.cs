@@ -8,7 +8,8 @@ namespace J5.Model
         StylizedKanji, //EPSON-KAISHO
         KanaFont, //HiraginoMaruGothicProN-W4
         EnglishFont, //.SFUIText-Light
-        EnglishFontSemibold
+        EnglishFontSemibold,
+        DefaultFont
     }
 
     public class Fonts
@@ -17,8 +18,8 @@ namespace J5.Model
         {
             switch (App.DeviceType)
             {
-                case DeviceTypeEnum.iOS: return IOSFontName(font);
-                case DeviceTypeEnum.Android:
+                case DeviceType.iOS: return IOSFontName(font);
+                case DeviceType.And:
                 default: return AndroidFontName(font);
             }
         }

@@ -7,7 +7,7 @@ using Xamarin.Essentials;
 
 namespace J5.Model
 {
-	public static class Migration
+	public static partial class Migration
     {
         private static async Task RemoveDupicateLevelsAndGroups()
         {

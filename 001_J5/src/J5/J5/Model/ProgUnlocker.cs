@@ -14,7 +14,7 @@ namespace J5.Model
             {
                 (await DB.GetWordsWithUnlockGroupId(groupId).ConfigureAwait(false)).ForEach(o =>
                 {
-                    ProgressModel.InitializeProgressForW(o, true).GetAwaiter().GetResult();
+                    ProgressModel.InitializeProgressForW(o).GetAwaiter().GetResult();
                 });
             });
         }

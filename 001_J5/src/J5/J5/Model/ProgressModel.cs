@@ -42,6 +42,48 @@ namespace J5.Model
             await DB.UpdateAsync(prog).ConfigureAwait(false);
         }
 
+        public static async Task InitializeProgressForK(K k)
+        {
+            var prog = await DB.GetProg(k.PROG).ConfigureAwait(false);
+            if (prog.ETOK_LEVEL == 0 || prog.KTOE_LEVEL == 0)
+            {
+                await IncrementProgress(prog, true, true).ConfigureAwait(false);
+                await IncrementProgress(prog, true, false).ConfigureAwait(false);
+            }
+        }
+
+        public static async Task InitializeProgressForGrammar(Gr gr)
+        {
+            var prog = await DB.GetProg(gr.prog).ConfigureAwait(false);
+            if (prog.ETOK_LEVEL == 0)
+                await IncrementProgress(prog, true, true).ConfigureAwait(false);
+        }
+
+        public static async Task InitializeProgressForConj(Gr gr)
+        {
+            await InitializeProgressForGrammar(gr).ConfigureAwait(false);
+        }
+
+        public static async Task SetProgressForGram(Gr gram, bool correct, bool eToK)
+        {
+            var prog = await DB.GetProg(gram.prog).ConfigureAwait(false);
+            await IncrementProgress(prog, correct, eToK).ConfigureAwait(false);
+        }
+
+        public static async Task ResetProgressToBackup(int progId, Prog backup)
+        {
+            var prog = await DB.GetProg(progId).ConfigureAwait(false);
+            prog.ETOK_LEVEL = backup.ETOK_LEVEL;
+            prog.ETOK_PASS = backup.ETOK_PASS;
+            prog.ETOK_NEXTR = backup.ETOK_NEXTR;
+            prog.ETOK_DIRTY = 1;
+            prog.KTOE_LEVEL = backup.KTOE_LEVEL;
+            prog.KTOE_PASS = backup.KTOE_PASS;
+            prog.KTOE_NEXTR = backup.KTOE_NEXTR;
+            prog.KTOE_DIRTY = 1;
+            await DB.UpdateAsync(prog).ConfigureAwait(false);
+        }
+
         private static async Task IncrementProgress(Prog prog, bool correct, bool eToK, int initialSeconds = -1)
         {
             int minutesForFirstReview = initialSeconds > 0

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using J5.Model.SQLEntities;
 
@@ -9,7 +10,10 @@ namespace J5.Model
         public abstract event EventHandler<System.EventArgs> ViewLoaded;
         public abstract event EventHandler<System.EventArgs> QuizDone;
         public abstract event EventHandler<System.EventArgs> InstructionUpdated;
-        public abstract event EventHandler<System.EventArgs> InstructionImageChanged;
+        public virtual event EventHandler<System.EventArgs> InstructionImageChanged;
+        public virtual event EventHandler<System.EventArgs> QuizWillClose;
+        public virtual event EventHandler<System.EventArgs> HintChanged;
+        public virtual event EventHandler<System.EventArgs> HintDidClose;
 
         public int CompletionPercentage { get; protected set; }
 
@@ -18,6 +22,7 @@ namespace J5.Model
         public string Instruction { get; protected set; } = string.Empty;
         public string InstructionImage { get; protected set; }
         public string InstructionText { get; protected set; }
+        public Hint Hint { get; protected set; }
 
         protected QuizModel() { }
 
@@ -25,14 +30,21 @@ namespace J5.Model
         public abstract void SetProgress();
         public abstract void QuestionAnswered(bool correctly);
         public abstract void SetInstructionText(string instruction);
-        public abstract void SegueToReadingsPage(string kj);
-        public abstract void ShowInstructionImage(string instructionText, string instructionImage);
+        public virtual void SegueToReadingsPage(string kj) { }
+        public virtual void ShowInstructionImage(string instructionText, string instructionImage)
+        {
+            InstructionText = instructionText;
+            InstructionImage = instructionImage;
+            InstructionImageChanged?.Invoke(this, new System.EventArgs());
+        }
         public abstract void RaiseViewLoaded();
-        public abstract void InstructionImageClosed();
+        public virtual void InstructionImageClosed() => InstructionImage = null;
         public abstract string CurrentLessonSummary();
-        public abstract void ShowReportIssueView(string quizSummary, string errorMessage);
-        public abstract void OverrideAnswerCountAsCorrect();
-        public abstract void OverrideAnswerCountAsIncorrect();
+        public virtual void ShowReportIssueView(string quizSummary, string errorMessage) { }
+        public virtual void OverrideAnswerCountAsCorrect() { }
+        public virtual void OverrideAnswerCountAsIncorrect() { }
+        public virtual void HintClosed() => HintDidClose?.Invoke(this, new System.EventArgs());
+        public virtual void RunCodeBeforeQuizIsClosedViaBackButton() => QuizWillClose?.Invoke(this, new System.EventArgs());
 
         protected void SetDataForMode(W w, QuizMode mode, int progress, bool cramming)
         {
@@ -56,9 +68,51 @@ namespace J5.Model
                 case QuizMode.EToKToMulti:
                 case QuizMode.EAndKToDraw:
                 case QuizMode.EToKToDraw:
-                    QuestionContent = new Views.QuizViews.KjDrawView(this, w, mode, progress, cramming);
+                case QuizMode.KjDraw:
+                case QuizMode.KjKeyboard:
+                    QuestionContent = Helpers.KanaHelper.IsKanaOnlyWord(w.KJ ?? "") ? new Views.QuizViews.KOnlyWideButtonView(this, w, QuizMode.EToKOnly, cramming) : (Xamarin.Forms.View)new Views.QuizViews.KjDrawView(this, w, mode, progress, cramming);
                     break;
 
+            }
+            SetProgress();
+            RaiseViewLoaded();
+        }
+
+        protected void SetDataForMode(W wordJapanese, QuizModel quizModel, ConjCramQuizModel conjCramModel, SentData senData, QuizMode mode, int progress, bool isSpeechToTextEnabled, object driverQuestion, Helpers.ConjTrickyData ConjTrickyDataData)
+        {
+            switch (mode)
+            {
+                case QuizMode.Conj:
+                    QuestionContent = new Views.QuizViews.ConjPickerView(this, conjCramModel, ConjTrickyDataData);
+                    break;
+                case QuizMode.ConjHonor:
+                    QuestionContent = new Views.QuizViews.KOnlySelfGradeView(this, wordJapanese, QuizMode.EToKOnly, true);
+                    break;
+                case QuizMode.SPFBlankInConj:
+                case QuizMode.SPFBlankInSentence:
+                    QuestionContent = new Views.QuizViews.SentPickerView(this, quizModel as GramCramQuizModel, senData, progress);
+                    break;
+            }
+            SetProgress();
+            RaiseViewLoaded();
+        }
+
+        protected void SetDataForMode(K k, QuizModel quizModel, QuizMode mode, int progress, bool cramming)
+        {
+            switch (mode)
+            {
+                case QuizMode.KanaShow:
+                    QuestionContent = new Views.QuizViews.KanaShowView(this, k);
+                    break;
+                case QuizMode.KanaEToK:
+                case QuizMode.KanaKToE:
+                    var allKanas = DB.GetKanas().GetAwaiter().GetResult();
+                    var learnedProgIds = DB.GetLearnedProgs().GetAwaiter().GetResult().Select(o => o.id).ToList();
+                    QuestionContent = new Views.QuizViews.KanaFourButtonView(this, k, mode == QuizMode.KanaEToK, cramming, allKanas, allKanas.Where(o => learnedProgIds.Contains(o.PROG)).ToList());
+                    break;
+                default:
+                    QuestionContent = new Views.QuizViews.KanaDrawView(this, k, quizModel as KanaCramQuizModel, (ViewModels.QuizViewModels.HintVisibility)(QuizMode.KanaDraw100 - mode), cramming);
+                    break;
             }
             SetProgress();
             RaiseViewLoaded();

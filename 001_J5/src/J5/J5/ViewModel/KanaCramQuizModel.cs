@@ -48,7 +48,7 @@ namespace J5.Model
         
         public override async Task Initialize()
         {
-            List<K> ks = await this.DB.GetKanas(this.groupId).ConfigureAwait(false);
+            List<K> ks = await DB.GetKanas(this.groupId).ConfigureAwait(false);
             this.kanas = ks;
             this.kanas = KanaHelper.OrderKana(this.kanas);
             if ((this.kanas.Count < 2))
@@ -172,7 +172,7 @@ namespace J5.Model
             {
                 await ProgressModel.InitializeProgressForK(k).ConfigureAwait(false);
             }
-            await this.DB.PrintProgress().ConfigureAwait(false);
+            await DB.PrintProgress().ConfigureAwait(false);
         }
         
         private bool DoneLearning()
@@ -268,7 +268,7 @@ namespace J5.Model
         {
             if ((k.HINTID > -1))
             {
-                Hint hint = await this.DB.GetHint(k.HINTID).ConfigureAwait(false);
+                Hint hint = await DB.GetHint(k.HINTID).ConfigureAwait(false);
                 this.Hint = hint;
                 this.HintChanged?.Invoke(this, new EventArgs());
             }
@@ -279,7 +279,7 @@ namespace J5.Model
             if (((k.HINTID > 0) 
                         && (prog == 0)))
             {
-                Hint hint = await this.DB.GetHint(k.HINTID).ConfigureAwait(false);
+                Hint hint = await DB.GetHint(k.HINTID).ConfigureAwait(false);
                 this.Hint = hint;
             }
             else
@@ -350,8 +350,8 @@ namespace J5.Model
 (string.IsNullOrEmpty(k.CORDS) == false) 
                         && (string.IsNullOrEmpty(k.RELS) == false));
             bool dakutenAvailable = ((k.HASDIACRITS == 0) 
-                        || (this.DB.Settings.WRITINGDAKUTEN == 1));
-            return ((this.DB.Settings.WRITING == 1) 
+                        || (DB.Settings.WRITINGDAKUTEN == 1));
+            return ((DB.Settings.WRITING == 1) 
                         && (hasCorDrel && dakutenAvailable));
         }
     }

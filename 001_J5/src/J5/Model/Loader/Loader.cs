@@ -7,11 +7,7 @@ using Newtonsoft.Json;
 using Xamarin.Essentials;
 
 using J5.Helpers;
-using J5.Model.IndividualObjectModels;
-using J5.Model.KJ;
 using J5.Model.SQLEntities;
-using J5.Services;
-using J5.Services.LoadingStateService;
 
 namespace J5.Model.Loader
 {

@@ -1,4 +1,3 @@
-using J5.Database;
 using System.Threading.Tasks;
 
 namespace J5.Model

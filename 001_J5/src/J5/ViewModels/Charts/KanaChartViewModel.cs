@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using System.Windows.Input;
 using J5.Extensions;
 using J5.Model.SQLEntities;
+using J5.Views;
 using J5.Views.Charts;
 using Xamarin.Forms;
 
@@ -93,6 +95,11 @@ namespace J5.ViewModels.Charts
         }
 
         public override bool IsKanaLevel() { return true; }
+
+        public ICommand SettingsButtonHit => new Command(async () =>
+        {
+            await Navigation.PushAsync(new SettingsPage(string.Empty), false).ConfigureAwait(false);
+        });
 
 
 

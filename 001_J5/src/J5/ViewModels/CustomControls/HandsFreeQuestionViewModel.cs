@@ -1,6 +1,7 @@
 using J5.Helpers;
 using J5.Model;
 using J5.Model.SQLEntities;
+using J5.ViewModels.QuizViewModels;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

@@ -31,6 +31,7 @@ namespace J5.ViewModels.QuizViewModels
         double playAndOkButtonOpacity;
         bool hintButtonVisible;
         int conjPickerStartRow;
+        Color hintButtonColor;
 
         public ConjPickerViewModel(IQuestionViewDelegate questionViewDelegate, ConjCramQuizModel conjCramQuizModel, ConjTrickyData trickyData)
         {

@@ -1,4 +1,3 @@
-using J5.Views.Levels;
 using System;
 using System.Windows.Input;
 using System.ComponentModel;

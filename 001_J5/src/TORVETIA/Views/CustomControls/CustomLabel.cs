@@ -1,6 +1,6 @@
 using Xamarin.Forms;
 
-namespace TORVETIA.Views.CustomControls
+namespace J5.Views.CustomControls
 {
     public class CustomLabel : Label
     {

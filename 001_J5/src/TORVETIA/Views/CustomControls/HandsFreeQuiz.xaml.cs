@@ -2,15 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using TORVETIA.Model;
-using TORVETIA.Model.SQLEntities;
+using J5.Model;
+using J5.Model.SQLEntities;
 using Xamarin.Forms;
 using System.Windows.Input;
-using TORVETIA.Helpers;
-using TORVETIA.Server;
-using TORVETIA.ViewModels.CustomControls;
+using J5.Helpers;
+using J5.Server;
+using J5.ViewModels.CustomControls;
 
-namespace TORVETIA.Views.CustomControls
+namespace J5.Views.CustomControls
 {
     public partial class HandsFreeQuiz : ContentView
     {

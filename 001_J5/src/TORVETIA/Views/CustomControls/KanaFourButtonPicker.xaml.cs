@@ -1,11 +1,10 @@
-using TORVETIA.CustomTypes;
 using System;
 using System.ComponentModel;
 using System.Windows.Input;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-namespace TORVETIA.Views.CustomControls
+namespace J5.Views.CustomControls
 {
 	[DesignTimeVisible(true)]
 	public partial class KanaFourButtonPicker : ContentView
@@ -106,7 +105,7 @@ namespace TORVETIA.Views.CustomControls
 		public static readonly BindableProperty DoneCorrectCommandProperty =
 			BindableProperty.Create(nameof(DoneCorrectCommand),
 									typeof(ICommand),
-									typeof(Hint),
+									typeof(KanaFourButtonPicker),
 									null,
 									BindingMode.TwoWay);
 
@@ -117,7 +116,7 @@ namespace TORVETIA.Views.CustomControls
 		}
 
 		public static readonly BindableProperty DoneWrongCommandProperty =
-			BindableProperty.Create(nameof(DoneWrongCommand), typeof(ICommand), typeof(Hint), null, BindingMode.TwoWay);
+			BindableProperty.Create(nameof(DoneWrongCommand), typeof(ICommand), typeof(KanaFourButtonPicker), null, BindingMode.TwoWay);
 
 		public ICommand DoneWrongCommand
 		{

@@ -1,9 +1,9 @@
-using TORVETIA.ViewModels;
+using J5.ViewModels;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-namespace TORVETIA.Views.CustomControls
+namespace J5.Views.CustomControls
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LevelViewRow : ViewCell

@@ -1,7 +1,7 @@
-using TORVETIA.Model;
-using TORVETIA.ViewModels;
+using J5.Model;
+using J5.ViewModels;
 
-namespace TORVETIA.Views.CustomControls
+namespace J5.Views.CustomControls
 {
     public class ShownQuestionData
     {

@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 
-namespace TORVETIA.Views.CustomControls
+namespace J5.Views.CustomControls
 {
     [DesignTimeVisible(true)]
     public partial class SentPickerButton : ContentView

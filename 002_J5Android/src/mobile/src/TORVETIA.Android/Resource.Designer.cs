@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace TORVETIA.Droid {
+namespace J5.Droid {
 	
 	
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.0.93")]

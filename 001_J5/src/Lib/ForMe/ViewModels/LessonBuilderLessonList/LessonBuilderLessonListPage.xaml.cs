@@ -9,7 +9,6 @@ using Xamarin.Forms.Xaml;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Input;
-using J5.Extensions.AnimationHelper;
 using J5.ViewModels;
 using System.Net.Http;
 using System.Collections.Concurrent;

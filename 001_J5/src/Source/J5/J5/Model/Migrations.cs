@@ -1,8 +1,5 @@
-using J5.ExternalLibraries;
-using J5.Interfaces;
 using J5.Model.Loader;
 using J5.Model.SQLEntities;
-using J5.Services;
 using Newtonsoft.Json;
 using SQLite;
 using System;
@@ -11,7 +8,6 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using J5.Enumerations;
 using J5.Extensions;
-using J5.Services.SyncProgs;
 namespace J5.Model
 {
     public static partial class Migration
@@ -503,7 +499,7 @@ namespace J5.Model
 
             migrationNum = 1048;
 
-            if (settings.MIGRATIONNUM < migrationNum)
+            if (settings.MYMIGRATIONNUM < migrationNum)
             {
                 await MigrateKjCord("蜂", "[132,313;171,326;175,527;253,145;119,783;340,610;588,137;614,180;568,261;502,550;487,652;462,758;642,467],[;;;;;;;762,180(3);;;;;],[146,550;364,465;371,501;251,691;337,703;401,754;444,317;430,515;854,474;779,529;805,630;843,736;643,880]");
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace TORVETIA.Views.ForMe
+namespace J5.Views.ForMe
 {
     public class Cord{
         public int X;

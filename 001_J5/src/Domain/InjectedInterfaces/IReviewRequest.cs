@@ -1,0 +1,6 @@
+namespace J5.InjectedInterfaces
+{
+    public interface IReviewRequest
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace J5.InjectedInterfaces
+{
+    public interface IVibration
+    {
+        void Vibrate();
+    }
+}

@@ -1,0 +1,9 @@
+namespace J5.Enumerations
+{
+    public enum SqliteColumnType
+    {
+        INTEGER,
+        TEXT,
+        FLOAT
+    }
+}

@@ -1,0 +1,9 @@
+namespace J5.Model
+{
+    public enum CordType
+    {
+        Start,
+        Mid,
+        End
+    }
+}

@@ -1,0 +1,9 @@
+namespace J5.Model
+{
+    public enum OverrideAnswerGradeType
+    {
+        None,
+        SetAsCorrect,
+        SetAsIncorrect
+    }
+}

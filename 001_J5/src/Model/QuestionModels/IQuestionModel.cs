@@ -1,0 +1,6 @@
+namespace J5.Model.QuestionModels
+{
+    public interface IQuestionModel
+    {
+    }
+}

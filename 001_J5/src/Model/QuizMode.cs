@@ -1,0 +1,33 @@
+namespace J5.Model
+{
+    public enum QuizMode
+    {
+        KjShow,
+        KOnlyShow,
+        EToKOnly,
+        KOnlyToE,
+        KjAndKToE,
+        KjToKToE,
+        EAndKToMulti,
+        EToKToMulti,
+        EAndKToDraw,
+        EToKToDraw,
+        EToDraw,
+        EToKjDraw,
+        EToKjKeyboard,
+        KjDraw,
+        KjKeyboard,
+        KjSelectE,
+        KanaShow,
+        KanaEToK,
+        KanaKToE,
+        KanaDraw0,
+        KanaDraw20,
+        KanaDraw70,
+        KanaDraw100,
+        Conj,
+        ConjHonor,
+        SPFBlankInConj,
+        SPFBlankInSentence
+    }
+}

@@ -1,0 +1,7 @@
+namespace J5.Model
+{
+    public enum ReviewType
+    {
+        JE_first
+    }
+}

@@ -1,0 +1,6 @@
+namespace J5.Model.SQLEntities
+{
+    public interface ISqlEntity
+    {
+    }
+}

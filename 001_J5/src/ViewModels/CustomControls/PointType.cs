@@ -1,0 +1,9 @@
+namespace J5.ViewModels.CustomControls
+{
+    public enum PointType
+    {
+        Start,
+        Mid,
+        End
+    }
+}

@@ -1,0 +1,13 @@
+using Xamarin.Forms;
+
+namespace J5.ViewModels
+{
+    public class DrawInstructionViewModel : ViewModel
+    {
+        public DrawInstructionViewModel(INavigation navigation) : base(navigation)
+        {
+        }
+
+        public double BodyHeight => 335;
+    }
+}

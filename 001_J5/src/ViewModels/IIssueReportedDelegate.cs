@@ -1,0 +1,7 @@
+namespace J5.ViewModels
+{
+    public interface IIssueReportedDelegate
+    {
+        void CountAsCorrect();
+    }
+}

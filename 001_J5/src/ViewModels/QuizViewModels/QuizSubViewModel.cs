@@ -1,0 +1,6 @@
+namespace J5.ViewModels.QuizViewModels
+{
+    public abstract class QuizSubViewModel : QuizViewModelBase
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace J5.Views.CustomControls
+{
+    public class PlayButton : Button
+    {
+    }
+}

@@ -1,0 +1,18 @@
+using J5.Model;
+using J5.Model.SQLEntities;
+using J5.ViewModels.QuizViewModels;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace J5.Views.QuizViews
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class KjWideButtonView : ContentView
+    {
+        public KjWideButtonView(IQuestionViewDelegate questionViewDelegate, W w, QuizMode mode, bool cramming)
+        {
+            InitializeComponent();
+            BindingContext = new KjWideButtonViewModel(questionViewDelegate, w, mode, cramming);
+        }
+    }
+}

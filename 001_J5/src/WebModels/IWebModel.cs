@@ -1,0 +1,6 @@
+namespace WebModels
+{
+    public interface IWebModel
+    {
+    }
+}

@@ -1,0 +1,95 @@
+// Stand-in for Mono.Android (headless): views and widgets hold their settings; there is no screen, so drawing requests draw nothing.
+using System;
+using Android.Content;
+using Android.Content.Res;
+using Android.Graphics;
+using Android.Graphics.Drawables;
+using Android.Text;
+
+namespace Android.Views
+{
+	[Flags]
+	public enum WindowManagerFlags { Fullscreen = 1024 }
+
+	public class WindowManagerLayoutParams : Java.Lang.Object
+	{
+		public WindowManagerFlags Flags { get; set; }
+	}
+
+	public class Window : Java.Lang.Object
+	{
+		public WindowManagerLayoutParams Attributes { get; } = new WindowManagerLayoutParams();
+
+		public void AddFlags(WindowManagerFlags flags) => Attributes.Flags |= flags;
+	}
+
+	public class View : Java.Lang.Object
+	{
+		public View(Context context) => Context = context;
+
+		public Context Context { get; }
+
+		public bool SoundEffectsEnabled { get; set; } = true;
+
+		public Drawable Background { get; private set; }
+
+		public void SetBackground(Drawable background) => Background = background;
+
+		[Obsolete("deprecated")]
+		public void SetBackgroundDrawable(Drawable background) => Background = background;
+
+		public void SetWillNotDraw(bool willNotDraw)
+		{
+		}
+
+		public void Invalidate()
+		{
+		}
+
+		public virtual void Draw(Canvas canvas)
+		{
+		}
+	}
+}
+
+namespace Android.Widget
+{
+	public class TextView : Android.Views.View
+	{
+		public TextView(Context context) : base(context)
+		{
+		}
+
+		public bool IsAllCaps { get; private set; }
+
+		public InputTypes InputType { get; set; }
+
+		public ColorStateList HintTextColors { get; private set; }
+
+		public void SetAllCaps(bool allCaps) => IsAllCaps = allCaps;
+
+		public void SetRawInputType(InputTypes type) => InputType = type;
+
+		public void SetHintTextColor(ColorStateList colors) => HintTextColors = colors;
+	}
+
+	public class Button : TextView
+	{
+		public Button(Context context) : base(context)
+		{
+		}
+	}
+
+	public class EditText : TextView
+	{
+		public EditText(Context context) : base(context)
+		{
+		}
+	}
+}
+
+namespace Android.Text
+{
+	[Flags]
+	public enum InputTypes { Null = 0, ClassText = 1 }
+}

@@ -1,0 +1,64 @@
+// Stand-in for Xamarin.iOS (headless): AVFoundation's sound-file player and speech synthesizer; there is no audio device, so a sound or an utterance finishes as soon as it starts.
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using Foundation;
+
+namespace AVFoundation
+{
+	public class AVStatusEventArgs : EventArgs
+	{
+		public AVStatusEventArgs(bool status) => Status = status;
+
+		public bool Status { get; }
+	}
+
+	public class AVAudioPlayer : NSObject
+	{
+		AVAudioPlayer(NSUrl url) => Url = url;
+
+		public NSUrl Url { get; }
+
+		public event EventHandler<AVStatusEventArgs> FinishedPlaying;
+
+		public static AVAudioPlayer FromUrl(NSUrl url) => File.Exists(url.Path) ? new AVAudioPlayer(url) : null;
+
+		public bool Play()
+		{
+			Task.Run(() => FinishedPlaying?.Invoke(this, new AVStatusEventArgs(true)));
+			return true;
+		}
+	}
+
+	public class AVSpeechSynthesisVoice : NSObject
+	{
+		AVSpeechSynthesisVoice(string language) => Language = language;
+
+		public string Language { get; }
+
+		public static AVSpeechSynthesisVoice FromLanguage(string language) => new AVSpeechSynthesisVoice(language);
+	}
+
+	public class AVSpeechUtterance : NSObject
+	{
+		public AVSpeechUtterance(string speechString) => SpeechString = speechString;
+
+		public string SpeechString { get; }
+		public AVSpeechSynthesisVoice Voice { get; set; }
+	}
+
+	public class AVSpeechSynthesizerUteranceEventArgs : EventArgs
+	{
+		public AVSpeechSynthesizerUteranceEventArgs(AVSpeechUtterance utterance) => Utterance = utterance;
+
+		public AVSpeechUtterance Utterance { get; }
+	}
+
+	public class AVSpeechSynthesizer : NSObject
+	{
+		public event EventHandler<AVSpeechSynthesizerUteranceEventArgs> DidFinishSpeechUtterance;
+
+		public void SpeakUtterance(AVSpeechUtterance utterance) =>
+			Task.Run(() => DidFinishSpeechUtterance?.Invoke(this, new AVSpeechSynthesizerUteranceEventArgs(utterance)));
+	}
+}

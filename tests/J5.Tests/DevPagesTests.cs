@@ -1,0 +1,216 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Headless;
+using J5.ForMe;
+using J5.Model.Loader;
+using J5.Server;
+using J5.Views;
+using J5.Views.ForMe;
+using J5.Views.TestPages;
+using Microsoft.AspNetCore.Builder;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using WebModels;
+using Xamarin.Forms;
+using Xunit;
+
+namespace J5.Tests
+{
+    [Collection("App")]
+    public class DevPagesTests : IClassFixture<DevPagesTests.JishoServer>, IDisposable
+    {
+        // The server stand-in with one Jisho entry in its data folder, as the lesson builder's jisho.json holds them.
+        public class JishoServer : IDisposable
+        {
+            public readonly string Folder = Directory.CreateTempSubdirectory("j5server").FullName;
+            readonly WebApplication server;
+
+            public JishoServer()
+            {
+                File.WriteAllText(Path.Combine(Folder, "jisho.json"), JsonConvert.SerializeObject(new[] { new Jisho(7, "雨", "あめ", 12, "POSs: noun;;rain") }));
+                server = J5Server.Build(new[] { "--urls", Environment.GetEnvironmentVariable("J5_SERVER_URI"), "--J5_SERVER_DATA", Folder });
+                server.StartAsync().GetAwaiter().GetResult();
+            }
+
+            public JArray Stored(string table)
+            {
+                var file = Path.Combine(Folder, table + ".json");
+                return File.Exists(file) ? JArray.Parse(File.ReadAllText(file)) : new JArray();
+            }
+
+            public void Dispose() => server.StopAsync().GetAwaiter().GetResult();
+        }
+
+        readonly JishoServer server;
+        readonly string folder = Directory.CreateTempSubdirectory("j5-devpages").FullName;
+        NavigationPage navigation;
+
+        public DevPagesTests(JishoServer server)
+        {
+            this.server = server;
+            Start(LoadMode.j5Debug);
+        }
+
+        public void Dispose() => App.LoadMode = null;
+
+        void Start(LoadMode loadMode)
+        {
+            var file = Path.Combine(folder, "j5.sqlite");
+            if (!File.Exists(file))
+                DB.CreateBundledDatabase(file);
+            App.LoadMode = loadMode;
+            navigation = (NavigationPage)new App(AppId.Male, file, new AudioPlayer(), new Vibration(), new UniqueID(), new MaxFontSize(), new ReviewRequest(), null, null, new BundlePathHelper(folder)).MainPage;
+            HeadlessDispatcher.RunUntilIdle();
+        }
+
+        [Fact]
+        public void EachHubButtonOpensItsPage()
+        {
+            var hub = Assert.IsType<InitialTestPage>(navigation.CurrentPage);
+            var pages = new Dictionary<string, Type>
+            {
+                ["Relatives Fixer"] = typeof(RelativesFixerPage),
+                ["Audio Only Mode"] = typeof(AudioOnlyPage),
+                ["(Not needed) Link Vocab To Jisho"] = typeof(LessonBuilderJishoLinker),
+                ["Custom Filter"] = typeof(LessonBuilderLevelListView),
+                ["Edit Vocab Data"] = typeof(LessonBuilderLevelListView),
+                ["Vocab Input"] = typeof(LessonBuilderVocabInput),
+                ["N5"] = typeof(LessonBuilderLevelListView),
+                ["Kanji Details"] = typeof(KanjiDetailsPage),
+                ["Multi"] = typeof(MultiPickerTestPage),
+                ["Controls"] = typeof(ControlTestPage),
+                ["Purchases"] = typeof(PurchasesPage),
+                ["Levels"] = typeof(LevelSelectPage),
+                ["KjAndKToE"] = typeof(QuizPage),
+            };
+
+            foreach (var (text, pageType) in pages)
+            {
+                Tap(hub, text);
+                Assert.IsType(pageType, Wait(() => navigation.CurrentPage != hub ? navigation.CurrentPage : null));
+                navigation.PopAsync();
+                Wait(() => navigation.CurrentPage == hub ? hub : null);
+            }
+        }
+
+        [Fact]
+        public void AVocabEnteredInTheInputPageReachesTheServerAndShowsInTheLessonList()
+        {
+            var kj = "傘" + Guid.NewGuid().ToString("N").Substring(0, 4);
+            var input = Open("Vocab Input");
+            var entries = Descendants(input).OfType<Entry>().ToList();
+            entries[1].Text = kj;
+            entries[2].Text = "かさ";
+            entries[3].Text = "umbrella";
+
+            Tap(input, "Add");
+
+            var stored = server.Stored("vocab").Single(o => (string)o["Kj"] == kj);
+            Assert.Equal("かさ", (string)stored["K"]);
+            Assert.Equal("", entries[1].Text);
+            navigation.PopAsync();
+            var list = Open("Edit Vocab Data");
+            Assert.Contains($"  {kj} - かさ - umbrella", Descendants(list).OfType<Label>().Select(o => o.Text));
+        }
+
+        [Fact]
+        public void TheJishoLinkerLinksAVocabToAJishoEntryOfTheServer()
+        {
+            Task.Run(() => ServerHelper.AddOrUpdateVocab(new Vocab(5, 1, 0, "雨", "あめ", "rain", "", "", "", "", ""))).Wait();
+            var linker = Open("(Not needed) Link Vocab To Jisho");
+            var listView = Descendants(linker).OfType<ListView>().Single();
+            Wait(() => listView.RealizedCells.Count == 3 ? listView : null);
+            Assert.Contains("雨", Descendants(linker).OfType<Label>().Select(o => o.Text));
+
+            listView.NotifyRowTapped(1);
+
+            var linked = Wait(() => server.Stored("vocab").FirstOrDefault(o => (string)o["Kj"] == "雨" && (int?)o["JishoID"] == 7));
+            Assert.Equal("雨", (string)linked["JishoKj"]);
+            Assert.Equal(1, (int)linked["JishoReadingIndex"]);
+            Wait(() => Descendants(linker).OfType<Label>().Any(o => o.Text == "0") ? linker : null);
+        }
+
+        [Fact]
+        public void TheRelativesFixerShowsTheRelativesOfAKanjisStrokes()
+        {
+            Task.Run(() => Loader.AddWordToGroup(new Vocab("解", "と.く", "solve", ""), 0, "", new CordLoader(), 1, 99, "")).Wait();
+            var fixer = Open("Relatives Fixer");
+            var entry = Descendants(fixer).OfType<Entry>().Single();
+            var label = Descendants(fixer).OfType<Label>().Single(o => o.StyleId == "CurrentDataLabel");
+
+            entry.SendCompleted();
+            Assert.Equal("S1    |  |  | ", label.Text);
+
+            Descendants(fixer).OfType<Button>().Single(o => o.StyleId == "NextButton").SendReleased();
+            Assert.Equal("E1    | S1s |  | ", label.Text);
+            var safeArea = Descendants(fixer).OfType<AbsoluteLayout>().First().Children.OfType<BoxView>().Last();
+            Assert.Equal(140 * 370d / 1000, AbsoluteLayout.GetLayoutBounds(safeArea).Y);
+        }
+
+        [Fact]
+        public void TheAudioOnlyModePlaysTheWordsOfALevel()
+        {
+            Start(LoadMode.forMeAudioOnly);
+            var page = Assert.IsType<AudioOnlyPage>(navigation.CurrentPage);
+            var listView = Descendants(page).OfType<ListView>().Single();
+            var index = listView.RealizedCells.ToList().FindIndex(o => ((Model.SQLEntities.L)o.BindingContext).title == "Lesson 1");
+
+            listView.NotifyRowTapped(index);
+            Wait(() => Descendants(page).OfType<Label>().FirstOrDefault(o => o.Text?.StartsWith("Lesson 1: ") == true));
+            Tap(page, "Play");
+
+            Wait(() => Descendants(page).OfType<Label>().FirstOrDefault(o => o.Text == "Done"));
+        }
+
+        Page Open(string hubButton)
+        {
+            var hub = navigation.CurrentPage;
+            Tap(hub, hubButton);
+            return Wait(() => navigation.CurrentPage != hub ? navigation.CurrentPage : null);
+        }
+
+        static void Tap(Page page, string text)
+        {
+            Descendants(page).OfType<Button>().First(o => o.Text == text).SendClicked();
+            HeadlessDispatcher.RunUntilIdle();
+        }
+
+        static T Wait<T>(Func<T> found) where T : class
+        {
+            var clock = Stopwatch.StartNew();
+            while (clock.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                HeadlessDispatcher.RunUntilIdle();
+                var result = found();
+                if (result != null)
+                    return result;
+                Thread.Sleep(50);
+            }
+            throw new TimeoutException();
+        }
+
+        static IEnumerable<Element> Descendants(Element element)
+        {
+            IEnumerable<Element> children = element switch
+            {
+                Layout<View> layout => layout.Children,
+                ContentView view => new[] { view.Content },
+                ScrollView scroll => new[] { scroll.Content },
+                ContentPage page => new[] { page.Content },
+                ListView list => list.RealizedCells.OfType<ViewCell>().Select(o => o.View),
+                _ => Enumerable.Empty<Element>(),
+            };
+            foreach (var child in children.Where(o => o != null))
+            {
+                yield return child;
+                foreach (var descendant in Descendants(child))
+                    yield return descendant;
+            }
+        }
+    }
+}

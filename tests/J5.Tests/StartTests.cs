@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using J5.Model.SQLEntities;
+using Xunit;
+
+namespace J5.Tests
+{
+    [Collection("App")]
+    public class StartTests
+    {
+        static string RunExample(string personal, string input)
+        {
+            var (stdin, stdout) = (Console.In, Console.Out);
+            var output = new StringWriter();
+            try
+            {
+                Console.SetIn(new StringReader(input));
+                Console.SetOut(output);
+                Assembly.Load("Headless.Example").EntryPoint.Invoke(null, new object[] { new[] { personal } });
+            }
+            finally
+            {
+                Console.SetIn(stdin);
+                Console.SetOut(stdout);
+            }
+            return output.ToString();
+        }
+
+        [Fact]
+        public void StartOpensTheLevelListOfTheBundledCourseAndKeepsItsDatabase()
+        {
+            var personal = Directory.CreateTempSubdirectory("j5personal").FullName;
+            var screen = RunExample(personal, "quit\n");
+
+            Assert.Contains("== LevelSelectPage ==", screen);
+            var rows = screen.Split('\n').Where(l => l.TrimStart().StartsWith("[")).ToList();
+            var tiers = DB.Connection.Table<L>().ToListAsync().Result.GroupBy(l => l.tier).ToList();
+            foreach (var level in tiers.Where(t => t.Key == 0 || t.Count() == 1).SelectMany(t => t))
+                Assert.Contains(rows, r => r.Contains(level.title));
+            foreach (var tier in tiers.Where(t => t.Key != 0 && t.Count() > 1))
+                Assert.Contains(rows, r => r.Contains($"{tier.Count()} levels"));
+            Assert.Equal(tiers.Sum(t => t.Key == 0 ? t.Count() : 1), rows.Count);
+
+            var prog = DB.GetProgs().Result.First();
+            prog.ETOK_LEVEL = 7;
+            DB.UpdateAsync(prog).Wait();
+            RunExample(personal, "quit\n");
+            Assert.Equal(7, DB.GetProg(prog.id).Result.ETOK_LEVEL);
+        }
+    }
+}
