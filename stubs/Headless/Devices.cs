@@ -1,5 +1,4 @@
-// Stand-ins for the device services a head injects into App: audio (prints what it would play, as if every packaged sound were there), vibration,
-// the user's account id (from the J5_USER_ACCOUNT setting; none when unset), font measuring, the review prompt and the bundle folder.
+// Stand-ins for the device services a head injects into App: audio, vibration, user account id (J5_USER_ACCOUNT), font measuring, review prompt, bundle folder.
 using System;
 using System.IO;
 using System.Linq;

@@ -33,6 +33,8 @@ public static class J5Server
 
         app.MapPost("/vocab", (JsonObject vocab) => store.Answer(() => store.AddOrReplace("vocab", vocab)));
         app.MapGet("/vocab/all", () => store.Answer(() => store.Rows("vocab").ToList()));
+        app.MapGet("/vocab/allForLevel", (int level) => store.Answer(() => store.Rows("vocab").Where(o => (int?)o["JlptLevel"] == level).ToList()));
+        app.MapGet("/vocab/getNextWithoutJisho", () => store.Answer(() => store.Rows("vocab").FirstOrDefault(o => ((int?)o["JishoID"] ?? 0) == 0)));
         app.MapGet("/lesson/getAllForAppAndLevel", (string app, int level) => store.Answer(() =>
             store.Rows("lesson").Where(o => (string)o["App"] == app && (int)o["LevelIndex"] == level).ToList()));
         app.MapGet("/jisho/getAllJisho", () => store.Answer(() => store.Rows("jisho").ToList()));

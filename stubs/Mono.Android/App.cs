@@ -34,10 +34,6 @@ namespace Android.App
 		{
 		}
 
-		protected virtual void OnStart()
-		{
-		}
-
 		protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data)
 		{
 		}
@@ -47,8 +43,6 @@ namespace Android.App
 			new Handler(Looper.MainLooper).Post(() => OnActivityResult(requestCode, Result.Canceled, null));
 
 		internal void PerformCreate(Bundle savedInstanceState) => OnCreate(savedInstanceState);
-
-		internal void PerformStart() => OnStart();
 	}
 
 	public class Instrumentation
@@ -56,12 +50,6 @@ namespace Android.App
 		public void CallActivityOnCreate(Activity activity, Bundle icicle)
 		{
 			activity.PerformCreate(icicle);
-			Looper.MainLooper.RunPending();
-		}
-
-		public void CallActivityOnStart(Activity activity)
-		{
-			activity.PerformStart();
 			Looper.MainLooper.RunPending();
 		}
 	}

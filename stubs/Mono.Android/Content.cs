@@ -27,14 +27,8 @@ namespace Android.Content
 	{
 		readonly Dictionary<string, string> extras = new Dictionary<string, string>();
 
-		public Intent(string action) => Action = action;
-
-		public string Action { get; }
-
-		public Intent PutExtra(string name, string value)
+		public Intent(string action)
 		{
-			extras[name] = value;
-			return this;
 		}
 
 		public string GetStringExtra(string name) => extras.TryGetValue(name, out var value) ? value : null;
@@ -72,9 +66,9 @@ namespace Android.Content.Res
 
 	public sealed class Configuration : Java.Lang.Object
 	{
-		public float FontScale { get; set; } = 1;
-
-		public void SetToDefaults() => FontScale = 1;
+		public void SetToDefaults()
+		{
+		}
 	}
 
 	public sealed class Resources : Java.Lang.Object
@@ -92,11 +86,7 @@ namespace Android.Content.Res
 
 	public sealed class ColorStateList : Java.Lang.Object
 	{
-		ColorStateList(Android.Graphics.Color color) => DefaultColor = (int)color;
-
-		public int DefaultColor { get; }
-
-		public static ColorStateList ValueOf(Android.Graphics.Color color) => new ColorStateList(color);
+		public static ColorStateList ValueOf(Android.Graphics.Color color) => new ColorStateList();
 	}
 }
 

@@ -60,17 +60,17 @@ namespace Android.Widget
 		{
 		}
 
-		public bool IsAllCaps { get; private set; }
+		public void SetAllCaps(bool allCaps)
+		{
+		}
 
-		public InputTypes InputType { get; set; }
+		public void SetRawInputType(InputTypes type)
+		{
+		}
 
-		public ColorStateList HintTextColors { get; private set; }
-
-		public void SetAllCaps(bool allCaps) => IsAllCaps = allCaps;
-
-		public void SetRawInputType(InputTypes type) => InputType = type;
-
-		public void SetHintTextColor(ColorStateList colors) => HintTextColors = colors;
+		public void SetHintTextColor(ColorStateList colors)
+		{
+		}
 	}
 
 	public class Button : TextView

@@ -17,12 +17,11 @@ namespace Xamarin.Forms
 		public Type DeclaringType { get; }
 		public object DefaultValue { get; }
 		public BindingMode DefaultBindingMode { get; }
-		public bool IsAttached { get; }
 		internal ValidateValueDelegate ValidateValue;
 		internal BindingPropertyChangedDelegate PropertyChanged;
 
 		BindableProperty(string propertyName, Type returnType, Type declaringType, object defaultValue, BindingMode defaultBindingMode,
-			ValidateValueDelegate validateValue, BindingPropertyChangedDelegate propertyChanged, bool attached)
+			ValidateValueDelegate validateValue, BindingPropertyChangedDelegate propertyChanged)
 		{
 			if (defaultValue == null && returnType.IsValueType && Nullable.GetUnderlyingType(returnType) == null)
 				defaultValue = Activator.CreateInstance(returnType);
@@ -30,16 +29,16 @@ namespace Xamarin.Forms
 				throw new ArgumentException($"Default value did not match return type. Property: {returnType} {declaringType.Name}.{propertyName}", nameof(defaultValue));
 			PropertyName = propertyName; ReturnType = returnType; DeclaringType = declaringType; DefaultValue = defaultValue;
 			DefaultBindingMode = defaultBindingMode == BindingMode.Default ? BindingMode.OneWay : defaultBindingMode;
-			ValidateValue = validateValue; PropertyChanged = propertyChanged; IsAttached = attached;
+			ValidateValue = validateValue; PropertyChanged = propertyChanged;
 		}
 
 		public static BindableProperty Create(string propertyName, Type returnType, Type declaringType, object defaultValue = null,
 			BindingMode defaultBindingMode = BindingMode.OneWay, ValidateValueDelegate validateValue = null, BindingPropertyChangedDelegate propertyChanged = null)
-			=> new BindableProperty(propertyName, returnType, declaringType, defaultValue, defaultBindingMode, validateValue, propertyChanged, false);
+			=> new BindableProperty(propertyName, returnType, declaringType, defaultValue, defaultBindingMode, validateValue, propertyChanged);
 
 		public static BindableProperty CreateAttached(string propertyName, Type returnType, Type declaringType, object defaultValue,
 			BindingMode defaultBindingMode = BindingMode.OneWay, ValidateValueDelegate validateValue = null, BindingPropertyChangedDelegate propertyChanged = null)
-			=> new BindableProperty(propertyName, returnType, declaringType, defaultValue, defaultBindingMode, validateValue, propertyChanged, true);
+			=> new BindableProperty(propertyName, returnType, declaringType, defaultValue, defaultBindingMode, validateValue, propertyChanged);
 
 		public override string ToString() => DeclaringType.Name + "." + PropertyName;
 	}
@@ -67,16 +66,9 @@ namespace Xamarin.Forms
 		}
 
 		public event PropertyChangedEventHandler PropertyChanged;
-		public event PropertyChangingEventHandler PropertyChanging;
-		public event EventHandler BindingContextChanged;
 
 		protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
 			=> PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-
-		protected virtual void OnPropertyChanging([CallerMemberName] string propertyName = null)
-			=> PropertyChanging?.Invoke(this, new PropertyChangingEventArgs(propertyName));
-
-		protected virtual void OnBindingContextChanged() => BindingContextChanged?.Invoke(this, EventArgs.Empty);
 
 		/// <summary>The element that relative bindings and inheritance walk up to (Parent for elements, the Grid for row/column definitions).</summary>
 		internal virtual BindableObject LogicalParent => null;
@@ -139,7 +131,6 @@ namespace Xamarin.Forms
 					return false;
 				slot.Value = value;
 			}
-			OnPropertyChanging(property.PropertyName);
 			property.PropertyChanged?.Invoke(this, old, value);
 			OnPropertyChanged(property.PropertyName);
 			return true;
@@ -191,7 +182,6 @@ namespace Xamarin.Forms
 			ApplyBindings(false);
 			foreach (var child in ContextChildren.ToList())
 				SetInheritedBindingContext(child, BindingContext);
-			OnBindingContextChanged();
 		}
 
 		List<BindingExpression> Bindings()

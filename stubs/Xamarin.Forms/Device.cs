@@ -81,8 +81,7 @@ namespace Xamarin.Forms.Xaml
 	[AttributeUsage(AttributeTargets.Class, Inherited = false)]
 	public sealed partial class XamlFilePathAttribute : Attribute
 	{
-		public XamlFilePathAttribute(string filePath = "") { FilePath = filePath; }
-		public string FilePath { get; }
+		public XamlFilePathAttribute(string filePath = "") { }
 	}
 }
 
@@ -140,7 +139,6 @@ namespace Xamarin.Forms.PlatformConfiguration.iOSSpecific
 		public static readonly BindableProperty UseSafeAreaProperty = BindableProperty.CreateAttached("UseSafeArea", typeof(bool), typeof(Page), false);
 		public static readonly BindableProperty SafeAreaInsetsProperty = BindableProperty.CreateAttached("SafeAreaInsets", typeof(Thickness), typeof(Page), default(Thickness));
 
-		public static bool GetUseSafeArea(BindableObject element) => (bool)element.GetValue(UseSafeAreaProperty);
 		public static void SetUseSafeArea(BindableObject element, bool value) => element.SetValue(UseSafeAreaProperty, value);
 
 		public static IPlatformElementConfiguration<iOS, FormsElement> SetUseSafeArea(this IPlatformElementConfiguration<iOS, FormsElement> config, bool value)
@@ -148,8 +146,6 @@ namespace Xamarin.Forms.PlatformConfiguration.iOSSpecific
 			SetUseSafeArea(config.Element, value);
 			return config;
 		}
-
-		public static bool UsingSafeArea(this IPlatformElementConfiguration<iOS, FormsElement> config) => GetUseSafeArea(config.Element);
 
 		public static Thickness SafeAreaInsets(this IPlatformElementConfiguration<iOS, FormsElement> config) => (Thickness)config.Element.GetValue(SafeAreaInsetsProperty);
 	}

@@ -18,7 +18,6 @@ namespace Xamarin.Forms
 			{
 				if (parent == value)
 					return;
-				OnPropertyChanging();
 				parent = value;
 				OnParentSet();
 				OnPropertyChanged();
@@ -202,7 +201,7 @@ namespace Xamarin.Forms
 		{
 			if (!IsEnabled || !IsVisible)
 				return false;
-			Focused?.Invoke(this, new FocusEventArgs(this, true));
+			Focused?.Invoke(this, new FocusEventArgs());
 			return true;
 		}
 
@@ -248,14 +247,6 @@ namespace Xamarin.Forms
 
 		/// <summary>Arranges the children inside the current bounds.</summary>
 		internal virtual void LayoutChildren() { }
-
-		public SizeRequest Measure(double widthConstraint, double heightConstraint, MeasureFlags flags = MeasureFlags.None)
-		{
-			var size = Desired(widthConstraint, heightConstraint);
-			if (flags == MeasureFlags.IncludeMargins && this is View v)
-				size = new Size(size.Width + v.Margin.HorizontalThickness, size.Height + v.Margin.VerticalThickness);
-			return new SizeRequest(size);
-		}
 
 		/// <summary>Size this element wants within the constraints (infinity = unconstrained), honouring Width/HeightRequest.</summary>
 		internal Size Desired(double widthConstraint, double heightConstraint)

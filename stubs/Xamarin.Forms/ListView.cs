@@ -90,10 +90,9 @@ namespace Xamarin.Forms
 		/// <summary>The rows as the platform holds them: one cell per item of ItemsSource, made from ItemTemplate, in order.</summary>
 		public IReadOnlyList<Cell> RealizedCells { get { lock (cells) return cells.ToList(); } }
 
-		/// <summary>The item most recently scrolled to with ScrollTo.</summary>
-		public object ScrolledToItem { get; private set; }
-
-		public void ScrollTo(object item, ScrollToPosition position, bool animated) => ScrolledToItem = item;
+		public void ScrollTo(object item, ScrollToPosition position, bool animated)
+		{
+		}
 
 		/// <summary>A touch on a row: selects its item.</summary>
 		public void NotifyRowTapped(int index)

@@ -26,7 +26,6 @@ namespace Xamarin.Forms
 		internal bool HasAppeared;
 
 		protected virtual void OnAppearing() { }
-		protected virtual void OnDisappearing() { }
 		protected virtual bool OnBackButtonPressed() => false;
 
 		/// <summary>Called by the platform when the page comes into view.</summary>
@@ -43,7 +42,6 @@ namespace Xamarin.Forms
 			if (!HasAppeared)
 				return;
 			HasAppeared = false;
-			OnDisappearing();
 		}
 
 		/// <summary>The hardware back button: true when the page handled it.</summary>
@@ -221,14 +219,5 @@ namespace Xamarin.Forms
 		}
 
 		internal override IEnumerable<Element> LogicalChildren => mainPage == null ? base.LogicalChildren : new Element[] { mainPage };
-
-		protected virtual void OnStart() { }
-		protected virtual void OnSleep() { }
-		protected virtual void OnResume() { }
-
-		/// <summary>Lifecycle calls a platform makes.</summary>
-		public void SendStart() => OnStart();
-		public void SendSleep() => OnSleep();
-		public void SendResume() => OnResume();
 	}
 }

@@ -18,7 +18,6 @@ namespace Xamarin.Forms
 		}
 		static double Clamp(double v) => v < 0 ? 0 : v > 1 ? 1 : v;
 
-		public bool IsDefault => isDefault;
 		public static Color Default => new Color { isDefault = true };
 
 		public static Color FromRgba(int r, int g, int b, int a) => new Color(r / 255.0, g / 255.0, b / 255.0, a / 255.0);
@@ -162,14 +161,6 @@ namespace Xamarin.Forms
 		public override string ToString() => $"{X},{Y},{Width},{Height}";
 	}
 
-	public partial struct SizeRequest
-	{
-		public Size Request { get; set; }
-		public Size Minimum { get; set; }
-		public SizeRequest(Size request) { Request = request; Minimum = request; }
-	}
-
-	public enum MeasureFlags { None, IncludeMargins }
 	public enum LayoutAlignment { Start, Center, End, Fill }
 
 	public partial struct LayoutOptions
@@ -227,16 +218,10 @@ namespace Xamarin.Forms
 
 	public partial class FocusEventArgs : EventArgs
 	{
-		public FocusEventArgs(VisualElement visualElement, bool isFocused) { VisualElement = visualElement; IsFocused = isFocused; }
-		public VisualElement VisualElement { get; }
-		public bool IsFocused { get; }
 	}
 
 	public partial class TextChangedEventArgs : EventArgs
 	{
-		public TextChangedEventArgs(string oldTextValue, string newTextValue) { OldTextValue = oldTextValue; NewTextValue = newTextValue; }
-		public string OldTextValue { get; }
-		public string NewTextValue { get; }
 	}
 
 	public partial interface IValueConverter

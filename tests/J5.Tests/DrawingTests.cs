@@ -54,6 +54,7 @@ namespace J5.Tests
             var question = quiz.QuestionContent;
 
             Draw(A);
+            new Screen(app).Execute("tap PlayButton");
             TapOk();
 
             Wait(() => quiz.QuestionContent != question ? quiz : null);
@@ -77,6 +78,7 @@ namespace J5.Tests
             Assert.Equal(2, Descendants(question).OfType<BoxView>().Count(o => o.Parent is AbsoluteLayout layout && !layout.IsEnabled));
 
             Draw(A);
+            new Screen(app).Execute("tap PlayButton");
             TapOk();
             Wait(() => quiz.QuestionContent != question ? quiz : null);
             Assert.Equal("0", quiz.CompletionPercentage);

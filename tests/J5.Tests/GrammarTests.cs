@@ -110,7 +110,7 @@ namespace J5.Tests
             HeadlessDispatcher.RunUntilIdle();
             Descendants(handsFree).OfType<ImageButton>().Single(o => ((FileImageSource)o.Source).File == "BookmarkIcon.png" && o.IsVisible).SendClicked();
             var list = Wait(() => (navigation.CurrentPage as HintsListPage)?.BindingContext is HintsListViewModel vm && vm.RowDatas.Count > 0 ? vm : null);
-            Assert.Equal(new[] { GramLesson, "Asking Questions" }, list.RowDatas.Where(o => o.Hint.Level == Level).Select(o => o.Title));
+            Assert.Equal(new[] { GramLesson, "Asking Questions", "That's right" }, list.RowDatas.Where(o => o.Hint.Level == Level).Select(o => o.Title));
 
             var listView = Descendants(navigation.CurrentPage).OfType<ListView>().Single();
             listView.NotifyRowTapped(list.RowDatas.ToList().FindIndex(o => o.Title == GramLesson));

@@ -28,8 +28,6 @@ namespace J5.Tests
             DB.CreateBundledDatabase(file);
             using (var db = new SQLiteConnection(file))
             {
-                db.Execute("INSERT INTO W (PK, ID, G, PROG, KJ, K, J, ENG, TYPE, FIRSTSINGLEKJ) VALUES (9001, 9, 30, 9001, '今月', 'こん.げつ', '今[こん]月[げつ]', 'this month', 'noun', 0)");
-                db.Execute("INSERT INTO PROG (id, CLOUDUNID, ETOK_LEVEL, KTOE_LEVEL) VALUES (9001, '今月|こんげつ', 0, 0)");
                 db.Execute("UPDATE PROG SET ETOK_LEVEL = 1, KTOE_LEVEL = 1 WHERE id IN (SELECT PROG FROM W WHERE KJ = '一') OR CLOUDUNID = 'kあ'");
             }
 
@@ -45,7 +43,7 @@ namespace J5.Tests
         {
             var grid = Push(new KanjiGridPage(5));
             var buttons = Wait(() => Descendants(grid).OfType<Button>().Where(o => o.FontSize == 34).ToList() is var list && list.Count > 0 ? list : null);
-            Assert.Equal("一二三四五今月六七八九十", string.Concat(buttons.Select(o => o.Text)));
+            Assert.Equal("一二三四五六七八九十今月読行会", string.Concat(buttons.Select(o => o.Text)));
             Assert.Equal(Color.White, buttons.Single(o => o.Text == "一").TextColor);
             Assert.Equal(Color.DarkGray, buttons.Single(o => o.Text == "二").TextColor);
 
@@ -53,7 +51,7 @@ namespace J5.Tests
             var details = Wait(() => (navigation.CurrentPage as KanjiDetailsPage)?.BindingContext is KanjiDetailsViewModel vm && vm.RowDatas.Count > 0 ? vm : null);
             Assert.Equal("月", details.KanjiChar);
             var row = details.RowDatas.Single();
-            Assert.Equal(new[] { "げつ", "今月", "this month", "2" }, new[] { row.Reading, row.Word, row.Eng, row.Lesson });
+            Assert.Equal(new[] { "げつ", "今月", "this month", "4" }, new[] { row.Reading, row.Word, row.Eng, row.Lesson });
             Wait(() => Descendants(navigation.CurrentPage).OfType<Label>().FirstOrDefault(o => o.Text == "げつ"));
         }
 

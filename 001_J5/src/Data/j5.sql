@@ -49,10 +49,14 @@ INSERT INTO G (PK, ID, L, SORTORDER, ICONCHAR, DETAILTITLE, GTYPE) VALUES
 (29, 29, 3, 1, 'はい', 'あのう, はい, そうです, そうですか', 'voc'),
 (30, 30, 3, 2, '一', '一, 二, 三, 四, 五', 'voc'),
 (31, 31, 3, 3, '六', '六, 七, 八, 九, 十', 'voc'),
+(32, 32, 3, 4, '今', '今月', 'voc'),
 (1124, 1124, 28, 401, '尼', '尼, 屯, 駐屯, 帆', NULL),
 (1125, 1125, 28, 402, '帝', '帝, 帥, 元帥, 幻', NULL),
 (1174, 1174, 29, 451, '禍', '惨禍, 租, 租税, 秩', NULL),
 (1223, 1223, 30, 500, '鶴', '鶴, 埼, 栃, 茨', NULL);
+INSERT INTO G (PK, ID, L, GR, SORTORDER, ICONCHAR, DETAILTITLE, GTYPE, NOTE) VALUES
+(33, 33, 3, 2, 5, 'あの', 'That#s right', 'gram', NULL),
+(34, 34, 3, 0, 6, '読', 'う verbs', 'voc', 'x::uVerb::ます::none::読[よ].む*みます*読[よ].みます*reads**uVerb*x*x#行[い].く*きます*行[い].きます*goes**uVerb*x*x#会[あ].う*います*会[あ].います*meets**uVerb*x*x');
 INSERT INTO PROG (id, CLOUDUNID, ORDR, SYNCEDWITHCLOUD, ETOK_LEVEL, KTOE_LEVEL, ETOK_DIRTY, KTOE_DIRTY) VALUES
 (1, 'kあ', 0, 0, 0, 0, 0, 0),
 (2, 'kい', 1, 0, 0, 0, 0, 0),
@@ -225,7 +229,12 @@ INSERT INTO PROG (id, CLOUDUNID, ORDR, SYNCEDWITHCLOUD, ETOK_LEVEL, KTOE_LEVEL, 
 (169, '鶴|つる', 0, 0, 0, 0, 0, 0),
 (170, '埼|さき', 1, 0, 0, 0, 0, 0),
 (171, '栃|とち', 2, 0, 0, 0, 0, 0),
-(172, '茨|し', 3, 0, 0, 0, 0, 0);
+(172, '茨|し', 3, 0, 0, 0, 0, 0),
+(173, '今月|こんげつ', 0, 0, 0, 0, 0, 0),
+(174, 'g_j3_そうです', 0, 0, 0, 0, 0, 0),
+(175, '読みます|よみます', 0, 0, 0, 0, 0, 0),
+(176, '行きます|いきます', 1, 0, 0, 0, 0, 0),
+(177, '会います|あいます', 2, 0, 0, 0, 0, 0);
 INSERT INTO K (PK, ID, G, PROG, J, E, ISHIRA, HASDIACRITS, HINTID, CORDS, RELS) VALUES
 (1, 1, 1, 1, 'あ', 'a', 1, 0, 1, '[236,271;433,127;609,368],[;;179,763(9)],[647,220;419,859;645,893]', '[S1;E1,S1e|S2,S1n,S1e,E1w;E2,S1s,S1e,E1w|S3,S1s,E2n,E2e,E1w;A31-9,S2w;E3,S3s,S1e]'),
 (2, 2, 1, 2, 'い', 'i', 1, 0, 0, '[169,285;687,288],[;],[411,662;843,561]', '[S1;E1,S1s,S1e|S2,E1n,E1e;E2,S2s,S2e]'),
@@ -399,7 +408,20 @@ INSERT INTO W (PK, ID, G, PROG, KJ, K, J, ENG, TYPE, SUBTYPE, FIRSTSINGLEKJ, COR
 (27, 2000, 1223, 169, '鶴', 'つる', '鶴[つる]', 'crane (bird)', '', '', 1, '', ''),
 (28, 2001, 1223, 170, '埼', 'さき', '埼[さき]', 'small peninsula', '', '', 1, '', ''),
 (29, 2002, 1223, 171, '栃', 'とち', '栃[とち]', 'Japanese horse chestnut', '', '', 1, '', ''),
-(30, 2003, 1223, 172, '茨', 'し', '茨[し]', 'briar', '', 'not standalone', 1, '', '');
+(30, 2003, 1223, 172, '茨', 'し', '茨[し]', 'briar', '', 'not standalone', 1, '', ''),
+(31, 14, 32, 173, '今月', 'こん.げつ', '今[こん]月[げつ]', 'this month', '', '', 0, '', '');
+INSERT INTO W (PK, ID, G, PROG, KJ, K, J, ENG, TYPE, ENDING, AUDIOFILE) VALUES
+(32, 15, 34, 175, '読みます', 'よ.みます', '読[よ].みます', 'reads', 'uVerb', 'みます', ''),
+(33, 16, 34, 176, '行きます', 'い.きます', '行[い].きます', 'goes', 'uVerb', 'きます', ''),
+(34, 17, 34, 177, '会います', 'あ.います', '会[あ].います', 'meets', 'uVerb', 'います', '');
+INSERT INTO GR (PK, G, PROG, EXPINDEX, HINT2, TITLE) VALUES
+(2, 33, 174, 15, 0, 'That#s right');
+INSERT INTO S (PK, ID, LVL, E, WS) VALUES
+(2, 2, 1, 'Um.. that''s right.', '1|3'),
+(3, 3, 1, 'Yes, that''s right.', '2|3');
+INSERT INTO THREES (ThreeGR, NineS) VALUES
+(2, 2),
+(2, 3);
 INSERT INTO hint (id, SortOrder, Level, Lesson, Title, Data) VALUES
 (1, 10001, 1, 1, 'Writing Lessons', 'g1|n|ph..40|n|h90..i1_WritingLessons.png|n||n|d..Each new character has a writing lesson.
 
@@ -429,3 +451,11 @@ One easy way to tell them apart is to remember that ＜シ＞ is written top to 
 (6, 20002, 2, 14, 'ソ and ン', 'g1|n|ph..40|n|h80..i6_SoVsN.png|n|h5..|n||n|d..Katakana ＜ソ＞ and <ン> are also very similar and can easily be confused.
 
 ＜ソ＞ is written left to right like it’s hiragana counterpart ＜そ＞.  And <ン> is written top to bottom like the hiragana <ん>.');
+INSERT INTO hint (id, SortOrder, Level, Lesson, Title, Data) VALUES
+(15, 30009, 3, 5, 'That#s right', 'g1
+h5..
+h30..fky..cblack..＜あの＞、<そうです>。
+h10..
+h15..fe..cgray..＜Um.＞＜.＞ <that#s right>.
+h8..
+D..<そうです> is used say <that#s right>.\n\n『そうですか』 can be used to say 『is that right?』 or 『is that so?』.');

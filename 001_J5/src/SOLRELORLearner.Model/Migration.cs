@@ -259,7 +259,7 @@ namespace J5.Model
                 await DB.AddColumnToTable("SETTINGS", "iCloudUnid", Enumerations.SqliteColumnType.TEXT, "").ConfigureAwait(false);
                 await DB.AddColumnToTable("SETTINGS", "ServerSyncVersion", Enumerations.SqliteColumnType.INTEGER, "").ConfigureAwait(false);
                 await DB.AddColumnToTable("SETTINGS", "InstalledVersion", Enumerations.SqliteColumnType.TEXT, "").ConfigureAwait(false);
-                await DB.AddColumnToTable("SETTINGS", "id", Enumerations.SqliteColumnType.INTEGER, "").ConfigureAwait(false);
+                await DB.AddColumnToTable("SETTINGS", "id", Enumerations.SqliteColumnType.INTEGER, "1").ConfigureAwait(false);
                 await DB.AddColumnToTable("SETTINGS", "SRSFREQ", Enumerations.SqliteColumnType.FLOAT, "").ConfigureAwait(false);
                 await DB.AddColumnToTable("SETTINGS", "APPLEPENCILMODE", Enumerations.SqliteColumnType.INTEGER, "").ConfigureAwait(false);
                 await DB.AddColumnToTable("SETTINGS", "REVIEWORDERMODE", Enumerations.SqliteColumnType.INTEGER, "").ConfigureAwait(false);

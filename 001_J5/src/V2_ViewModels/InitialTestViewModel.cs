@@ -70,7 +70,6 @@ namespace J5.ViewModels
         public ICommand KanjiDetailsTapped => Push(() => new KanjiDetailsPage("水"));
         public ICommand MultiTapped => Push(() => new MultiPickerTestPage());
         public ICommand ControlsTapped => Push(() => new ControlTestPage());
-        public ICommand AutoSizedLabelsTapped => new Command(() => { });
 
         public ICommand PurchasesTapped => Push(() => new PurchasesPage(4));
         public ICommand LevelsTapped => Push(() => new LevelSelectPage(true));
@@ -96,24 +95,11 @@ namespace J5.ViewModels
             ServerProgressHelper.SyncFireAndForget();
             ResultText = "Sync started";
         });
-        public ICommand AndroidSetUnid1 => new Command(() => { });
-        public ICommand AndroidSetUnid2 => new Command(() => { });
 
         public ICommand MultiPick1Tapped => Quiz(QuizMode.EToKToMulti, HintVisibility.Show);
         public ICommand MultiPick2Tapped => Quiz(QuizMode.EToKToMulti, HintVisibility.Hidden);
         public ICommand MultiPick3Tapped => Quiz(QuizMode.EAndKToMulti, HintVisibility.Show);
         public ICommand MultiPick4Tapped => Quiz(QuizMode.EAndKToMulti, HintVisibility.Hidden);
-
-        public ICommand QuizView1Tapped => new Command(() => { });
-        public ICommand QuizView2Tapped => new Command(() => { });
-        public ICommand QuizView3Tapped => new Command(() => { });
-        public ICommand QuizView4Tapped => new Command(() => { });
-        public ICommand QuizView5Tapped => new Command(() => { });
-        public ICommand QuizView6Tapped => new Command(() => { });
-        public ICommand QuizTestTapped => new Command(() => { });
-        public ICommand Quiz1Tapped => new Command(() => { });
-        public ICommand Quiz2Tapped => new Command(() => { });
-        public ICommand Quiz3Tapped => new Command(() => { });
 
         public ICommand Show1Tapped => Quiz(QuizMode.KjShow);
         public ICommand Show2Tapped => Quiz(QuizMode.KOnlyShow);
@@ -125,8 +111,6 @@ namespace J5.ViewModels
         public ICommand EToKToDrw1Tapped => Quiz(QuizMode.EToKToDraw, HintVisibility.Show);
         public ICommand EToKToDrw2Tapped => Quiz(QuizMode.EToKToDraw, HintVisibility.Partial);
         public ICommand EToKToDrw3Tapped => Quiz(QuizMode.EToKToDraw, HintVisibility.Hidden);
-
-        public ICommand ScrapTapped => new Command(() => { });
 
         ICommand Push(Func<Page> page) => new Command(async () => await Navigation.PushAsync(page(), false).ConfigureAwait(false));
 

@@ -2,12 +2,12 @@ using Xamarin.Forms;
 
 namespace J5.ViewModels
 {
-    public class DrawInstructionViewModel : ViewModel
-    {
-        public DrawInstructionViewModel(INavigation navigation) : base(navigation)
-        {
-        }
+	public class DrawInstructionViewModel : ViewModel
+	{
+		public DrawInstructionViewModel(INavigation navigation) : base(navigation)
+		{
+		}
 
-        public double BodyHeight => 335;
-    }
+		public double BodyHeight => 335;
+	}
 }

@@ -1,7 +1,7 @@
 namespace J5.ViewModels
 {
-    public interface IIssueReportedDelegate
-    {
-        void CountAsCorrect();
-    }
+	public interface IIssueReportedDelegate
+	{
+		void CountAsCorrect();
+	}
 }

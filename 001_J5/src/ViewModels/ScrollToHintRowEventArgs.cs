@@ -2,13 +2,13 @@ using System;
 
 namespace J5.ViewModels
 {
-    public class ScrollToHintRowEventArgs : EventArgs
-    {
-        public ScrollToHintRowEventArgs(HintsListRow scrollToHint)
-        {
-            ScrollToHint = scrollToHint;
-        }
+	public class ScrollToHintRowEventArgs : EventArgs
+	{
+		public ScrollToHintRowEventArgs(HintsListRow scrollToHint)
+		{
+			ScrollToHint = scrollToHint;
+		}
 
-        public HintsListRow ScrollToHint { get; }
-    }
+		public HintsListRow ScrollToHint { get; }
+	}
 }

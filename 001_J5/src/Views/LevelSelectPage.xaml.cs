@@ -12,7 +12,7 @@ namespace J5.Views
 		public LevelSelectPage(bool showBackButton)
 		{
 			InitializeComponent();
-			Xamarin.Forms.NavigationPage.SetHasNavigationBar(this, false);
+			NavigationPage.SetHasNavigationBar(this, false);
 			var vm = new LevelSelectViewModel(Navigation, showBackButton);
 			BindingContext = vm;
 		}

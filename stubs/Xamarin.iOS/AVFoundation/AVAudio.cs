@@ -15,13 +15,9 @@ namespace AVFoundation
 
 	public class AVAudioPlayer : NSObject
 	{
-		AVAudioPlayer(NSUrl url) => Url = url;
-
-		public NSUrl Url { get; }
-
 		public event EventHandler<AVStatusEventArgs> FinishedPlaying;
 
-		public static AVAudioPlayer FromUrl(NSUrl url) => File.Exists(url.Path) ? new AVAudioPlayer(url) : null;
+		public static AVAudioPlayer FromUrl(NSUrl url) => File.Exists(url.Path) ? new AVAudioPlayer() : null;
 
 		public bool Play()
 		{
@@ -41,17 +37,15 @@ namespace AVFoundation
 
 	public class AVSpeechUtterance : NSObject
 	{
-		public AVSpeechUtterance(string speechString) => SpeechString = speechString;
+		public AVSpeechUtterance(string speechString)
+		{
+		}
 
-		public string SpeechString { get; }
 		public AVSpeechSynthesisVoice Voice { get; set; }
 	}
 
 	public class AVSpeechSynthesizerUteranceEventArgs : EventArgs
 	{
-		public AVSpeechSynthesizerUteranceEventArgs(AVSpeechUtterance utterance) => Utterance = utterance;
-
-		public AVSpeechUtterance Utterance { get; }
 	}
 
 	public class AVSpeechSynthesizer : NSObject
@@ -59,6 +53,6 @@ namespace AVFoundation
 		public event EventHandler<AVSpeechSynthesizerUteranceEventArgs> DidFinishSpeechUtterance;
 
 		public void SpeakUtterance(AVSpeechUtterance utterance) =>
-			Task.Run(() => DidFinishSpeechUtterance?.Invoke(this, new AVSpeechSynthesizerUteranceEventArgs(utterance)));
+			Task.Run(() => DidFinishSpeechUtterance?.Invoke(this, new AVSpeechSynthesizerUteranceEventArgs()));
 	}
 }

@@ -3,11 +3,7 @@ namespace AudioToolbox
 {
 	public class SystemSound
 	{
-		SystemSound(uint soundId) => SoundId = soundId;
-
-		public static SystemSound Vibrate { get; } = new SystemSound(4095);
-
-		public uint SoundId { get; }
+		public static SystemSound Vibrate { get; } = new SystemSound();
 
 		public void PlaySystemSound()
 		{

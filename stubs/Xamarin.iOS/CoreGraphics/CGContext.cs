@@ -15,10 +15,7 @@ namespace CoreGraphics
 	{
 		public CGColor(nfloat red, nfloat green, nfloat blue, nfloat alpha)
 		{
-			Components = new[] { red, green, blue, alpha };
 		}
-
-		public nfloat[] Components { get; }
 	}
 
 	public class CGContext

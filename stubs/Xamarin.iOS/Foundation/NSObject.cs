@@ -24,12 +24,7 @@ namespace Foundation
 	{
 		public NSError(NSString domain, nint code)
 		{
-			Domain = domain.ToString();
-			Code = code;
 		}
-
-		public string Domain { get; }
-		public nint Code { get; }
 	}
 
 	public class NSUrl : NSObject

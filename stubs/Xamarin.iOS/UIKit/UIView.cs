@@ -60,9 +60,9 @@ namespace UIKit
 
 	public class UIButton : UIView
 	{
-		public string CurrentTitle { get; private set; }
-
-		public void SetTitle(string title, UIControlState forState) => CurrentTitle = title;
+		public void SetTitle(string title, UIControlState forState)
+		{
+		}
 	}
 
 	public class UILabel : UIView
@@ -100,8 +100,8 @@ namespace UIKit
 
 	public class UIVisualEffectView : UIView
 	{
-		public UIVisualEffectView(UIVisualEffect effect) => Effect = effect;
-
-		public UIVisualEffect Effect { get; }
+		public UIVisualEffectView(UIVisualEffect effect)
+		{
+		}
 	}
 }

@@ -232,17 +232,7 @@ namespace J5.Model
 
 		public ReviewData(Prog prog, bool eToK, List<Prog> allProgs, List<W> allWords, bool isConj) : this(prog, eToK)
 		{
-			if (isConj)
-			{
-				var gram = DB.GetGrammarWithProgId(prog.id).GetAwaiter().GetResult();
-				var group = DB.GetGroupWithPk(gram.g).GetAwaiter().GetResult();
-				var words = DB.GetWordsWithUnlockGroupId(group.id).GetAwaiter().GetResult();
-				W = words[new System.Random().Next(words.Count)];
-			}
-			else
-			{
-				W = DB.GetWord(prog, allProgs, allWords).GetAwaiter().GetResult();
-			}
+			W = DB.GetWord(prog, allProgs, allWords).GetAwaiter().GetResult();
 			description = $"{W?.JShow} {(eToK ? "EToK" : "KToE")}";
 		}
 

@@ -4,16 +4,8 @@ namespace J5.Droid.InjectionClasses
 {
     public class ReviewRequest : IReviewRequest
     {
-        readonly MainActivity activity;
-
         public ReviewRequest(MainActivity activity)
         {
-            this.activity = activity;
-        }
-
-        public void RequestReview()
-        {
-            activity.ShowRateMe();
         }
     }
 }

@@ -62,7 +62,7 @@ namespace J5.Model
                     break;
                 case QuizMode.KjAndKToE:
                 case QuizMode.KjToKToE:
-                    QuestionContent = new Views.QuizViews.KjWideButtonView(this, w, mode, cramming);
+                    QuestionContent = Helpers.KanaHelper.IsKanaOnlyWord(w.KJ ?? "") ? new Views.QuizViews.KOnlyWideButtonView(this, w, QuizMode.KOnlyToE, cramming) : (Xamarin.Forms.View)new Views.QuizViews.KjWideButtonView(this, w, mode, cramming);
                     break;
                 case QuizMode.EAndKToMulti:
                 case QuizMode.EToKToMulti:

@@ -105,7 +105,7 @@ namespace J5.Views.CustomControls
 		public static readonly BindableProperty DoneCorrectCommandProperty =
 			BindableProperty.Create(nameof(DoneCorrectCommand),
 									typeof(ICommand),
-									typeof(KanaFourButtonPicker),
+									typeof(Hint),
 									null,
 									BindingMode.TwoWay);
 
@@ -116,7 +116,7 @@ namespace J5.Views.CustomControls
 		}
 
 		public static readonly BindableProperty DoneWrongCommandProperty =
-			BindableProperty.Create(nameof(DoneWrongCommand), typeof(ICommand), typeof(KanaFourButtonPicker), null, BindingMode.TwoWay);
+			BindableProperty.Create(nameof(DoneWrongCommand), typeof(ICommand), typeof(Hint), null, BindingMode.TwoWay);
 
 		public ICommand DoneWrongCommand
 		{

@@ -18,6 +18,7 @@ namespace J5.Model
         static async Task Migrate(SETTINGS settings)
         {
             App.Output($"MYMIGRATIONNUM num: {settings.MYMIGRATIONNUM}");
+            await DB.Connection.CreateTableAsync<W>();
 
 #pragma warning disable CS4014 // Because this call is not awaited, execution of the current method continues before the call is completed
             Task.Run(async delegate

@@ -1,0 +1,320 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Headless;
+using J5.Helpers;
+using J5.Model;
+using J5.Model.Loader;
+using J5.Model.SQLEntities;
+using J5.ViewModels;
+using J5.Views;
+using J5.Views.CustomControls;
+using J5.Views.QuizViews;
+using Plugin.InAppBilling;
+using SQLite;
+using Xamarin.Forms;
+using Xunit;
+
+namespace J5.Tests
+{
+    [Collection("App")]
+    public class LessonTests : IClassFixture<ServerTests.StandIn>
+    {
+        // The bundled course: lesson 1 (group 29) holds four kana-only words, lesson 2 (group 30) the numbers 一 to 五.
+        const string KanaLesson = "あのう, はい, そうです, そうですか";
+
+        readonly ServerTests.StandIn server;
+        readonly Vibration vibration = new Vibration();
+        readonly NavigationPage navigation;
+        readonly App app;
+        readonly List<W> words;
+
+        public LessonTests(ServerTests.StandIn server)
+        {
+            this.server = server;
+            var folder = Directory.CreateTempSubdirectory("j5-lessons").FullName;
+            var file = Path.Combine(folder, "j5.sqlite");
+            DB.CreateBundledDatabase(file);
+            var kai = new CordLoader().CordDataForWord("回");
+            using (var db = new SQLiteConnection(file))
+            {
+                db.Execute("INSERT INTO W (PK, ID, G, PROG, KJ, K, J, ENG, TYPE, FIRSTSINGLEKJ, CORDS, RELS) VALUES (9001, 9, 31, 9001, '回', 'かい', '回[かい]', 'times', 'counter', 1, ?, ?)", kai.Cords, kai.Rels);
+                db.Execute("INSERT INTO PROG (id, CLOUDUNID, ETOK_LEVEL, KTOE_LEVEL) VALUES (9001, '回|かい', 0, 0)");
+            }
+
+            // No iCloud account: no sync runs to write back the rows it pushed over the answers given meanwhile.
+            app = new App(AppId.Male, file, new AudioPlayer(), vibration, new UniqueID(), new MaxFontSize(), new ReviewRequest(), null, null, new BundlePathHelper(folder));
+            navigation = (NavigationPage)app.MainPage;
+            HeadlessDispatcher.RunUntilIdle();
+            words = Run(() => DB.GetAllWords());
+        }
+
+        [Fact]
+        public void AWordLessonAnsweredToTheEndWithOneWrongAnswerIsLearnedAndItsWordsBecomeDue()
+        {
+            var lessons = OpenLessons();
+            var start = DateTime.Now;
+            lessons.LessonTapped(KanaLesson);
+            var quiz = Quiz();
+
+            var asked = 0;
+            while (navigation.CurrentPage is QuizPage)
+                Answer(quiz, ++asked == 2);
+
+            Assert.Equal(1, vibration.Count);
+            Assert.Equal(21, asked);
+            Wait(() => lessons.RowDatas[0].status == "Learned" ? lessons : null);
+            Assert.Equal("Ready to learn", lessons.RowDatas[1].status);
+            foreach (var prog in Progs(29))
+            {
+                Assert.Equal(new[] { 1, 1 }, new[] { prog.ETOK_LEVEL, prog.KTOE_LEVEL });
+                Assert.InRange(prog.ETOK_NEXTR, start.AddMinutes(3), DateTime.Now.AddMinutes(3));
+                Assert.InRange(prog.KTOE_NEXTR, start.AddMinutes(3), DateTime.Now.AddMinutes(3));
+            }
+        }
+
+        [Fact]
+        public void ReviewPastDueAsksEachDueDirectionUntilAnsweredRightAndReschedulesIt()
+        {
+            Learned(29, TimeSpan.FromDays(1), TimeSpan.FromHours(-1));
+            var lessons = OpenLessons();
+            Wait(() => lessons.IsReviewPastDueButtonVisible ? lessons : null).ReviewPastDueHit.Execute(null);
+            var quiz = Quiz();
+
+            var asked = new List<W>();
+            while (navigation.CurrentPage is QuizPage)
+                asked.Add(Answer(quiz, asked.Count == 0));
+
+            Assert.Equal(5, asked.Count);
+            Assert.Equal(Words(29).Select(o => o.K).OrderBy(o => o), asked.Skip(1).Select(o => o.K).OrderBy(o => o));
+            var progs = Wait(() => Progs(29) is var list && list.All(o => o.KTOE_PASS > DateTime.Now.AddMinutes(-1)) ? list : null);
+            // Right a day late: due in 3.5 days (level 7), or level 6 when the quiz's end moved the last one's date before its answer was stored.
+            Assert.Equal(new[] { 1, 3 }, new[] { progs.Count(o => o.KTOE_LEVEL == 1), progs.Count(o => o.KTOE_LEVEL >= 6 && o.KTOE_NEXTR > DateTime.Now.AddDays(1.5)) });
+            Assert.All(progs, o => Assert.Equal(4, o.ETOK_LEVEL));
+            Wait(() => lessons.IsReviewPastDueButtonVisible ? null : lessons);
+        }
+
+        [Fact]
+        public void EndlessAsksThePastDueWordsAndEveryFourthQuestionANewWord()
+        {
+            Learned(29, TimeSpan.FromDays(1), TimeSpan.FromHours(-1));
+            var lessons = OpenLessons();
+            Wait(() => lessons.EndlessModeButtonVisible ? lessons : null).EndlessModeButtonHit.Execute(null);
+            var quiz = Quiz();
+
+            var asked = Enumerable.Range(0, 3).Select(o => Answer(quiz)).ToList();
+            Assert.IsType<KjShowView>(quiz.QuestionContent);
+            Assert.Equal("一", Answer(quiz).KJ);
+
+            Assert.Subset(Words(29).Select(o => o.K).ToHashSet(), asked.Select(o => o.K).ToHashSet());
+            Wait(() => Progs(30)[0].ETOK_LEVEL == 1 ? quiz : null);
+            Assert.All(Progs(29).Where(o => asked.Any(w => w.PROG == o.id)), o => Assert.Equal(7, o.KTOE_LEVEL));
+        }
+
+        [Fact]
+        public void CustomReviewAsksTheWordsOfTheSelectedKanjiEnglishFirst()
+        {
+            Learned(30, TimeSpan.FromDays(2.5), TimeSpan.FromDays(2.5));
+            var lessons = OpenLessons();
+            Wait(() => lessons.IsCustomReviewButtonVisible ? lessons : null).CustomReviewHit.Execute(null);
+            var page = Wait(() => navigation.CurrentPage as CustomReviewPage);
+            Tap(Wait(() => Descendants(page).OfType<Button>().FirstOrDefault(o => o.Text == "二")));
+            Tap(Descendants(page).OfType<Button>().Single(o => o.Text == "Start Review" && o.IsVisible));
+            var quiz = Quiz();
+
+            Tap(Wait(() => Descendants(quiz.QuestionContent).OfType<Button>().FirstOrDefault(o => o.Text == "に" && o.IsVisible)));
+            var picker = Wait(() => Descendants(quiz.QuestionContent).OfType<MultiPickerView>().FirstOrDefault(o => o.IsVisible && o.IsEnabled));
+            Tap(Descendants(picker).OfType<Button>().Single(o => o.Text == "二"));
+            TapOk(quiz);
+
+            Wait(() => navigation.CurrentPage as CustomReviewPage);
+            var progs = Wait(() => Progs(30) is var list && list[1].ETOK_PASS > DateTime.Now.AddMinutes(-1) ? list : null);
+            Assert.Equal(8, progs[1].ETOK_LEVEL);
+            Assert.All(progs, o => Assert.Equal(4, o.KTOE_LEVEL));
+            Assert.All(progs.Where(o => o != progs[1]), o => Assert.Equal(4, o.ETOK_LEVEL));
+        }
+
+        [Fact]
+        public void AnIssueReportReachesTheServerAndMessedUpCountsTheAnswerRight()
+        {
+            CrossInAppBilling.SellForTest(InAppPurchaseHelper.GetProductIDForLevel(1));
+            Run(async () => { await InAppPurchaseHelper.PurchaseLevel(1, null); return 0; });
+            var prog = Run(() => DB.GetProg("回|かい"));
+            prog.ETOK_LEVEL = 4;
+            prog.ETOK_PASS = DateTime.Now.AddDays(-1);
+            prog.ETOK_NEXTR = DateTime.Now.AddHours(-1);
+            Run(() => DB.UpdateAsync(prog));
+            var lessons = OpenLessons();
+            Wait(() => lessons.IsReviewPastDueButtonVisible ? lessons : null).ReviewPastDueHit.Execute(null);
+            var quiz = Quiz();
+            Tap(Wait(() => Descendants(quiz.QuestionContent).OfType<Button>().FirstOrDefault(o => o.Text == "かい" && o.IsVisible)));
+
+            Draw("234,818 193,219");
+            Report(quiz, "This writing quiz");
+            var comment = Wait(() => server.Stored("comments").FirstOrDefault(o => ((string)o["msg"]).StartsWith("回||revDrw")));
+            Assert.StartsWith("Writing issue", (string)comment["addr"]);
+            Report(quiz, "I knew how to write");
+            Draw("193,219 234,818; 224,236 774,820; 366,392 390,609; 394,408 597,554; 405,577 610,564; 254,776 745,753");
+            TapOk(quiz);
+
+            var answered = Wait(() => Run(() => DB.GetProg("回|かい")) is var o && o.ETOK_PASS > DateTime.Now.AddMinutes(-1) ? o : null);
+            Assert.True(answered.ETOK_LEVEL >= 6 && answered.ETOK_NEXTR > DateTime.Now.AddDays(1.5));
+        }
+
+        // J35's examples (SRSFREQ 0.5): the gap between the pass and the next review sets the level.
+        [Fact]
+        public void SpacedRepetitionSetsTheNextReviewAndLevelFromTheLastGap()
+        {
+            var w = Words(30)[2];
+            (int, double) Answer(bool correct, int level, double passedMinutesAgo, double dueInMinutes, int initialSeconds = 180)
+            {
+                var prog = Run(() => DB.GetProg(w.PROG));
+                prog.ETOK_LEVEL = level;
+                prog.ETOK_PASS = DateTime.Now.AddMinutes(-passedMinutesAgo);
+                prog.ETOK_NEXTR = DateTime.Now.AddMinutes(dueInMinutes);
+                Run(() => DB.UpdateAsync(prog));
+                Run(async () => { await ProgressModel.SetProgressForW(w, correct, true, initialSeconds); return 0; });
+                prog = Run(() => DB.GetProg(w.PROG));
+                return (prog.ETOK_LEVEL, Math.Round((prog.ETOK_NEXTR - DateTime.Now).TotalMinutes, 1));
+            }
+
+            Run(async () => { await ProgressModel.InitializeProgressForW(w); return 0; });
+            var initialized = Run(() => DB.GetProg(w.PROG));
+            Assert.Equal(new[] { 1, 1 }, new[] { initialized.ETOK_LEVEL, initialized.KTOE_LEVEL });
+            Assert.Equal(3, Math.Round((initialized.KTOE_NEXTR - DateTime.Now).TotalMinutes, 1));
+            Assert.Equal((2, 35.0), Answer(true, 1, 10, -1));
+            Assert.Equal((9, 7 * 24 * 60.0), Answer(true, 7, 2 * 24 * 60, -60));
+            Assert.Equal((3, 186.0), Answer(true, 3, 60, 60));
+            Assert.Equal((10, Math.Round((DateTime.Now.AddYears(1) - DateTime.Now).TotalMinutes, 1)), Answer(true, 10, 200 * 24 * 60, -60));
+            Assert.Equal((1, 3.0), Answer(false, 9, 2 * 24 * 60, 60));
+            Assert.Equal((1, 0.0), Answer(false, 9, 60, -60, 1));
+        }
+
+        // Cramming takes the other options from the word's own lesson first; the kanji picker holds nine distinct kanji.
+        [Fact]
+        public void DistractorsComeFromTheLessonAndHoldTheAnswerOnce()
+        {
+            var lesson = Words(30);
+            var w = lesson[1];
+            var kana = Run(() => Trickies.KanaWords(w, true));
+            var english = Run(() => Trickies.Engs(w, true));
+            var kanji = Run(() => Trickies.KjChars(w, true));
+
+            Assert.Equal(w.KShow, kana.OptionTexts[kana.CorrectNum]);
+            Assert.Subset(lesson.Select(o => o.KShow).ToHashSet(), kana.OptionTexts.ToHashSet());
+            Assert.Equal(w.ENG, english.OptionTexts[english.CorrectNum]);
+            Assert.Subset(lesson.Select(o => o.ENG).ToHashSet(), english.OptionTexts.ToHashSet());
+            Assert.Equal(new[] { 4, 4 }, new[] { kana.OptionTexts.Distinct().Count(), english.OptionTexts.Distinct().Count() });
+            Assert.Equal(9, kanji.Distinct().Count());
+            Assert.Subset(kanji.ToHashSet(), lesson.Select(o => o.KJ[0]).ToHashSet());
+        }
+
+        LessonSelectViewModel OpenLessons()
+        {
+            var page = new LessonSelectPage(3, 5, System.Drawing.Color.Red);
+            navigation.PushAsync(page);
+            HeadlessDispatcher.RunUntilIdle();
+            return Wait(() => page.BindingContext is LessonSelectViewModel vm && vm.RowDatas.Count > 0 ? vm : null);
+        }
+
+        QuizViewModel Quiz() => Wait(() => (navigation.CurrentPage as QuizPage)?.BindingContext is QuizViewModel vm && vm.QuestionContent != null ? vm : null);
+
+        // Answers the question on screen as a learner: OK on a word shown, else the option of the word asked (after another option when wrong).
+        W Answer(QuizViewModel quiz, bool wrongFirst = false)
+        {
+            var question = quiz.QuestionContent;
+            var buttons = Wait(() => Descendants(question).OfType<Button>().Where(o => o.IsVisible && !string.IsNullOrEmpty(o.Text)).ToList() is var list && (list.Any(o => o.Text == "OK") || list.Count == 4) ? list : null);
+            var labels = Descendants(question).OfType<Label>().Select(o => o.Text).ToList();
+            var asked = words.FirstOrDefault(w => labels.Contains(w.KShow) || labels.Contains(w.ENG));
+            var right = buttons.FirstOrDefault(o => asked != null && (o.Text == asked.KShow || o.Text == asked.ENG));
+            if (wrongFirst)
+                Tap(buttons.First(o => o != right));
+            Tap(right ?? buttons.Single(o => o.Text == "OK"));
+            Wait(() => quiz.QuestionContent != question || !(navigation.CurrentPage is QuizPage) ? quiz : null);
+            return asked;
+        }
+
+        void Report(QuizViewModel quiz, string choice)
+        {
+            Descendants(quiz.QuestionContent).OfType<ImageButton>().Single(o => ((FileImageSource)o.Source).File == "questionButton.png" && o.IsVisible).SendClicked();
+            var page = Wait(() => navigation.CurrentPage as IssueReportPage);
+            Tap(Descendants(page).OfType<Button>().Single(o => o.Text.StartsWith(choice)));
+            Wait(() => navigation.CurrentPage as QuizPage);
+        }
+
+        void Draw(string strokes)
+        {
+            var screen = new Screen(app);
+            Wait(() => screen.Execute("draw DrawBox").StartsWith("!") ? null : screen);
+            Assert.False(screen.Execute("draw DrawBox " + strokes).StartsWith("!"));
+        }
+
+        void TapOk(QuizViewModel quiz)
+        {
+            var question = quiz.QuestionContent;
+            Tap(Wait(() => Descendants(question).OfType<Button>().FirstOrDefault(o => o.Text == "OK" && o.IsVisible && o.IsEnabled)));
+        }
+
+        // Marks a lesson's words learned at level 4, passed a day ago, each direction due after the given time.
+        void Learned(int group, TimeSpan eToKDueIn, TimeSpan kToEDueIn)
+        {
+            foreach (var prog in Progs(group))
+            {
+                prog.ETOK_LEVEL = prog.KTOE_LEVEL = 4;
+                prog.ETOK_PASS = prog.KTOE_PASS = DateTime.Now.AddDays(-1);
+                prog.ETOK_NEXTR = DateTime.Now + eToKDueIn;
+                prog.KTOE_NEXTR = DateTime.Now + kToEDueIn;
+                Run(() => DB.UpdateAsync(prog));
+            }
+        }
+
+        List<W> Words(int group) => words.Where(o => o.G == group).OrderBy(o => o.id).ToList();
+
+        List<Prog> Progs(int group) => Words(group).Select(o => Run(() => DB.GetProg(o.PROG))).ToList();
+
+        static void Tap(Button button)
+        {
+            button.SendClicked();
+            HeadlessDispatcher.RunUntilIdle();
+        }
+
+        static T Run<T>(Func<Task<T>> work) => Task.Run(work).GetAwaiter().GetResult();
+
+        static T Wait<T>(Func<T> found) where T : class
+        {
+            var clock = Stopwatch.StartNew();
+            while (clock.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                HeadlessDispatcher.RunUntilIdle();
+                var result = found();
+                if (result != null)
+                    return result;
+                Thread.Sleep(50);
+            }
+            throw new TimeoutException();
+        }
+
+        static IEnumerable<Element> Descendants(Element element)
+        {
+            IEnumerable<Element> children = element switch
+            {
+                Layout<View> layout => layout.Children,
+                ContentView view => new[] { view.Content },
+                ScrollView scroll => new[] { scroll.Content },
+                ContentPage page => new[] { page.Content },
+                ListView list => list.RealizedCells.OfType<ViewCell>().Select(o => o.View),
+                _ => Enumerable.Empty<Element>(),
+            };
+            foreach (var child in children.Where(o => o != null))
+            {
+                yield return child;
+                foreach (var descendant in Descendants(child))
+                    yield return descendant;
+            }
+        }
+    }
+}
