@@ -27,8 +27,8 @@ if (!File.Exists(file))
 	else
 	{
 		var bundled = Path.Combine(bundle, "j5.sqlite");
-		if (!File.Exists(bundled))
-			DB.CreateBundledDatabase(bundled);
+		File.Delete(bundled);
+		DB.CreateBundledDatabase(bundled);
 		File.Copy(bundled, file);
 	}
 }

@@ -1,6 +1,4 @@
-// Stand-in for the phone's screen: prints the visible tree of the top page as text and takes typed touches
-// (tap <text or x:Name or segment option>, type <x:Name or control kind> <text>,
-// draw <x:Name> x,y x,y ...; x,y ... (strokes in the 0..1000 square of a drawing box, fed as the phone's renderer feeds them), back, wait <ms>, quit), one command a line.
+// Stand-in for the phone's screen: prints the top page's visible tree as text and takes typed touches (tap, type, draw, back, wait, quit), one command a line.
 using System;
 using System.Collections.Generic;
 using System.IO;

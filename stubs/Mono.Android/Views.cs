@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android (headless): views and widgets hold their settings; there is no screen, so drawing requests draw nothing.
+// Stand-in for Mono.Android (headless): the window, views and widgets; there is no screen, so their settings and drawing requests have no effect.
 using System;
 using Android.Content;
 using Android.Content.Res;
@@ -11,16 +11,11 @@ namespace Android.Views
 	[Flags]
 	public enum WindowManagerFlags { Fullscreen = 1024 }
 
-	public class WindowManagerLayoutParams : Java.Lang.Object
-	{
-		public WindowManagerFlags Flags { get; set; }
-	}
-
 	public class Window : Java.Lang.Object
 	{
-		public WindowManagerLayoutParams Attributes { get; } = new WindowManagerLayoutParams();
-
-		public void AddFlags(WindowManagerFlags flags) => Attributes.Flags |= flags;
+		public void AddFlags(WindowManagerFlags flags)
+		{
+		}
 	}
 
 	public class View : Java.Lang.Object
@@ -31,12 +26,14 @@ namespace Android.Views
 
 		public bool SoundEffectsEnabled { get; set; } = true;
 
-		public Drawable Background { get; private set; }
-
-		public void SetBackground(Drawable background) => Background = background;
+		public void SetBackground(Drawable background)
+		{
+		}
 
 		[Obsolete("deprecated")]
-		public void SetBackgroundDrawable(Drawable background) => Background = background;
+		public void SetBackgroundDrawable(Drawable background)
+		{
+		}
 
 		public void SetWillNotDraw(bool willNotDraw)
 		{

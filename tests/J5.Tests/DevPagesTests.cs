@@ -1,23 +1,19 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
-using Headless;
 using J5.ForMe;
 using J5.Model.Loader;
 using J5.Server;
 using J5.Views;
 using J5.Views.ForMe;
 using J5.Views.TestPages;
-using Microsoft.AspNetCore.Builder;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using WebModels;
 using Xamarin.Forms;
 using Xunit;
+using static J5.Tests.TestApp;
 
 namespace J5.Tests
 {
@@ -25,29 +21,15 @@ namespace J5.Tests
     public class DevPagesTests : IClassFixture<DevPagesTests.JishoServer>, IDisposable
     {
         // The server stand-in with one Jisho entry in its data folder, as the lesson builder's jisho.json holds them.
-        public class JishoServer : IDisposable
+        public class JishoServer : ServerStandIn
         {
-            public readonly string Folder = Directory.CreateTempSubdirectory("j5server").FullName;
-            readonly WebApplication server;
-
-            public JishoServer()
+            public JishoServer() : base(folder => File.WriteAllText(Path.Combine(folder, "jisho.json"), JsonConvert.SerializeObject(new[] { new Jisho(7, "雨", "あめ", 12, "POSs: noun;;rain") })))
             {
-                File.WriteAllText(Path.Combine(Folder, "jisho.json"), JsonConvert.SerializeObject(new[] { new Jisho(7, "雨", "あめ", 12, "POSs: noun;;rain") }));
-                server = J5Server.Build(new[] { "--urls", Environment.GetEnvironmentVariable("J5_SERVER_URI"), "--J5_SERVER_DATA", Folder });
-                server.StartAsync().GetAwaiter().GetResult();
             }
-
-            public JArray Stored(string table)
-            {
-                var file = Path.Combine(Folder, table + ".json");
-                return File.Exists(file) ? JArray.Parse(File.ReadAllText(file)) : new JArray();
-            }
-
-            public void Dispose() => server.StopAsync().GetAwaiter().GetResult();
         }
 
         readonly JishoServer server;
-        readonly string folder = Directory.CreateTempSubdirectory("j5-devpages").FullName;
+        readonly string file = BundledCourseCopy("j5-devpages");
         NavigationPage navigation;
 
         public DevPagesTests(JishoServer server)
@@ -60,12 +42,8 @@ namespace J5.Tests
 
         void Start(LoadMode loadMode)
         {
-            var file = Path.Combine(folder, "j5.sqlite");
-            if (!File.Exists(file))
-                DB.CreateBundledDatabase(file);
             App.LoadMode = loadMode;
-            navigation = (NavigationPage)new App(AppId.Male, file, new AudioPlayer(), new Vibration(), new UniqueID(), new MaxFontSize(), new ReviewRequest(), null, null, new BundlePathHelper(folder)).MainPage;
-            HeadlessDispatcher.RunUntilIdle();
+            navigation = TestApp.Start(NewApp(file));
         }
 
         [Fact]
@@ -172,45 +150,6 @@ namespace J5.Tests
             var hub = navigation.CurrentPage;
             Tap(hub, hubButton);
             return Wait(() => navigation.CurrentPage != hub ? navigation.CurrentPage : null);
-        }
-
-        static void Tap(Page page, string text)
-        {
-            Descendants(page).OfType<Button>().First(o => o.Text == text).SendClicked();
-            HeadlessDispatcher.RunUntilIdle();
-        }
-
-        static T Wait<T>(Func<T> found) where T : class
-        {
-            var clock = Stopwatch.StartNew();
-            while (clock.Elapsed < TimeSpan.FromSeconds(30))
-            {
-                HeadlessDispatcher.RunUntilIdle();
-                var result = found();
-                if (result != null)
-                    return result;
-                Thread.Sleep(50);
-            }
-            throw new TimeoutException();
-        }
-
-        static IEnumerable<Element> Descendants(Element element)
-        {
-            IEnumerable<Element> children = element switch
-            {
-                Layout<View> layout => layout.Children,
-                ContentView view => new[] { view.Content },
-                ScrollView scroll => new[] { scroll.Content },
-                ContentPage page => new[] { page.Content },
-                ListView list => list.RealizedCells.OfType<ViewCell>().Select(o => o.View),
-                _ => Enumerable.Empty<Element>(),
-            };
-            foreach (var child in children.Where(o => o != null))
-            {
-                yield return child;
-                foreach (var descendant in Descendants(child))
-                    yield return descendant;
-            }
         }
     }
 }

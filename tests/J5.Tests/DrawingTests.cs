@@ -1,50 +1,35 @@
 using System;
-using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Threading;
 using Headless;
-using J5.Model.Loader;
 using J5.ViewModels;
 using J5.ViewModels.CustomControls;
 using J5.ViewModels.QuizViewModels;
-using J5.Views;
 using J5.Views.CustomControls;
 using J5.Views.QuizViews;
-using SQLite;
 using Xamarin.Forms;
 using Xunit;
+using static J5.Tests.TestApp;
 
 namespace J5.Tests
 {
     [Collection("App")]
-    public class DrawingTests : IClassFixture<ServerTests.StandIn>
+    public class DrawingTests : IClassFixture<ServerStandIn>
     {
         // あ as the bundled course draws it: stroke 3 swings out to its apex at 179,763 and back.
         const string A = "236,271 647,220; 433,127 419,859; 609,368 400,550 179,763 300,850 645,893";
 
-        readonly ServerTests.StandIn server;
+        readonly ServerStandIn server;
         readonly Vibration vibration = new Vibration();
         readonly App app;
         readonly NavigationPage navigation;
 
-        public DrawingTests(ServerTests.StandIn server)
+        public DrawingTests(ServerStandIn server)
         {
             this.server = server;
-            var folder = Directory.CreateTempSubdirectory("j5-drawing").FullName;
-            var file = Path.Combine(folder, "j5.sqlite");
-            DB.CreateBundledDatabase(file);
-            var kai = new CordLoader().CordDataForWord("回");
-            using (var db = new SQLiteConnection(file))
-            {
-                db.Execute("INSERT INTO W (PK, ID, G, PROG, KJ, K, J, ENG, TYPE, FIRSTSINGLEKJ, CORDS, RELS) VALUES (9001, 9, 31, 9001, '回', 'かい', '回[かい]', 'times', 'counter', 1, ?, ?)", kai.Cords, kai.Rels);
-                db.Execute("INSERT INTO PROG (id, CLOUDUNID, ETOK_LEVEL, KTOE_LEVEL) VALUES (9001, '回|かい', 0, 0)");
-            }
-
-            app = new App(AppId.Male, file, new AudioPlayer(), vibration, new UniqueID(), new MaxFontSize(), new ReviewRequest(), null, null, new BundlePathHelper(folder));
-            navigation = (NavigationPage)app.MainPage;
-            HeadlessDispatcher.RunUntilIdle();
+            var file = BundledCourseCopy("j5-drawing");
+            AddKaiWithItsStrokes(file);
+            app = NewApp(file, vibration);
+            navigation = Start(app);
         }
 
         [Fact]
@@ -53,7 +38,7 @@ namespace J5.Tests
             var quiz = OpenKanaLesson();
             var question = quiz.QuestionContent;
 
-            Draw(A);
+            Draw(app, A);
             new Screen(app).Execute("tap PlayButton");
             TapOk();
 
@@ -69,7 +54,7 @@ namespace J5.Tests
             var question = quiz.QuestionContent;
             var viewModel = (KanaDrawViewModel)question.BindingContext;
 
-            Draw("647,220 236,271");
+            Draw(app, "647,220 236,271");
 
             Assert.Equal(1, vibration.Count);
             Assert.Equal("The 1st stroke should be drawn from left to right.", viewModel.IncorrectStrokeMessage);
@@ -77,7 +62,7 @@ namespace J5.Tests
             Assert.True(viewModel.DotsVisible);
             Assert.Equal(2, Descendants(question).OfType<BoxView>().Count(o => o.Parent is AbsoluteLayout layout && !layout.IsEnabled));
 
-            Draw(A);
+            Draw(app, A);
             new Screen(app).Execute("tap PlayButton");
             TapOk();
             Wait(() => quiz.QuestionContent != question ? quiz : null);
@@ -101,7 +86,7 @@ namespace J5.Tests
         public void AKanjiDrawnFromTheLoadersStrokeDataIsGradedRightAndReportedToTheServer()
         {
             var quiz = Review("回|かい");
-            Draw("193,219 234,818; 224,236 774,820; 366,392 390,609; 394,408 597,554; 405,577 610,564; 254,776 745,753");
+            Draw(app, "193,219 234,818; 224,236 774,820; 366,392 390,609; 394,408 597,554; 405,577 610,564; 254,776 745,753");
             TapOk();
 
             Wait(() => DB.GetProg("回|かい").GetAwaiter().GetResult().ETOK_LEVEL > 3 ? quiz : null);
@@ -111,12 +96,8 @@ namespace J5.Tests
 
         QuizViewModel OpenKanaLesson()
         {
-            var lessons = new LessonSelectPage(1, 0, System.Drawing.Color.Red);
-            navigation.PushAsync(lessons);
-            var lessonsViewModel = (LessonSelectViewModel)lessons.BindingContext;
-            Wait(() => lessonsViewModel.RowDatas.Any(o => o.detailTitle == "あ, い, う, え, お") ? lessonsViewModel : null);
-            lessonsViewModel.LessonTapped("あ, い, う, え, お");
-            var quiz = Wait(() => (navigation.CurrentPage as QuizPage)?.BindingContext is QuizViewModel vm && vm.QuestionContent is KanaDrawView ? vm : null);
+            navigation.OpenLessons(1, 0, o => o.RowDatas.Any(row => row.detailTitle == "あ, い, う, え, お")).LessonTapped("あ, い, う, え, お");
+            var quiz = navigation.Quiz<KanaDrawView>();
             Wait(() => quiz.HintViewVisible ? quiz : null).HintDone.Execute(null);
             Wait(() => Descendants(quiz.QuestionContent).OfType<WriteViewModel>().FirstOrDefault());
             return quiz;
@@ -131,65 +112,16 @@ namespace J5.Tests
             prog.ETOK_NEXTR = DateTime.Now.AddHours(-1);
             DB.UpdateAsync(prog).GetAwaiter().GetResult();
 
-            var lessons = new LessonSelectPage(3, 5, System.Drawing.Color.Red);
-            navigation.PushAsync(lessons);
-            var lessonsViewModel = Wait(() => lessons.BindingContext is LessonSelectViewModel vm && vm.IsReviewPastDueButtonVisible ? vm : null);
-            lessonsViewModel.ReviewPastDueHit.Execute(null);
-            var quiz = Wait(() => (navigation.CurrentPage as QuizPage)?.BindingContext is QuizViewModel vm && vm.QuestionContent is KjDrawView ? vm : null);
-            var reading = unid.Split('|')[1];
-            Tap(Wait(() => Descendants(quiz.QuestionContent).OfType<Button>().FirstOrDefault(o => o.Text == reading && o.IsVisible)));
+            navigation.OpenLessons(3, 5, o => o.IsReviewPastDueButtonVisible).ReviewPastDueHit.Execute(null);
+            var quiz = navigation.Quiz<KjDrawView>();
+            TapWhenVisible(quiz.QuestionContent, unid.Split('|')[1]);
             return quiz;
-        }
-
-        void Draw(string strokes)
-        {
-            var screen = new Screen(app);
-            Wait(() => screen.Execute("draw DrawBox").StartsWith("!") ? null : screen);
-            Assert.False(screen.Execute("draw DrawBox " + strokes).StartsWith("!"));
         }
 
         void TapOk()
         {
             var screen = new Screen(app);
             Wait(() => screen.Execute("tap OK").StartsWith("!") ? null : screen);
-        }
-
-        static void Tap(Button button)
-        {
-            button.SendClicked();
-            HeadlessDispatcher.RunUntilIdle();
-        }
-
-        static T Wait<T>(Func<T> found) where T : class
-        {
-            var clock = Stopwatch.StartNew();
-            while (clock.Elapsed < TimeSpan.FromSeconds(30))
-            {
-                HeadlessDispatcher.RunUntilIdle();
-                var result = found();
-                if (result != null)
-                    return result;
-                Thread.Sleep(50);
-            }
-            throw new TimeoutException();
-        }
-
-        static IEnumerable<Element> Descendants(Element element)
-        {
-            IEnumerable<Element> children = element switch
-            {
-                Layout<View> layout => layout.Children,
-                ContentView view => new[] { view.Content },
-                ScrollView scroll => new[] { scroll.Content },
-                ContentPage page => new[] { page.Content },
-                _ => Enumerable.Empty<Element>(),
-            };
-            foreach (var child in children.Where(o => o != null))
-            {
-                yield return child;
-                foreach (var descendant in Descendants(child))
-                    yield return descendant;
-            }
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -13,6 +12,7 @@ using J5.Views.CustomControls;
 using SQLite;
 using Xamarin.Forms;
 using Xunit;
+using static J5.Tests.TestApp;
 
 namespace J5.Tests
 {
@@ -28,10 +28,7 @@ namespace J5.Tests
 
         public GrammarTests()
         {
-            var folder = Path.Combine(Path.GetTempPath(), "j5-grammar-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            var file = Path.Combine(folder, "j5.sqlite");
-            DB.CreateBundledDatabase(file);
+            var file = BundledCourseCopy("j5-grammar");
             using (var db = new SQLiteConnection(file))
             {
                 var passed = DateTime.Now.AddHours(-2).Ticks;
@@ -59,11 +56,7 @@ namespace J5.Tests
                 db.Execute("INSERT INTO PROG (id, CLOUDUNID, ETOK_LEVEL, KTOE_LEVEL) VALUES (9110, '書きます|かきます', 0, 0)");
             }
 
-            var bundle = Path.Combine(folder, "bundle");
-            Directory.CreateDirectory(bundle);
-            var app = new App(AppId.Male, file, new AudioPlayer(), vibration, new UniqueID(), new MaxFontSize(), new ReviewRequest(), null, null, new BundlePathHelper(bundle));
-            navigation = (NavigationPage)app.MainPage;
-            HeadlessDispatcher.RunUntilIdle();
+            navigation = Start(NewApp(file, vibration));
         }
 
         [Fact]
@@ -101,15 +94,12 @@ namespace J5.Tests
             Assert.Equal(GramLesson, quiz.HintTitle);
             var hint = Descendants(navigation.CurrentPage).OfType<J5.Views.CustomControls.Hint>().Single();
             Wait(() => Descendants(hint).OfType<Label>().FirstOrDefault(o => o.Text == GramLesson));
-            Wait(() => Descendants(hint).OfType<Button>().FirstOrDefault(o => o.Text == "OK")).SendClicked();
-            HeadlessDispatcher.RunUntilIdle();
-            Assert.False(quiz.HintViewVisible);
+            TestApp.Tap(Wait(() => Descendants(hint).OfType<Button>().FirstOrDefault(o => o.Text == "OK")));
+            Wait(() => quiz.HintViewVisible ? null : quiz);
 
-            var handsFree = new HandsFreeQuizPage(new List<Prog>(), Level, false);
-            navigation.PushAsync(handsFree);
-            HeadlessDispatcher.RunUntilIdle();
+            var handsFree = navigation.Push(new HandsFreeQuizPage(new List<Prog>(), Level, false));
             Descendants(handsFree).OfType<ImageButton>().Single(o => ((FileImageSource)o.Source).File == "BookmarkIcon.png" && o.IsVisible).SendClicked();
-            var list = Wait(() => (navigation.CurrentPage as HintsListPage)?.BindingContext is HintsListViewModel vm && vm.RowDatas.Count > 0 ? vm : null);
+            var list = Wait(() => (navigation.CurrentPage as HintsListPage)?.BindingContext is HintsListViewModel vm && vm.RowDatas.Count(o => o.Hint.Level == Level) == 3 ? vm : null);
             Assert.Equal(new[] { GramLesson, "Asking Questions", "That's right" }, list.RowDatas.Where(o => o.Hint.Level == Level).Select(o => o.Title));
 
             var listView = Descendants(navigation.CurrentPage).OfType<ListView>().Single();
@@ -122,9 +112,7 @@ namespace J5.Tests
         public void HandsFreeQuizPlaysItsQuestionsInOrderAndRecordsTheAnswers()
         {
             var before = new[] { 9001, 9003 }.Select(o => DB.GetProg(o).GetAwaiter().GetResult()).ToList();
-            var page = new HandsFreeQuizPage(before.ToList(), Level, false);
-            navigation.PushAsync(page);
-            HeadlessDispatcher.RunUntilIdle();
+            var page = navigation.Push(new HandsFreeQuizPage(before.ToList(), Level, false));
 
             var output = Console.Out;
             var heard = new StringWriter();
@@ -155,12 +143,8 @@ namespace J5.Tests
 
         QuizViewModel OpenLesson(string detailTitle)
         {
-            var lessons = new LessonSelectPage(Level, 5, System.Drawing.Color.Red);
-            navigation.PushAsync(lessons);
-            var lessonsViewModel = (LessonSelectViewModel)lessons.BindingContext;
-            Wait(() => lessonsViewModel.RowDatas.Any(o => o.detailTitle == detailTitle) ? lessonsViewModel : null);
-            lessonsViewModel.LessonTapped(detailTitle);
-            return Wait(() => (navigation.CurrentPage as QuizPage)?.BindingContext is QuizViewModel quiz && quiz.QuestionContent != null ? quiz : null);
+            navigation.OpenLessons(Level, 5, o => o.RowDatas.Any(row => row.detailTitle == detailTitle)).LessonTapped(detailTitle);
+            return navigation.Quiz<View>();
         }
 
         void BuildSentence(QuizViewModel quiz, bool tapWrongFirst)
@@ -202,39 +186,6 @@ namespace J5.Tests
         {
             button.SendPressed();
             HeadlessDispatcher.RunUntilIdle();
-        }
-
-        static T Wait<T>(Func<T> found) where T : class
-        {
-            var clock = Stopwatch.StartNew();
-            while (clock.Elapsed < TimeSpan.FromSeconds(30))
-            {
-                HeadlessDispatcher.RunUntilIdle();
-                var result = found();
-                if (result != null)
-                    return result;
-                Thread.Sleep(50);
-            }
-            throw new TimeoutException();
-        }
-
-        static IEnumerable<Element> Descendants(Element element)
-        {
-            IEnumerable<Element> children = element switch
-            {
-                Layout<View> layout => layout.Children,
-                ContentView view => new[] { view.Content },
-                ScrollView scroll => new[] { scroll.Content },
-                ContentPage page => new[] { page.Content },
-                ListView list => list.RealizedCells.OfType<ViewCell>().Select(o => o.View),
-                _ => Enumerable.Empty<Element>(),
-            };
-            foreach (var child in children.Where(o => o != null))
-            {
-                yield return child;
-                foreach (var descendant in Descendants(child))
-                    yield return descendant;
-            }
         }
     }
 }

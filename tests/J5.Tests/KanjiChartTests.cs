@@ -1,10 +1,5 @@
-using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Threading;
-using Headless;
 using J5.ViewModels;
 using J5.ViewModels.Charts;
 using J5.Views;
@@ -12,6 +7,7 @@ using J5.Views.Charts;
 using SQLite;
 using Xamarin.Forms;
 using Xunit;
+using static J5.Tests.TestApp;
 
 namespace J5.Tests
 {
@@ -22,26 +18,19 @@ namespace J5.Tests
 
         public KanjiChartTests()
         {
-            var folder = Path.Combine(Path.GetTempPath(), "j5-kanji-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            var file = Path.Combine(folder, "j5.sqlite");
-            DB.CreateBundledDatabase(file);
+            var file = BundledCourseCopy("j5-kanji");
             using (var db = new SQLiteConnection(file))
             {
                 db.Execute("UPDATE PROG SET ETOK_LEVEL = 1, KTOE_LEVEL = 1 WHERE id IN (SELECT PROG FROM W WHERE KJ = '一') OR CLOUDUNID = 'kあ'");
             }
 
-            var bundle = Path.Combine(folder, "bundle");
-            Directory.CreateDirectory(bundle);
-            var app = new App(AppId.Male, file, new AudioPlayer(), new Vibration(), new UniqueID(), new MaxFontSize(), new ReviewRequest(), null, null, new BundlePathHelper(bundle));
-            navigation = (NavigationPage)app.MainPage;
-            HeadlessDispatcher.RunUntilIdle();
+            navigation = Start(NewApp(file));
         }
 
         [Fact]
         public void KanjiGridShowsTheLevelsKanjiWithLearnedOnesMarkedAndOpensDetailsWithReadings()
         {
-            var grid = Push(new KanjiGridPage(5));
+            var grid = navigation.Push(new KanjiGridPage(5));
             var buttons = Wait(() => Descendants(grid).OfType<Button>().Where(o => o.FontSize == 34).ToList() is var list && list.Count > 0 ? list : null);
             Assert.Equal("一二三四五六七八九十今月読行会", string.Concat(buttons.Select(o => o.Text)));
             Assert.Equal(Color.White, buttons.Single(o => o.Text == "一").TextColor);
@@ -58,7 +47,7 @@ namespace J5.Tests
         [Fact]
         public void KanjiListShowsTheCurriculumWithLearnedKanjiMarked()
         {
-            var page = Push(new KanjiListPage(5));
+            var page = navigation.Push(new KanjiListPage(5));
             var list = (KanjiListViewModel)page.BindingContext;
             Wait(() => list.RowDatas.Count > 0 ? list : null);
             Assert.Equal(new[] { "JLPT N5", "JLPT N4", "JLPT N3", "JLPT N2", "JLPT N1" }, list.RowDatas.Where(o => o.IsTitleVisible).Select(o => o.Title));
@@ -75,7 +64,7 @@ namespace J5.Tests
         [Fact]
         public void KanjiReadingsPageShowsTheWordsThatUseTheKanji()
         {
-            var readings = (KanjiDetailsViewModel)Push(new KanjiReadingsPage("今")).BindingContext;
+            var readings = (KanjiDetailsViewModel)navigation.Push(new KanjiReadingsPage("今")).BindingContext;
             Wait(() => readings.RowDatas.Count > 0 ? readings : null);
             Assert.Equal(new[] { "こん", "今月" }, new[] { readings.RowDatas.Single().Reading, readings.RowDatas.Single().Word });
             Wait(() => Descendants(navigation.CurrentPage).OfType<Label>().FirstOrDefault(o => o.Text == "今月"));
@@ -146,50 +135,10 @@ namespace J5.Tests
 
         T OpenChart<T>(string title) where T : Page
         {
-            var charts = (ChartsListViewModel)Push(new ChartsListPage(3)).BindingContext;
+            var charts = (ChartsListViewModel)navigation.Push(new ChartsListPage(3)).BindingContext;
             var listView = Descendants(navigation.CurrentPage).OfType<ListView>().Single();
             listView.NotifyRowTapped(charts.RowDatas.FindIndex(o => o.Title == title));
             return Wait(() => navigation.CurrentPage as T);
-        }
-
-        Page Push(Page page)
-        {
-            navigation.PushAsync(page);
-            HeadlessDispatcher.RunUntilIdle();
-            return page;
-        }
-
-        static T Wait<T>(Func<T> found) where T : class
-        {
-            var clock = Stopwatch.StartNew();
-            while (clock.Elapsed < TimeSpan.FromSeconds(30))
-            {
-                HeadlessDispatcher.RunUntilIdle();
-                var result = found();
-                if (result != null)
-                    return result;
-                Thread.Sleep(50);
-            }
-            throw new TimeoutException();
-        }
-
-        static IEnumerable<Element> Descendants(Element element)
-        {
-            IEnumerable<Element> children = element switch
-            {
-                Layout<View> layout => layout.Children,
-                ContentView view => new[] { view.Content },
-                ScrollView scroll => new[] { scroll.Content },
-                ContentPage page => new[] { page.Content },
-                ListView list => list.RealizedCells.OfType<ViewCell>().Select(o => o.View),
-                _ => Enumerable.Empty<Element>(),
-            };
-            foreach (var child in children.Where(o => o != null))
-            {
-                yield return child;
-                foreach (var descendant in Descendants(child))
-                    yield return descendant;
-            }
         }
     }
 }

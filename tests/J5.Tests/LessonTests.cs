@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Threading;
-using System.Threading.Tasks;
 using Headless;
 using J5.Helpers;
 using J5.Model;
-using J5.Model.Loader;
 using J5.Model.SQLEntities;
 using J5.ViewModels;
 using J5.Views;
@@ -18,38 +13,38 @@ using Plugin.InAppBilling;
 using SQLite;
 using Xamarin.Forms;
 using Xunit;
+using static J5.Tests.TestApp;
 
 namespace J5.Tests
 {
     [Collection("App")]
-    public class LessonTests : IClassFixture<ServerTests.StandIn>
+    public class LessonTests : IClassFixture<ServerStandIn>
     {
-        // The bundled course: lesson 1 (group 29) holds four kana-only words, lesson 2 (group 30) the numbers 一 to 五.
+        // The bundled course: lesson 1 (group 29) holds four kana-only words, lesson 2 (group 30) the numbers 一 to 五; the test adds 回 with
+        // stroke data to lesson 3 and a grammar lesson already learned.
         const string KanaLesson = "あのう, はい, そうです, そうですか";
 
-        readonly ServerTests.StandIn server;
+        readonly ServerStandIn server;
         readonly Vibration vibration = new Vibration();
         readonly NavigationPage navigation;
         readonly App app;
         readonly List<W> words;
 
-        public LessonTests(ServerTests.StandIn server)
+        public LessonTests(ServerStandIn server)
         {
             this.server = server;
-            var folder = Directory.CreateTempSubdirectory("j5-lessons").FullName;
-            var file = Path.Combine(folder, "j5.sqlite");
-            DB.CreateBundledDatabase(file);
-            var kai = new CordLoader().CordDataForWord("回");
+            var file = BundledCourseCopy("j5-lessons");
+            AddKaiWithItsStrokes(file);
             using (var db = new SQLiteConnection(file))
             {
-                db.Execute("INSERT INTO W (PK, ID, G, PROG, KJ, K, J, ENG, TYPE, FIRSTSINGLEKJ, CORDS, RELS) VALUES (9001, 9, 31, 9001, '回', 'かい', '回[かい]', 'times', 'counter', 1, ?, ?)", kai.Cords, kai.Rels);
-                db.Execute("INSERT INTO PROG (id, CLOUDUNID, ETOK_LEVEL, KTOE_LEVEL) VALUES (9001, '回|かい', 0, 0)");
+                db.Execute("INSERT INTO G (PK, ID, L, GR, SORTORDER, ICONCHAR, DETAILTITLE, GTYPE) VALUES (2100, 2100, 3, 2100, 99, 'は', 'Topic particle', 'gram')");
+                db.Execute("INSERT INTO GR (PK, G, PROG, EXPINDEX, HINT2, TITLE) VALUES (2100, 2100, 9100, 0, 0, 'Topic particle')");
+                db.Execute("INSERT INTO PROG (id, CLOUDUNID, ETOK_LEVEL, KTOE_LEVEL) VALUES (9100, 'g_j5_は', 1, 0)");
             }
 
             // No iCloud account: no sync runs to write back the rows it pushed over the answers given meanwhile.
-            app = new App(AppId.Male, file, new AudioPlayer(), vibration, new UniqueID(), new MaxFontSize(), new ReviewRequest(), null, null, new BundlePathHelper(folder));
-            navigation = (NavigationPage)app.MainPage;
-            HeadlessDispatcher.RunUntilIdle();
+            app = NewApp(file, vibration);
+            navigation = Start(app);
             words = Run(() => DB.GetAllWords());
         }
 
@@ -59,7 +54,7 @@ namespace J5.Tests
             var lessons = OpenLessons();
             var start = DateTime.Now;
             lessons.LessonTapped(KanaLesson);
-            var quiz = Quiz();
+            var quiz = navigation.Quiz<View>();
 
             var asked = 0;
             while (navigation.CurrentPage is QuizPage)
@@ -69,6 +64,7 @@ namespace J5.Tests
             Assert.Equal(21, asked);
             Wait(() => lessons.RowDatas[0].status == "Learned" ? lessons : null);
             Assert.Equal("Ready to learn", lessons.RowDatas[1].status);
+            Assert.Equal("Learned", lessons.RowDatas.Single(o => o.Group.pk == 2100).status);
             foreach (var prog in Progs(29))
             {
                 Assert.Equal(new[] { 1, 1 }, new[] { prog.ETOK_LEVEL, prog.KTOE_LEVEL });
@@ -83,7 +79,7 @@ namespace J5.Tests
             Learned(29, TimeSpan.FromDays(1), TimeSpan.FromHours(-1));
             var lessons = OpenLessons();
             Wait(() => lessons.IsReviewPastDueButtonVisible ? lessons : null).ReviewPastDueHit.Execute(null);
-            var quiz = Quiz();
+            var quiz = navigation.Quiz<View>();
 
             var asked = new List<W>();
             while (navigation.CurrentPage is QuizPage)
@@ -104,7 +100,7 @@ namespace J5.Tests
             Learned(29, TimeSpan.FromDays(1), TimeSpan.FromHours(-1));
             var lessons = OpenLessons();
             Wait(() => lessons.EndlessModeButtonVisible ? lessons : null).EndlessModeButtonHit.Execute(null);
-            var quiz = Quiz();
+            var quiz = navigation.Quiz<View>();
 
             var asked = Enumerable.Range(0, 3).Select(o => Answer(quiz)).ToList();
             Assert.IsType<KjShowView>(quiz.QuestionContent);
@@ -124,9 +120,9 @@ namespace J5.Tests
             var page = Wait(() => navigation.CurrentPage as CustomReviewPage);
             Tap(Wait(() => Descendants(page).OfType<Button>().FirstOrDefault(o => o.Text == "二")));
             Tap(Descendants(page).OfType<Button>().Single(o => o.Text == "Start Review" && o.IsVisible));
-            var quiz = Quiz();
+            var quiz = navigation.Quiz<View>();
 
-            Tap(Wait(() => Descendants(quiz.QuestionContent).OfType<Button>().FirstOrDefault(o => o.Text == "に" && o.IsVisible)));
+            TapWhenVisible(quiz.QuestionContent, "に");
             var picker = Wait(() => Descendants(quiz.QuestionContent).OfType<MultiPickerView>().FirstOrDefault(o => o.IsVisible && o.IsEnabled));
             Tap(Descendants(picker).OfType<Button>().Single(o => o.Text == "二"));
             TapOk(quiz);
@@ -150,15 +146,15 @@ namespace J5.Tests
             Run(() => DB.UpdateAsync(prog));
             var lessons = OpenLessons();
             Wait(() => lessons.IsReviewPastDueButtonVisible ? lessons : null).ReviewPastDueHit.Execute(null);
-            var quiz = Quiz();
-            Tap(Wait(() => Descendants(quiz.QuestionContent).OfType<Button>().FirstOrDefault(o => o.Text == "かい" && o.IsVisible)));
+            var quiz = navigation.Quiz<View>();
+            TapWhenVisible(quiz.QuestionContent, "かい");
 
-            Draw("234,818 193,219");
+            Draw(app, "234,818 193,219");
             Report(quiz, "This writing quiz");
             var comment = Wait(() => server.Stored("comments").FirstOrDefault(o => ((string)o["msg"]).StartsWith("回||revDrw")));
             Assert.StartsWith("Writing issue", (string)comment["addr"]);
             Report(quiz, "I knew how to write");
-            Draw("193,219 234,818; 224,236 774,820; 366,392 390,609; 394,408 597,554; 405,577 610,564; 254,776 745,753");
+            Draw(app, "193,219 234,818; 224,236 774,820; 366,392 390,609; 394,408 597,554; 405,577 610,564; 254,776 745,753");
             TapOk(quiz);
 
             var answered = Wait(() => Run(() => DB.GetProg("回|かい")) is var o && o.ETOK_PASS > DateTime.Now.AddMinutes(-1) ? o : null);
@@ -213,15 +209,7 @@ namespace J5.Tests
             Assert.Subset(kanji.ToHashSet(), lesson.Select(o => o.KJ[0]).ToHashSet());
         }
 
-        LessonSelectViewModel OpenLessons()
-        {
-            var page = new LessonSelectPage(3, 5, System.Drawing.Color.Red);
-            navigation.PushAsync(page);
-            HeadlessDispatcher.RunUntilIdle();
-            return Wait(() => page.BindingContext is LessonSelectViewModel vm && vm.RowDatas.Count > 0 ? vm : null);
-        }
-
-        QuizViewModel Quiz() => Wait(() => (navigation.CurrentPage as QuizPage)?.BindingContext is QuizViewModel vm && vm.QuestionContent != null ? vm : null);
+        LessonSelectViewModel OpenLessons() => navigation.OpenLessons(3, 5, o => o.RowDatas.Count > 0);
 
         // Answers the question on screen as a learner: OK on a word shown, else the option of the word asked (after another option when wrong).
         W Answer(QuizViewModel quiz, bool wrongFirst = false)
@@ -246,13 +234,6 @@ namespace J5.Tests
             Wait(() => navigation.CurrentPage as QuizPage);
         }
 
-        void Draw(string strokes)
-        {
-            var screen = new Screen(app);
-            Wait(() => screen.Execute("draw DrawBox").StartsWith("!") ? null : screen);
-            Assert.False(screen.Execute("draw DrawBox " + strokes).StartsWith("!"));
-        }
-
         void TapOk(QuizViewModel quiz)
         {
             var question = quiz.QuestionContent;
@@ -275,46 +256,5 @@ namespace J5.Tests
         List<W> Words(int group) => words.Where(o => o.G == group).OrderBy(o => o.id).ToList();
 
         List<Prog> Progs(int group) => Words(group).Select(o => Run(() => DB.GetProg(o.PROG))).ToList();
-
-        static void Tap(Button button)
-        {
-            button.SendClicked();
-            HeadlessDispatcher.RunUntilIdle();
-        }
-
-        static T Run<T>(Func<Task<T>> work) => Task.Run(work).GetAwaiter().GetResult();
-
-        static T Wait<T>(Func<T> found) where T : class
-        {
-            var clock = Stopwatch.StartNew();
-            while (clock.Elapsed < TimeSpan.FromSeconds(30))
-            {
-                HeadlessDispatcher.RunUntilIdle();
-                var result = found();
-                if (result != null)
-                    return result;
-                Thread.Sleep(50);
-            }
-            throw new TimeoutException();
-        }
-
-        static IEnumerable<Element> Descendants(Element element)
-        {
-            IEnumerable<Element> children = element switch
-            {
-                Layout<View> layout => layout.Children,
-                ContentView view => new[] { view.Content },
-                ScrollView scroll => new[] { scroll.Content },
-                ContentPage page => new[] { page.Content },
-                ListView list => list.RealizedCells.OfType<ViewCell>().Select(o => o.View),
-                _ => Enumerable.Empty<Element>(),
-            };
-            foreach (var child in children.Where(o => o != null))
-            {
-                yield return child;
-                foreach (var descendant in Descendants(child))
-                    yield return descendant;
-            }
-        }
     }
 }

@@ -1,13 +1,13 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using J5.Model.SQLEntities;
 using Newtonsoft.Json;
 using SQLite;
 using Xunit;
+using static J5.Tests.TestApp;
 
 namespace J5.Tests
 {
@@ -31,18 +31,7 @@ namespace J5.Tests
         static string Start(string personal)
         {
             App.LoadMode = null;
-            var (stdin, stdout) = (Console.In, Console.Out);
-            try
-            {
-                Console.SetIn(new StringReader("quit\n"));
-                Console.SetOut(new StringWriter());
-                Assembly.Load("Headless.Example").EntryPoint.Invoke(null, new object[] { new[] { personal } });
-            }
-            finally
-            {
-                Console.SetIn(stdin);
-                Console.SetOut(stdout);
-            }
+            RunExample(personal, "quit\n");
             string last = null;
             for (var i = 0; i < 240; i++)
             {

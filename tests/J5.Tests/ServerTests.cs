@@ -1,64 +1,27 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using J5.Model;
 using J5.Server;
-using Microsoft.AspNetCore.Builder;
-using Newtonsoft.Json.Linq;
 using WebModels;
 using Xunit;
+using static J5.Tests.TestApp;
 
 namespace J5.Tests
 {
-    public class ServerTests : IClassFixture<ServerTests.StandIn>
+    public class ServerTests : IClassFixture<ServerStandIn>
     {
-        // ServerHelper reads J5_SERVER_URI once, so the whole test assembly points it at 127.0.0.1 before any test runs.
-        [ModuleInitializer]
-        internal static void PointServerHelperAtThisMachine()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            Environment.SetEnvironmentVariable("J5_SERVER_URI", $"http://127.0.0.1:{((IPEndPoint)listener.LocalEndpoint).Port}");
-            listener.Stop();
-        }
+        readonly ServerStandIn standIn;
 
-        public class StandIn : IDisposable
-        {
-            readonly string folder = Directory.CreateTempSubdirectory("j5server").FullName;
-            readonly WebApplication server;
-
-            public StandIn()
-            {
-                server = J5Server.Build(new[] { "--urls", Environment.GetEnvironmentVariable("J5_SERVER_URI"), "--J5_SERVER_DATA", folder });
-                server.StartAsync().GetAwaiter().GetResult();
-            }
-
-            public JArray Stored(string table)
-            {
-                var file = Path.Combine(folder, table + ".json");
-                return File.Exists(file) ? JArray.Parse(File.ReadAllText(file)) : new JArray();
-            }
-
-            public void Dispose() => server.StopAsync().GetAwaiter().GetResult();
-        }
-
-        readonly StandIn standIn;
-
-        public ServerTests(StandIn standIn) => this.standIn = standIn;
+        public ServerTests(ServerStandIn standIn) => this.standIn = standIn;
 
         // A fresh iOS install whose iCloud account is the given one: the bundled database in a new folder, then the App.
         static async Task<int> Install(string account)
         {
-            var folder = Directory.CreateTempSubdirectory("j5install").FullName;
-            var file = Path.Combine(folder, "j5.sqlite");
-            DB.CreateBundledDatabase(file);
+            var file = BundledCourseCopy("j5install");
             Environment.SetEnvironmentVariable("J5_USER_ACCOUNT", account);
-            new App(AppId.Male, file, new Headless.AudioPlayer(), new Headless.Vibration(), new Headless.UniqueID(), new Headless.MaxFontSize(), new Headless.ReviewRequest(), null, null, new Headless.BundlePathHelper(folder));
+            NewApp(file);
             Environment.SetEnvironmentVariable("J5_USER_ACCOUNT", null);
             await Until(() => Task.FromResult(DB.Settings.ServerUserID > 0));
             return DB.Settings.ServerUserID;

@@ -1,33 +1,15 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using J5.Model.SQLEntities;
 using Xunit;
+using static J5.Tests.TestApp;
 
 namespace J5.Tests
 {
     [Collection("App")]
     public class StartTests
     {
-        static string RunExample(string personal, string input)
-        {
-            var (stdin, stdout) = (Console.In, Console.Out);
-            var output = new StringWriter();
-            try
-            {
-                Console.SetIn(new StringReader(input));
-                Console.SetOut(output);
-                Assembly.Load("Headless.Example").EntryPoint.Invoke(null, new object[] { new[] { personal } });
-            }
-            finally
-            {
-                Console.SetIn(stdin);
-                Console.SetOut(stdout);
-            }
-            return output.ToString();
-        }
-
         [Fact]
         public void StartOpensTheLevelListOfTheBundledCourseAndKeepsItsDatabase()
         {

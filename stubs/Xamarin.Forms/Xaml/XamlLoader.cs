@@ -111,7 +111,7 @@ namespace Xamarin.Forms.Xaml
 			{
 				scope.RegisterName(name.Value, obj);
 				named = true;
-				if (obj is Element element && element.StyleId == null)
+				if (obj is Element element && (element.StyleId == null || obj != root))
 					element.StyleId = name.Value;
 			}
 			ancestors.Add(obj);
