@@ -111,11 +111,22 @@ namespace J5.Model
                     QuestionContent = new Views.QuizViews.KanaFourButtonView(this, k, mode == QuizMode.KanaEToK, cramming, allKanas, allKanas.Where(o => learnedProgIds.Contains(o.PROG)).ToList());
                     break;
                 default:
-                    QuestionContent = new Views.QuizViews.KanaDrawView(this, k, quizModel as KanaCramQuizModel, (ViewModels.QuizViewModels.HintVisibility)(QuizMode.KanaDraw100 - mode), cramming);
+                    QuestionContent = new Views.QuizViews.KanaDrawView(this, k, quizModel as KanaCramQuizModel, HintVisibilityForKanaDraw(mode), cramming);
                     break;
             }
             SetProgress();
             RaiseViewLoaded();
+        }
+
+        static ViewModels.QuizViewModels.HintVisibility HintVisibilityForKanaDraw(QuizMode mode)
+        {
+            switch (mode)
+            {
+                case QuizMode.KanaDraw100: return ViewModels.QuizViewModels.HintVisibility.Show;
+                case QuizMode.KanaDraw70: return ViewModels.QuizViewModels.HintVisibility.Partial;
+                case QuizMode.KanaDraw20: return ViewModels.QuizViewModels.HintVisibility.AlmostHidden;
+                default: return ViewModels.QuizViewModels.HintVisibility.Hidden;
+            }
         }
     }
 }

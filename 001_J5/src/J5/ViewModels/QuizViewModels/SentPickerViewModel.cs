@@ -387,7 +387,7 @@ namespace J5.ViewModels.QuizViewModels
             }
         }
 
-        internal void PlayWordAudio(W w)
+        internal static void PlayWordAudio(W w)
         {
             if (!string.IsNullOrEmpty(w.AudioFile))
             {
