@@ -65,39 +65,110 @@ namespace Headless
 
 		string Tap(string target)
 		{
+			var (text, number) = Numbered(target);
 			var elements = Visible(TopPage).ToList();
-			var segments = elements.OfType<SegmentedControl>().FirstOrDefault(s => s.IsEnabled && s.Children.Any(o => o.Text == target));
+			var segments = elements.OfType<SegmentedControl>().FirstOrDefault(s => s.IsEnabled && s.Children.Any(o => o.Text == text));
 			if (segments != null)
 			{
-				segments.SelectedSegment = segments.Children.Select(o => o.Text).ToList().IndexOf(target);
+				segments.SelectedSegment = segments.Children.Select(o => o.Text).ToList().IndexOf(text);
 				return null;
 			}
-			var button = Find(elements.Where(e => e is Button || e is ImageButton), target);
-			if (button is Button b)
-				b.SendClicked();
-			else if (button is ImageButton ib)
-				ib.SendClicked();
-			else
+			var touches = Shown(elements, text).Select(e => (object)TopmostButtonAt(elements, Centre(e)) ?? RowOf(e)).Where(o => o != null).Distinct().ToList();
+			if (touches.Count == 0)
 			{
 				var rows = elements.OfType<ListView>().SelectMany(l => l.RealizedCells.Select((c, i) => (list: l, texts: Texts(c).ToList(), index: i))).ToList();
-				var row = rows.FirstOrDefault(r => r.texts.Contains(target));
-				if (row.list == null)
-					row = rows.FirstOrDefault(r => r.texts.Any(t => t.Contains(target)));
-				if (row.list == null)
-					return "nothing to tap: " + target;
-				row.list.NotifyRowTapped(row.index);
+				var found = rows.Where(r => r.texts.Contains(text)).ToList();
+				touches.AddRange((found.Count > 0 ? found : rows.Where(r => r.texts.Any(t => t.Contains(text)))).Select(r => (object)(r.list, r.index)));
+			}
+			if (touches.Count < number)
+				return "nothing to tap: " + target;
+			switch (touches[number - 1])
+			{
+				case Button b:
+					b.SendPressed();
+					b.SendReleased();
+					b.SendClicked();
+					break;
+				case ImageButton ib:
+					ib.SendClicked();
+					break;
+				case ValueTuple<ListView, int> row:
+					row.Item1.NotifyRowTapped(row.Item2);
+					break;
 			}
 			return null;
 		}
 
+		// "text @2": the second of the places that show the text (counted in screen order); "text" alone: the first.
+		static (string text, int number) Numbered(string target)
+		{
+			var at = target.LastIndexOf(" @", StringComparison.Ordinal);
+			return at > 0 && int.TryParse(target.Substring(at + 2), out var n) && n > 0 ? (target.Substring(0, at), n) : (target, 1);
+		}
+
+		// The visible elements named so or showing the text (whole, else in part), in screen order.
+		static IEnumerable<VisualElement> Shown(List<VisualElement> elements, string text)
+		{
+			var whole = elements.Where(e => e.StyleId == text || Texts(e).Contains(text)).ToList();
+			return whole.Count > 0 ? whole : elements.Where(e => Texts(e).Any(t => t.Contains(text)));
+		}
+
+		// A touch at the point lands on the last drawn enabled button that holds it.
+		static VisualElement TopmostButtonAt(List<VisualElement> elements, (double x, double y) point) =>
+			elements.Where(e => (e is Button || e is ImageButton) && Touchable(e) && Holds(AbsoluteBounds(e), point)).LastOrDefault();
+
+		static bool Touchable(Element e)
+		{
+			for (; e != null; e = e.Parent)
+				if (e is VisualElement v && (!v.IsEnabled || v.InputTransparent))
+					return false;
+			return true;
+		}
+
+		static Rectangle AbsoluteBounds(VisualElement e)
+		{
+			double x = 0, y = 0;
+			for (Element p = e; p != null; p = p.Parent)
+				if (p is VisualElement v)
+				{
+					x += v.X + v.TranslationX;
+					y += v.Y + v.TranslationY;
+				}
+			return new Rectangle(x, y, e.Width, e.Height);
+		}
+
+		static (double x, double y) Centre(VisualElement e)
+		{
+			var bounds = AbsoluteBounds(e);
+			return (bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2);
+		}
+
+		static bool Holds(Rectangle bounds, (double x, double y) point) =>
+			point.x >= bounds.X && point.x <= bounds.X + bounds.Width && point.y >= bounds.Y && point.y <= bounds.Y + bounds.Height;
+
+		static (ListView, int)? RowOf(Element e)
+		{
+			for (; e?.Parent != null; e = e.Parent)
+				if (e is Cell cell && e.Parent is ListView list)
+					return (list, list.RealizedCells.ToList().IndexOf(cell));
+			return null;
+		}
+
+		// "type Name text" or "type Name @2 text": the second entry so named (or of that kind, such as Entry).
 		string Type(string arg)
 		{
 			var parts = arg.Split(new[] { ' ' }, 2);
-			var inputs = Visible(TopPage).Where(e => e is InputView).ToList();
-			if (!((Find(inputs, parts[0]) ?? inputs.FirstOrDefault(e => e.GetType().Name == parts[0])) is InputView input))
+			var text = parts.Length > 1 ? parts[1] : "";
+			var number = 1;
+			var words = text.Split(new[] { ' ' }, 2);
+			if (words[0].StartsWith("@") && int.TryParse(words[0].Substring(1), out var n) && n > 0)
+				(number, text) = (n, words.Length > 1 ? words[1] : "");
+			var inputs = Visible(TopPage).Where(e => e is InputView && e.IsEnabled).ToList();
+			var named = inputs.Where(e => e.StyleId == parts[0]).Concat(inputs.Where(e => e.GetType().Name == parts[0])).ToList();
+			if (named.Count < number || !(named[number - 1] is InputView input))
 				return "no entry named " + parts[0];
 			input.Focus();
-			input.Text = parts.Length > 1 ? parts[1] : "";
+			input.Text = text;
 			(input as Entry)?.SendCompleted();
 			return null;
 		}
@@ -126,14 +197,6 @@ namespace Headless
 		{
 			if (TopPage != null && !TopPage.SendBackButtonPressed())
 				TopPage.Navigation.PopAsync(false);
-		}
-
-		static VisualElement Find(IEnumerable<VisualElement> candidates, string target)
-		{
-			var list = candidates.Where(e => e.IsEnabled).ToList();
-			return list.FirstOrDefault(e => e.StyleId == target)
-				?? list.FirstOrDefault(e => Texts(e).Any(t => t == target))
-				?? list.FirstOrDefault(e => Texts(e).Any(t => t.Contains(target)));
 		}
 
 		static IEnumerable<string> Texts(Element e)

@@ -207,12 +207,12 @@ namespace Xamarin.Forms
 				mainPage = value;
 				Swap(old, value);
 				OnPropertyChanged();
+				value?.Layout(new Rectangle(0, 0, HeadlessDispatcher.ScreenSize.Width, HeadlessDispatcher.ScreenSize.Height));
 				Device.BeginInvokeOnMainThread(() =>
 				{
 					old?.SendDisappearing();
 					if (value == null || mainPage != value)
 						return;
-					value.Layout(new Rectangle(0, 0, HeadlessDispatcher.ScreenSize.Width, HeadlessDispatcher.ScreenSize.Height));
 					value.SendAppearing();
 				});
 			}

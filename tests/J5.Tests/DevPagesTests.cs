@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using Headless;
 using J5.ForMe;
 using J5.Model.Loader;
 using J5.Server;
@@ -124,7 +125,7 @@ namespace J5.Tests
             entry.SendCompleted();
             Assert.Equal("S1    |  |  | ", label.Text);
 
-            Descendants(fixer).OfType<Button>().Single(o => o.StyleId == "NextButton").SendReleased();
+            new Screen(Application.Current).Execute("tap NextButton");
             Assert.Equal("E1    | S1s |  | ", label.Text);
             var safeArea = Descendants(fixer).OfType<AbsoluteLayout>().First().Children.OfType<BoxView>().Last();
             Assert.Equal(140 * 370d / 1000, AbsoluteLayout.GetLayoutBounds(safeArea).Y);

@@ -25,6 +25,7 @@ namespace J5.Tests
 
         readonly NavigationPage navigation;
         readonly Vibration vibration = new Vibration();
+        readonly Screen screen;
 
         public GrammarTests()
         {
@@ -56,7 +57,9 @@ namespace J5.Tests
                 db.Execute("INSERT INTO PROG (id, CLOUDUNID, ETOK_LEVEL, KTOE_LEVEL) VALUES (9110, '書きます|かきます', 0, 0)");
             }
 
-            navigation = Start(NewApp(file, vibration));
+            var app = NewApp(file, vibration);
+            navigation = Start(app);
+            screen = new Screen(app);
         }
 
         [Fact]
@@ -73,7 +76,7 @@ namespace J5.Tests
         }
 
         [Fact]
-        public void ConjugationQuestionIsGradedRightThenWrong()
+        public void ConjugationLessonIsGradedRightThenWrongAndAtItsEndItsVerbsGetProgress()
         {
             var quiz = OpenLesson(ConjLesson);
 
@@ -84,6 +87,11 @@ namespace J5.Tests
             PickConjugation(quiz, true);
             Assert.Equal("25", quiz.CompletionPercentage);
             Assert.Equal(1, vibration.Count);
+
+            while (navigation.CurrentPage is QuizPage)
+                PickConjugation(quiz, false);
+            var prog = Wait(() => DB.GetProg(9110).GetAwaiter().GetResult() is var p && p.KTOE_LEVEL == 1 ? p : null);
+            Assert.Equal(1, prog.ETOK_LEVEL);
         }
 
         [Fact]
@@ -101,6 +109,7 @@ namespace J5.Tests
             Descendants(handsFree).OfType<ImageButton>().Single(o => ((FileImageSource)o.Source).File == "BookmarkIcon.png" && o.IsVisible).SendClicked();
             var list = Wait(() => (navigation.CurrentPage as HintsListPage)?.BindingContext is HintsListViewModel vm && vm.RowDatas.Count(o => o.Hint.Level == Level) == 3 ? vm : null);
             Assert.Equal(new[] { GramLesson, "Asking Questions", "That's right" }, list.RowDatas.Where(o => o.Hint.Level == Level).Select(o => o.Title));
+            Assert.Contains("That's right", ((LessonSelectViewModel)navigation.NavigationStack[1].BindingContext).RowDatas.Select(o => o.detailTitle));
 
             var listView = Descendants(navigation.CurrentPage).OfType<ListView>().Single();
             listView.NotifyRowTapped(list.RowDatas.ToList().FindIndex(o => o.Title == GramLesson));
@@ -161,9 +170,11 @@ namespace J5.Tests
             Wait(() => quiz.QuestionContent != question ? quiz : null);
         }
 
+        // Touches the tile where it shows its word.
         void Tap(SentPickerButton tile)
         {
-            Descendants(tile).OfType<Button>().First().SendClicked();
+            var word = Wait(() => Descendants(tile).OfType<Label>().Select(o => o.FormattedText?.ToString()).FirstOrDefault(o => !string.IsNullOrEmpty(o)));
+            Assert.DoesNotContain("!", screen.Execute("tap " + word).Split('\n')[0]);
             Thread.Sleep(100);
             HeadlessDispatcher.RunUntilIdle();
         }
@@ -174,18 +185,19 @@ namespace J5.Tests
             var picker = Wait(() => Descendants(question).OfType<ConjPicker>().SingleOrDefault(o => Descendants(o).Count() > 20));
             var buttons = Descendants(picker).Where(o => o.GetType() == typeof(Button)).Cast<Button>().ToList();
             if (pickWrongFirst)
-                Press(buttons.Take(4).First(o => o.Text != "か"));
+                Press(buttons, buttons.Take(4).First(o => o.Text != "か"));
             foreach (var (column, text) in new[] { (0, "か"), (1, "き"), (2, "ます") })
-                Press(buttons.Skip(column * 4).Take(4).First(o => o.Text == text));
+                Press(buttons, buttons.Skip(column * 4).Take(4).First(o => o.Text == text));
             var ok = Wait(() => Descendants(question).OfType<CustomButton>().SingleOrDefault(o => o.Text == "OK" && o.IsVisible && o.IsEnabled));
             ok.SendClicked();
-            Wait(() => quiz.QuestionContent != question ? quiz : null);
+            Wait(() => quiz.QuestionContent != question || !(navigation.CurrentPage is QuizPage) ? quiz : null);
         }
 
-        static void Press(Button button)
+        // Touches the option where it shows: "@2" picks the second option with the same text on screen.
+        void Press(List<Button> buttons, Button button)
         {
-            button.SendPressed();
-            HeadlessDispatcher.RunUntilIdle();
+            var number = buttons.TakeWhile(o => o != button).Count(o => o.Text == button.Text) + 1;
+            Assert.DoesNotContain("!", screen.Execute($"tap {button.Text} @{number}").Split('\n')[0]);
         }
     }
 }

@@ -74,6 +74,31 @@ namespace J5.Tests
         }
 
         [Fact]
+        public void AKanaLessonWithoutWritingIsAnsweredByTouchesToItsEndAndIsLearned()
+        {
+            DB.Settings.WRITING = 0;
+            Run(() => DB.UpdateAsync(DB.Settings));
+            var kana = Run(() => DB.GetKanas(1));
+            var lessons = navigation.OpenLessons(1, 0, o => o.RowDatas.Count > 0);
+            lessons.LessonTapped("あ, い, う, え, お");
+            var quiz = navigation.Quiz<View>();
+            var screen = new Screen(app);
+
+            while (navigation.CurrentPage is QuizPage)
+            {
+                var question = quiz.QuestionContent;
+                var options = Wait(() => Descendants(question).OfType<Button>().Where(o => o.IsVisible && o.IsEnabled).Select(o => o.Text).ToList() is var list && (list.Contains("OK") || list.Count == 4) ? list : null);
+                var asked = kana.Single(k => Descendants(question).OfType<Label>().Any(o => o.Text == k.J || o.Text == k.E));
+                var answer = options.Contains(asked.J) ? asked.J : options.Contains(asked.E) ? asked.E : "OK";
+                Assert.DoesNotContain("!", screen.Execute("tap " + answer).Split('\n')[0]);
+                Wait(() => quiz.QuestionContent != question || !(navigation.CurrentPage is QuizPage) ? quiz : null);
+            }
+
+            Wait(() => lessons.RowDatas[0].status == "Learned" ? lessons : null);
+            Assert.Equal(0, vibration.Count);
+        }
+
+        [Fact]
         public void ReviewPastDueAsksEachDueDirectionUntilAnsweredRightAndReschedulesIt()
         {
             Learned(29, TimeSpan.FromDays(1), TimeSpan.FromHours(-1));
@@ -98,6 +123,10 @@ namespace J5.Tests
         public void EndlessAsksThePastDueWordsAndEveryFourthQuestionANewWord()
         {
             Learned(29, TimeSpan.FromDays(1), TimeSpan.FromHours(-1));
+            var learnedKana = Run(() => DB.GetProg("kあ"));
+            learnedKana.ETOK_LEVEL = learnedKana.KTOE_LEVEL = 4;
+            learnedKana.ETOK_NEXTR = learnedKana.KTOE_NEXTR = DateTime.Now.AddHours(-1);
+            Run(() => DB.UpdateAsync(learnedKana));
             var lessons = OpenLessons();
             Wait(() => lessons.EndlessModeButtonVisible ? lessons : null).EndlessModeButtonHit.Execute(null);
             var quiz = navigation.Quiz<View>();

@@ -83,6 +83,7 @@ namespace J5.Tests
 
             Assert.Equal(first, Start(personal));
             Assert.Equal(JsonConvert.SerializeObject(settings), JsonConvert.SerializeObject(DB.Connection.Table<SETTINGS>().ToListAsync().Result));
+            Assert.Contains("[1] 今 | Lesson 2 | 今月, 学生, 何本, 上げる", RunExample(personal, "tap 一\ntap OK\nquit\n"));
         }
 
         [Fact]

@@ -399,7 +399,7 @@ namespace J5
 
         public static Task AddNewProg(string unid, int order, bool syncedWithCloud)
         {
-            return db.ExecuteAsync("INSERT INTO PROG (CLOUDUNID, ORDR, SYNCEDWITHCLOUD, ETOK_LEVEL, KTOE_LEVEL, ETOK_DIRTY, KTOE_DIRTY) VALUES (?, ?, ?, 0, 0, 0, 0)",
+            return db.ExecuteAsync("INSERT INTO PROG (ID, CLOUDUNID, ORDR, SYNCEDWITHCLOUD, ETOK_LEVEL, KTOE_LEVEL, ETOK_DIRTY, KTOE_DIRTY) VALUES ((SELECT IFNULL(MAX(ID), 0) + 1 FROM PROG), ?, ?, ?, 0, 0, 0, 0)",
                 unid, order, syncedWithCloud ? 1 : 0);
         }
 

@@ -20,7 +20,7 @@ namespace J5.ViewModels
 		public string iconChar => Group.iconChar ?? "";
 		public double CircleTextVerticalOffset => 0;
 		public string Title => $"Lesson {Group.sortOrder}";
-		public string detailTitle => Group.detailTitle;
+		public string detailTitle => Group.detailTitle?.Replace("#", "'");
 		public string status { get; }
 		public Color statusColor { get; }
 	}

@@ -171,7 +171,8 @@ namespace J5.Model
             if(numAnsweredCorrectly == NUM_CORRECT_QUESTIONS_TO_PASS)
             {
                 ProgUnlocker.UnlockProgsForGID(group.id);
-                ProgressModel.InitializeProgressForConj(grammar).GetAwaiter().GetResult();
+                if (grammar != null)
+                    ProgressModel.InitializeProgressForConj(grammar).GetAwaiter().GetResult();
 				Server.ServerProgressHelper.SyncFireAndForget();
                 QuizDone?.Invoke(this, new EventArgs());
             }

@@ -50,7 +50,7 @@ namespace J5.Model
             Xamarin.Forms.Device.BeginInvokeOnMainThread(async () => await LoadNext().ConfigureAwait(false));
             Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
                                                         {
-                                                            var allPastDueProgs = await DB.GetPastDueProgs(Min_Date, DateTime.Now).ConfigureAwait(false);
+                                                            var allPastDueProgs = await GetPastDueWordProgs(Min_Date, DateTime.Now).ConfigureAwait(false);
                                                             initialProgCount = allPastDueProgs.Count;
                                                         });
         }
@@ -78,7 +78,7 @@ namespace J5.Model
         async Task LoadNext()
         {
             NextData nextData = null;
-            var allPastDueProgs = await DB.GetPastDueProgs(Min_Date, DateTime.Now).ConfigureAwait(false);
+            var allPastDueProgs = await GetPastDueWordProgs(Min_Date, DateTime.Now).ConfigureAwait(false);
             if (allPastDueProgs.Count > 30)
             {
                 var orderedList = (lastData?.Prog != null ? allPastDueProgs.Where(o => o.id != lastData.Prog.id).ToList() : allPastDueProgs).OrderBy(o => o.id).ToList();
@@ -149,7 +149,7 @@ namespace J5.Model
 
         async Task<NextData> GetNextCrammingWord()
         {
-            var pastThirtySeconds = await DB.GetPastDueProgs(DateTime.Now.AddSeconds(-60), DateTime.Now).ConfigureAwait(false);
+            var pastThirtySeconds = await GetPastDueWordProgs(DateTime.Now.AddSeconds(-60), DateTime.Now).ConfigureAwait(false);
             if (pastThirtySeconds.Count < 3)
             {
                 App.Output($"--- brand new: {pastThirtySeconds.Count} ---");
@@ -163,7 +163,7 @@ namespace J5.Model
                 return new NextData(nextWord, prog, QuizMode.KjShow, true);
             }
 
-            var pastFewMin = await DB.GetPastDueProgs(DateTime.Now.AddMinutes(-30), DateTime.Now).ConfigureAwait(false);
+            var pastFewMin = await GetPastDueWordProgs(DateTime.Now.AddMinutes(-30), DateTime.Now).ConfigureAwait(false);
             var filteredList = FilterProgListByRecents(pastFewMin);
             filteredList.OrderBy(o => GetOldestNextRDateFromProg(o)).ToList();
 
@@ -173,6 +173,12 @@ namespace J5.Model
             if (nextProg.ETOK_NEXTR < nextProg.KTOE_NEXTR)
                 return new NextData(word, nextProg, QuizMode.EToKToDraw, true);
             return new NextData(word, nextProg, QuizMode.KjToKToE, true);
+        }
+
+        static async Task<List<Prog>> GetPastDueWordProgs(DateTime from, DateTime to)
+        {
+            var wordProgIds = new HashSet<int>((await DB.GetAllWordsInOrder().ConfigureAwait(false)).Select(o => o.PROG));
+            return (await DB.GetPastDueProgs(from, to).ConfigureAwait(false)).Where(o => wordProgIds.Contains(o.id)).ToList();
         }
 
         void AddRecentWordToRecentList(Prog prog)
@@ -259,7 +265,7 @@ namespace J5.Model
         {
             Task.Run(async () =>
             {
-                var allPastDueProgs = await DB.GetPastDueProgs(Min_Date, DateTime.Now).ConfigureAwait(false);
+                var allPastDueProgs = await GetPastDueWordProgs(Min_Date, DateTime.Now).ConfigureAwait(false);
                 var pastDueProgs = allPastDueProgs;
                 Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
                 {
