@@ -7,6 +7,7 @@ using Headless;
 using J5.ForMe;
 using J5.Model.Loader;
 using J5.Server;
+using J5.ViewModels;
 using J5.Views;
 using J5.Views.ForMe;
 using J5.Views.TestPages;
@@ -41,7 +42,7 @@ namespace J5.Tests
 
         public void Dispose() => App.LoadMode = null;
 
-        void Start(LoadMode loadMode)
+        void Start(LoadMode? loadMode)
         {
             App.LoadMode = loadMode;
             navigation = TestApp.Start(NewApp(file));
@@ -144,6 +145,16 @@ namespace J5.Tests
             Tap(page, "Play");
 
             Wait(() => Descendants(page).OfType<Label>().FirstOrDefault(o => o.Text == "Done"));
+        }
+
+        [Fact]
+        public void TheDebugStartKeepsTheBundledCourseOnTheLevelList()
+        {
+            Start(null);
+            var levels = (LevelSelectViewModel)navigation.CurrentPage.BindingContext;
+
+            Wait(() => levels.RowDatas.Count > 0 ? levels : null);
+            Assert.Equal(new[] { "Hiragana", "Katakana", "Lesson 1" }, levels.RowDatas.Take(3).Select(o => o.Title));
         }
 
         Page Open(string hubButton)

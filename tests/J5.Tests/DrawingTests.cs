@@ -94,6 +94,27 @@ namespace J5.Tests
             Assert.Equal(0, (int)sent["WrongCount"]);
         }
 
+        [Fact]
+        public void AKanjiLessonAsksToWriteItsWordAndAsksItAgainAfterAWrongStroke()
+        {
+            navigation.OpenLessons(3, 5, o => o.RowDatas.Any(row => row.detailTitle == "私, 何")).LessonTapped("私, 何");
+            foreach (var text in new[] { "OK", "I; me", "OK" })
+                TapOnScreen(text);
+            var quiz = navigation.Quiz<KjDrawView>();
+            var question = quiz.QuestionContent;
+
+            Draw(app, "161,252 414,161");
+            Assert.Equal(1, vibration.Count);
+            Draw(app, "414,161 161,252; 131,422 464,384; 311,232 311,864; 281,488 116,714; 344,508 451,584; 646,229 476,810 775,746; 711,528 858,825");
+            TapOk();
+            TapOnScreen("what");
+
+            var again = Wait(() => quiz.QuestionContent != question && quiz.QuestionContent?.BindingContext is KjDrawViewModel vm && vm.IsDrawModeVisible ? vm : null);
+            Assert.Equal("私", again.HintChar);
+            var sent = Wait(() => server.Stored("drawPassRate").FirstOrDefault(o => (string)o["Kj"] == "私"));
+            Assert.Equal(1, (int)sent["WrongCount"]);
+        }
+
         QuizViewModel OpenKanaLesson()
         {
             navigation.OpenLessons(1, 0, o => o.RowDatas.Any(row => row.detailTitle == "あ, い, う, え, お")).LessonTapped("あ, い, う, え, お");
@@ -118,10 +139,13 @@ namespace J5.Tests
             return quiz;
         }
 
-        void TapOk()
+        void TapOk() => TapOnScreen("OK");
+
+        // Taps the text on the screen once it shows there.
+        void TapOnScreen(string text)
         {
             var screen = new Screen(app);
-            Wait(() => screen.Execute("tap OK").StartsWith("!") ? null : screen);
+            Wait(() => screen.Execute("tap " + text).StartsWith("!") ? null : screen);
         }
     }
 }

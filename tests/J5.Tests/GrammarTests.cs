@@ -41,13 +41,13 @@ namespace J5.Tests
                 db.Execute("INSERT INTO hint (id, SortOrder, Level, Lesson, Title, Data) VALUES (30001, 30001, 3, 4, ?, ?)", GramLesson,
                     "g1\nh5..\nh30..fky..cblack..＜学生[がくせい]＞<です>。\nh10..\nh15..fe..cdgray..<I am> a ＜student＞.\nh8..\nD..Use ＜です＞ at the end of a sentence to make an affirmative statement.");
                 db.Execute("INSERT INTO hint (id, SortOrder, Level, Lesson, Title, Data) VALUES (30002, 30002, 3, 9, 'Asking Questions', 'g1\nh5..\nh30..fky..cblack..＜学生[がくせい]＞です<か>。\nD..Add か to ask.')");
-                var words = new[] { (9001, "私", "わたし", "私[わたし]", "I"), (9002, "", "は", "は", "(topic)"), (9003, "学生", "がくせい", "学生[がくせい]", "student"), (9004, "", "です", "です", "is"), (9005, "", "。", "。", "") };
+                var words = new[] { (9001, "彼", "かれ", "彼[かれ]", "he"), (9002, "", "は", "は", "(topic)"), (9003, "学生", "がくせい", "学生[がくせい]", "student"), (9004, "", "です", "です", "is"), (9005, "", "。", "。", "") };
                 foreach (var (pk, kj, k, j, eng) in words)
                 {
                     db.Execute("INSERT INTO W (PK, ID, G, PROG, KJ, K, J, ENG, TYPE) VALUES (?, ?, 0, ?, ?, ?, ?, ?, 'noun')", pk, pk, pk, kj, k, j, eng);
                     db.Execute("INSERT INTO PROG (id, CLOUDUNID, ETOK_LEVEL, ETOK_PASS, ETOK_NEXTR, KTOE_LEVEL, KTOE_PASS, KTOE_NEXTR) VALUES (?, ?, 1, ?, ?, 1, ?, ?)", pk, kj + "|" + k, passed, notDue, passed, due);
                 }
-                db.Execute("INSERT INTO S (PK, ID, LVL, E, WS) VALUES (1, 1, 1, 'I am a student.', '9001|9002|9003|9004|9005')");
+                db.Execute("INSERT INTO S (PK, ID, LVL, E, WS) VALUES (1, 1, 1, 'He is a student.', '9001|9002|9003|9004|9005')");
                 db.Execute("INSERT INTO THREES (ThreeGR, NineS) VALUES (1, 1)");
                 db.Execute("UPDATE PROG SET ETOK_LEVEL = 1, KTOE_LEVEL = 1 WHERE id IN (SELECT PROG FROM W WHERE G = 30)");
 
@@ -138,7 +138,7 @@ namespace J5.Tests
             }
 
             var asked = Descendants(page).OfType<HandsFreeQuestion>().Select(o => o.ViewModel).ToList();
-            Assert.Equal(new[] { "学生[がくせい]", "私[わたし]" }, asked.Select(o => o.JQuestionText).OrderBy(o => o));
+            Assert.Equal(new[] { "学生[がくせい]", "彼[かれ]" }, asked.Select(o => o.JQuestionText).OrderBy(o => o));
             var expected = asked.SelectMany(o => new[] { "♪ speak ja: " + FuriganaHelper.KanaFromFuriganaString(o.JQuestionText), "♪ speak en: " + o.AnswerText });
             Assert.Equal(expected, heard.ToString().Split('\n').Where(o => o.StartsWith("♪")).Select(o => o.Trim()));
 
@@ -160,7 +160,7 @@ namespace J5.Tests
         {
             var question = quiz.QuestionContent;
             var tiles = Wait(() => Descendants(question).OfType<SentPickerButton>().ToList() is var list && list.Count > 5 && list.All(o => o.IsAuxWord || Descendants(o).OfType<Button>().Any()) ? list : null);
-            var correct = new[] { "私[わたし]", "は", "学生[がくせい]", "です" };
+            var correct = new[] { "彼[かれ]", "は", "学生[がくせい]", "です" };
             if (tapWrongFirst)
                 Tap(tiles.First(o => !o.IsAuxWord && !correct.Contains(o.JText)));
             foreach (var j in correct)

@@ -32,7 +32,7 @@ namespace J5.Tests
         {
             var grid = navigation.Push(new KanjiGridPage(5));
             var buttons = Wait(() => Descendants(grid).OfType<Button>().Where(o => o.FontSize == 34).ToList() is var list && list.Count > 0 ? list : null);
-            Assert.Equal("一二三四五六七八九十今月読行会", string.Concat(buttons.Select(o => o.Text)));
+            Assert.Equal("一二三四五六七八九十今月読行会私何", string.Concat(buttons.Select(o => o.Text)));
             Assert.Equal(Color.White, buttons.Single(o => o.Text == "一").TextColor);
             Assert.Equal(Color.DarkGray, buttons.Single(o => o.Text == "二").TextColor);
 
@@ -66,7 +66,7 @@ namespace J5.Tests
         {
             var readings = (KanjiDetailsViewModel)navigation.Push(new KanjiReadingsPage("今")).BindingContext;
             Wait(() => readings.RowDatas.Count > 0 ? readings : null);
-            Assert.Equal(new[] { "こん", "今月" }, new[] { readings.RowDatas.Single().Reading, readings.RowDatas.Single().Word });
+            Assert.Equal(new[] { "こん 今月", "いま 今" }, readings.RowDatas.Select(o => o.Reading + " " + o.Word));
             Wait(() => Descendants(navigation.CurrentPage).OfType<Label>().FirstOrDefault(o => o.Text == "今月"));
         }
 
