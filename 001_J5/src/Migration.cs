@@ -34,6 +34,7 @@ namespace J5.Model
                 if (string.IsNullOrEmpty(s.InstalledVersion))
                     s.InstalledVersion = oldDB ? "j3" : Xamarin.Essentials.AppInfo.VersionString;
 
+                await DB.AddColumnToTable("SETTINGS", "VIBRATEONWRONG", Enumerations.SqliteColumnType.INTEGER, "1").ConfigureAwait(false);
                 await DB.AddOrUpdateAsync(s).ConfigureAwait(false);
             }
             catch (SQLite.SQLiteException e)

@@ -86,6 +86,7 @@ namespace J5.Tests
             Assert.Contains("[1] 今 | Lesson 2 | 今月, 学生, 何本, 上げる", RunExample(personal, "tap 一\ntap OK\nquit\n"));
         }
 
+        // The device has an iCloud account: the first start stores it while the steps run.
         [Fact]
         public void AJ5DatabaseAtAnOldMigrationNumberGetsTheStepsItLacksOnce()
         {
@@ -95,7 +96,10 @@ namespace J5.Tests
             using (var db = new SQLiteConnection(file))
                 month = db.Get<Prog>(2);
 
+            var account = "icloud-" + Guid.NewGuid();
+            Environment.SetEnvironmentVariable("J5_USER_ACCOUNT", account);
             var first = Start(personal);
+            Environment.SetEnvironmentVariable("J5_USER_ACCOUNT", null);
 
             Assert.Equal(("一[いち]", "N5/00001"), (Word("一").J, Word("一").AudioFile));
             Assert.Equal(("今[こん]月[げつ]", "N5/00032"), (Word("今月").J, Word("今月").AudioFile));
@@ -105,7 +109,7 @@ namespace J5.Tests
             Assert.Equal("子<こ>", Word("子").J);
             Assert.Equal("文[ぶん]学[がく]", Word("文学").J);
             var settings = DB.Connection.Table<SETTINGS>().ToListAsync().Result.Single();
-            Assert.Equal((1048, 0, 1), (settings.MYMIGRATIONNUM, settings.ADMINMODE, DB.Connection.ExecuteScalarAsync<int>("SELECT VIBRATEONWRONG FROM SETTINGS").Result));
+            Assert.Equal((1048, 0, 1, account), (settings.MYMIGRATIONNUM, settings.ADMINMODE, DB.Connection.ExecuteScalarAsync<int>("SELECT VIBRATEONWRONG FROM SETTINGS").Result, settings.iCloudUnid));
             Assert.Equal(JsonConvert.SerializeObject(month), JsonConvert.SerializeObject(DB.GetProg(2).Result));
 
             Assert.Equal(first, Start(personal));

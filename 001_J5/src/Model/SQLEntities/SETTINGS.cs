@@ -17,7 +17,7 @@ namespace J5.Model.SQLEntities
         public int QUESTIONFORMATSENT { get; set; }
         public int REVIEWORDERMODE { get; set; }
         public double SRSFREQ { get; set; }
-        public int VIBRATEONWRONG { get; set; }
+        public int VIBRATEONWRONG { get; set; } = 1;
         public int VOICEGENDER { get; set; }
         public int WRITING { get; set; }
         public int WRITINGDAKUTEN { get; set; }
