@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using J5.Extensions;
 
 namespace J5.Model.Revamp
 {
