@@ -163,8 +163,15 @@ namespace Headless
 			var words = text.Split(new[] { ' ' }, 2);
 			if (words[0].StartsWith("@") && int.TryParse(words[0].Substring(1), out var n) && n > 0)
 				(number, text) = (n, words.Length > 1 ? words[1] : "");
-			var inputs = Visible(TopPage).Where(e => e is InputView && e.IsEnabled).ToList();
+			var inputs = Visible(TopPage).Where(e => (e is InputView || e is Slider) && e.IsEnabled).ToList();
 			var named = inputs.Where(e => e.StyleId == parts[0]).Concat(inputs.Where(e => e.GetType().Name == parts[0])).ToList();
+			if (named.Count >= number && named[number - 1] is Slider slider)
+			{
+				if (!double.TryParse(text, out var value))
+					return "not a number: " + text;
+				slider.Value = value;
+				return null;
+			}
 			if (named.Count < number || !(named[number - 1] is InputView input))
 				return "no entry named " + parts[0];
 			input.Focus();
@@ -260,6 +267,11 @@ namespace Headless
 				var cells = list.RealizedCells;
 				for (var i = 0; i < cells.Count; i++)
 					lines.Add($"  [{i}] " + string.Join(" | ", Texts(cells[i])));
+				return;
+			}
+			if (e is Slider slider)
+			{
+				lines.Add($"Slider{Name(e)}: {slider.Value} (0 - {slider.Maximum})");
 				return;
 			}
 			if (e is SegmentedControl segments)

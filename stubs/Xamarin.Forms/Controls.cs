@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms (headless): controls (Label, Button, ImageButton, Entry, Editor, CheckBox, BoxView, Image) and formatted text.
+// Stand-in for Xamarin.Forms (headless): controls (Label, Button, ImageButton, Entry, Editor, CheckBox, Slider, BoxView, Image) and formatted text.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -243,6 +243,17 @@ namespace Xamarin.Forms
 		public static readonly BindableProperty IsCheckedProperty = BindableProperty.Create(nameof(IsChecked), typeof(bool), typeof(CheckBox), false, BindingMode.TwoWay);
 		public bool IsChecked { get => (bool)GetValue(IsCheckedProperty); set => SetValue(IsCheckedProperty, value); }
 		internal override Size MeasureContent(double widthConstraint, double heightConstraint) => new Size(30, 30);
+	}
+
+	public partial class Slider : View
+	{
+		public static readonly BindableProperty MaximumProperty = BindableProperty.Create(nameof(Maximum), typeof(double), typeof(Slider), 1d);
+		public static readonly BindableProperty ValueProperty = BindableProperty.Create(nameof(Value), typeof(double), typeof(Slider), 0d, BindingMode.TwoWay);
+
+		public double Maximum { get => (double)GetValue(MaximumProperty); set => SetValue(MaximumProperty, value); }
+
+		/// <summary>Kept between Xamarin.Forms' default Minimum (0) and Maximum, as the slider coerces it.</summary>
+		public double Value { get => (double)GetValue(ValueProperty); set => SetValue(ValueProperty, Math.Min(Maximum, Math.Max(0, value))); }
 	}
 
 	public partial class BoxView : View

@@ -66,13 +66,25 @@ namespace J5.Tests
                 ["Controls"] = typeof(ControlTestPage),
                 ["Purchases"] = typeof(PurchasesPage),
                 ["Levels"] = typeof(LevelSelectPage),
-                ["KjAndKToE"] = typeof(QuizPage),
             };
 
             foreach (var (text, pageType) in pages)
             {
                 Tap(hub, text);
                 Assert.IsType(pageType, Wait(() => navigation.CurrentPage != hub ? navigation.CurrentPage : null));
+                navigation.PopAsync();
+                Wait(() => navigation.CurrentPage == hub ? hub : null);
+            }
+        }
+
+        [Fact]
+        public void EachHubQuizButtonOpensAQuestion()
+        {
+            var hub = navigation.CurrentPage;
+            foreach (var text in new[] { "Multi Easy 1", "Multi 1", "Multi Easy 2", "Multi 2", "Show 1", "Show 2", "Show 3", "KjAndKToE", "KjToKToE", "EToKToDrw 1", "EToKToDrw 2", "EToKToDrw 3" })
+            {
+                Tap(hub, text);
+                navigation.Quiz<View>();
                 navigation.PopAsync();
                 Wait(() => navigation.CurrentPage == hub ? hub : null);
             }
@@ -99,12 +111,13 @@ namespace J5.Tests
         }
 
         [Fact]
-        public void TheJishoLinkerLinksAVocabToAJishoEntryOfTheServer()
+        public void TheJishoLinkerStopsAtTheLastVocabAndLinksItToAJishoEntryOfTheServer()
         {
             Task.Run(() => ServerHelper.AddOrUpdateVocab(new Vocab(5, 1, 0, "雨", "あめ", "rain", "", "", "", "", ""))).Wait();
             var linker = Open("(Not needed) Link Vocab To Jisho");
             var listView = Descendants(linker).OfType<ListView>().Single();
             Wait(() => listView.RealizedCells.Count == 3 ? listView : null);
+            Tap(linker, "Next");
             Assert.Contains("雨", Descendants(linker).OfType<Label>().Select(o => o.Text));
 
             listView.NotifyRowTapped(1);

@@ -45,6 +45,18 @@ namespace J5.Tests
         }
 
         [Fact]
+        public void KanjiGridSearchFindsAKanjiByACapitalisedWordOfItsEnglish()
+        {
+            var grid = navigation.Push(new KanjiGridPage(5));
+            Wait(() => Descendants(grid).OfType<Button>().Any(o => o.FontSize == 34) ? grid : null);
+            var search = Descendants(grid).OfType<Entry>().Single();
+            search.Text = "Buddhist";
+            search.SendCompleted();
+
+            Wait(() => Descendants(grid).OfType<Button>().Where(o => o.FontSize == 34).Select(o => o.Text).SequenceEqual(new[] { "尼" }) ? grid : null);
+        }
+
+        [Fact]
         public void KanjiListShowsTheCurriculumWithLearnedKanjiMarked()
         {
             var page = navigation.Push(new KanjiListPage(5));

@@ -50,6 +50,16 @@ namespace J5.Tests
         }
 
         [Fact]
+        public void ReviewFrequencyIsStoredWithin0To100Percent()
+        {
+            var frequency = Descendants(navigation.Push(new SettingsPage(""))).OfType<Slider>().Single(o => o.StyleId == "reviewFrequencySlider");
+
+            frequency.Value = 500;
+
+            Wait(() => Stored().SRSFREQ == 1 ? "" : null);
+        }
+
+        [Fact]
         public void FeedbackSentFromTheSettingsPageReachesTheServer()
         {
             Wait(() => DB.Settings.ServerUserID > 0 ? "" : null);

@@ -96,27 +96,27 @@ namespace J5.ViewModels
             ResultText = "Sync started";
         });
 
-        public ICommand MultiPick1Tapped => Quiz(QuizMode.EToKToMulti, HintVisibility.Show);
-        public ICommand MultiPick2Tapped => Quiz(QuizMode.EToKToMulti, HintVisibility.Hidden);
-        public ICommand MultiPick3Tapped => Quiz(QuizMode.EAndKToMulti, HintVisibility.Show);
-        public ICommand MultiPick4Tapped => Quiz(QuizMode.EAndKToMulti, HintVisibility.Hidden);
+        public ICommand MultiPick1Tapped => Quiz(QuizMode.EToKjKeyboard, HintVisibility.Show);
+        public ICommand MultiPick2Tapped => Quiz(QuizMode.EToKjKeyboard, HintVisibility.Hidden);
+        public ICommand MultiPick3Tapped => Quiz(QuizMode.KjKeyboard, HintVisibility.Show);
+        public ICommand MultiPick4Tapped => Quiz(QuizMode.KjKeyboard, HintVisibility.Hidden);
 
-        public ICommand Show1Tapped => Quiz(QuizMode.KjShow);
-        public ICommand Show2Tapped => Quiz(QuizMode.KOnlyShow);
-        public ICommand Show3Tapped => Quiz(QuizMode.KanaShow);
+        public ICommand Show1Tapped => Quiz(QuizMode.KjSelectE);
+        public ICommand Show2Tapped => Quiz(QuizMode.KjSelectE);
+        public ICommand Show3Tapped => Quiz(QuizMode.KjSelectE);
 
-        public ICommand QuizKjWide1Tapped => Quiz(QuizMode.KjAndKToE);
-        public ICommand QuizKjWide2Tapped => Quiz(QuizMode.KjToKToE);
+        public ICommand QuizKjWide1Tapped => Quiz(QuizMode.KjSelectE);
+        public ICommand QuizKjWide2Tapped => Quiz(QuizMode.KjSelectE);
 
-        public ICommand EToKToDrw1Tapped => Quiz(QuizMode.EToKToDraw, HintVisibility.Show);
-        public ICommand EToKToDrw2Tapped => Quiz(QuizMode.EToKToDraw, HintVisibility.Partial);
-        public ICommand EToKToDrw3Tapped => Quiz(QuizMode.EToKToDraw, HintVisibility.Hidden);
+        public ICommand EToKToDrw1Tapped => Quiz(QuizMode.EToKjDraw, HintVisibility.Show);
+        public ICommand EToKToDrw2Tapped => Quiz(QuizMode.EToKjDraw, HintVisibility.Partial);
+        public ICommand EToKToDrw3Tapped => Quiz(QuizMode.EToKjDraw, HintVisibility.Hidden);
 
         ICommand Push(Func<Page> page) => new Command(async () => await Navigation.PushAsync(page(), false).ConfigureAwait(false));
 
         ICommand QualityCheck(LessonBuilderLessonListMode mode, int level) => Push(() => new LessonBuilderLevelListView(mode, level));
 
-        ICommand Quiz(QuizMode mode, HintVisibility hintVisibility = HintVisibility.Show) => Push(() => new QuizPage(new QuizViewModel(Navigation, 1, mode, hintVisibility)));
+        ICommand Quiz(QuizMode mode, HintVisibility hintVisibility = HintVisibility.Show) => Push(() => new QuizPage(new QuizViewModel(Navigation, 35, mode, hintVisibility)));
 
         ICommand Play(Func<string> text) => new Command(() => App.AudioPlayer.Play(text()));
 

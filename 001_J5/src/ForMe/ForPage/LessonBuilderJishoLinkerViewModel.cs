@@ -65,6 +65,8 @@ namespace J5.ForMe.ForPage
 
         public ICommand NextTapped => new Command(async () =>
         {
+            if (index >= vocabsWithoutJisho.Count - 1)
+                return;
             index++;
             await ShowVocab().ConfigureAwait(false);
         });

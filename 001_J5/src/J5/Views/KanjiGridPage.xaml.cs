@@ -314,7 +314,7 @@ namespace J5.Views
 			if (string.IsNullOrEmpty(searchString))
 				return true;
 
-			searchString.ToLower();
+			givenEnglish = givenEnglish.ToLower();
 
 			if (givenEnglish == (searchString) ||
 			givenEnglish.StartsWith(searchString + " ") ||
