@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android (headless): Context with the app's files folder and Assets folder (both beside the program), intents and resources.
+// Stand-in for Mono.Android (headless): Context with the app's files folder (under the ANDROID_DATA setting, else beside the program) and Assets folder (beside the program), intents and resources.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,7 +16,7 @@ namespace Android.Content
 
 		public AssetManager Assets { get; } = new AssetManager(Path.Combine(AppContext.BaseDirectory, "Assets"));
 
-		public Java.IO.File FilesDir => new Java.IO.File(Directory.CreateDirectory(Path.Combine(AppContext.BaseDirectory, "files")).FullName);
+		public Java.IO.File FilesDir => new Java.IO.File(Directory.CreateDirectory(Path.Combine(Environment.GetEnvironmentVariable("ANDROID_DATA") ?? AppContext.BaseDirectory, "files")).FullName);
 
 		public virtual Resources Resources => resources;
 

@@ -1,49 +1,32 @@
 using System;
 using System.IO;
 using System.Threading;
-using Android.App;
-using J5.Droid;
 using J5.Droid.InjectionClasses;
-using J5.ViewModels;
-using J5.Views;
-using Xamarin.Forms;
 using Xunit;
-using AndroidApplication = Android.App.Application;
+using static J5.Tests.TestApp;
 
 namespace J5.Tests
 {
+    [Collection("App")]
     public class AndroidHeadTests
     {
-        static readonly Lazy<MainActivity> launched = new Lazy<MainActivity>(Launch);
-
-        static MainActivity Launch()
-        {
-            var assets = Directory.CreateDirectory(Path.Combine(AppContext.BaseDirectory, "Assets")).FullName;
-            File.Delete(Path.Combine(assets, "j5.sqlite"));
-            DB.CreateBundledDatabase(Path.Combine(assets, "j5.sqlite"));
-            File.Delete(Path.Combine(AndroidApplication.Context.FilesDir.AbsolutePath, "j5.sqlite"));
-
-            var activity = new MainActivity();
-            new Instrumentation().CallActivityOnCreate(activity, null);
-            HeadlessDispatcher.RunUntilIdle();
-            return activity;
-        }
-
         [Fact]
-        public void MainActivityOpensOnTheLevelListFromTheBundledDatabase()
+        public void MainActivityOpensOnTheLevelListFromTheAssetsDatabaseAndAWordLessonRuns()
         {
-            var activity = launched.Value;
-            HeadlessDispatcher.RunUntilIdle();
+            var data = Directory.CreateTempSubdirectory("j5android").FullName;
 
-            Assert.True(File.Exists(Path.Combine(AndroidApplication.Context.FilesDir.AbsolutePath, "j5.sqlite")));
-            var page = Assert.IsType<LevelSelectPage>(((NavigationPage)activity.Application.MainPage).CurrentPage);
-            Assert.NotEmpty(((LevelSelectViewModel)page.BindingContext).RowDatas);
+            var screen = RunExample(data, "tap 今\ntap はい\ntap OK\nquit\n", "Android.Example");
+
+            Assert.True(File.Exists(Path.Combine(data, "files", "j5.sqlite")));
+            Assert.Contains("[2] 今 | Lesson 1", screen);
+            Assert.Contains("(speak ja_JP) あのう", screen);
+            Assert.Contains("Which of these is...", screen);
         }
 
         [Fact]
         public void InAppPurchaseReportsALevelUnpaid()
         {
-            _ = launched.Value;
+            RunExample(Directory.CreateTempSubdirectory("j5android").FullName, "quit\n", "Android.Example");
             var inAppPurchase = new InAppPurchase();
             var levelLoaded = new ManualResetEventSlim();
             var answered = new ManualResetEventSlim();

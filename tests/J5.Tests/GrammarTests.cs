@@ -139,8 +139,8 @@ namespace J5.Tests
 
             var asked = Descendants(page).OfType<HandsFreeQuestion>().Select(o => o.ViewModel).ToList();
             Assert.Equal(new[] { "学生[がくせい]", "彼[かれ]" }, asked.Select(o => o.JQuestionText).OrderBy(o => o));
-            var expected = asked.SelectMany(o => new[] { "♪ speak ja: " + FuriganaHelper.KanaFromFuriganaString(o.JQuestionText), "♪ speak en: " + o.AnswerText });
-            Assert.Equal(expected, heard.ToString().Split('\n').Where(o => o.StartsWith("♪")).Select(o => o.Trim()));
+            var expected = asked.SelectMany(o => new[] { "(speak ja-JP) " + FuriganaHelper.KanaFromFuriganaString(o.JQuestionText), "(speak en-US) " + o.AnswerText });
+            Assert.Equal(expected, heard.ToString().Split('\n').Where(o => o.StartsWith("(speak")).Select(o => o.Trim()));
 
             foreach (var prog in before)
             {

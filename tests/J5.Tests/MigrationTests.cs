@@ -27,11 +27,11 @@ namespace J5.Tests
             return path;
         }
 
-        // The example does the head's part (renames j3.sqlite), then App's start migrates; its steps finish in the background.
-        static string Start(string personal)
+        // The iOS head renames j3.sqlite, then App's start migrates; its steps finish in the background.
+        static string Start(string home)
         {
             App.LoadMode = null;
-            RunExample(personal, "quit\n");
+            RunExample(home, "quit\n");
             string last = null;
             for (var i = 0; i < 240; i++)
             {
@@ -56,10 +56,10 @@ namespace J5.Tests
         [Fact]
         public void AJ3DatabaseBecomesAJ5DatabaseKeepingItsProgressAndASecondStartChangesNothing()
         {
-            var personal = Directory.CreateTempSubdirectory("j5personal").FullName;
+            var personal = NewPersonalFolder(out var home);
             MakeDatabase(personal, "j3.sqlite", "j3.sql");
 
-            var first = Start(personal);
+            var first = Start(home);
 
             Assert.False(File.Exists(Path.Combine(personal, "j3.sqlite")));
             var settings = DB.Connection.Table<SETTINGS>().ToListAsync().Result;
@@ -81,16 +81,16 @@ namespace J5.Tests
             var two = DB.GetProg(Word("二")).Result;
             Assert.Equal((0, 0, DateTime.MinValue, DateTime.MinValue), (two.ETOK_LEVEL, two.KTOE_LEVEL, two.ETOK_PASS, two.KTOE_NEXTR));
 
-            Assert.Equal(first, Start(personal));
+            Assert.Equal(first, Start(home));
             Assert.Equal(JsonConvert.SerializeObject(settings), JsonConvert.SerializeObject(DB.Connection.Table<SETTINGS>().ToListAsync().Result));
-            Assert.Contains("[1] 今 | Lesson 2 | 今月, 学生, 何本, 上げる", RunExample(personal, "tap 一\ntap OK\nquit\n"));
+            Assert.Contains("[1] 今 | Lesson 2 | 今月, 学生, 何本, 上げる", RunExample(home, "tap 一\ntap OK\nquit\n"));
         }
 
         // The device has an iCloud account: the first start stores it while the steps run.
         [Fact]
         public void AJ5DatabaseAtAnOldMigrationNumberGetsTheStepsItLacksOnce()
         {
-            var personal = Directory.CreateTempSubdirectory("j5personal").FullName;
+            var personal = NewPersonalFolder(out var home);
             var file = MakeDatabase(personal, "j5.sqlite", "j5_1023.sql");
             Prog month;
             using (var db = new SQLiteConnection(file))
@@ -98,7 +98,7 @@ namespace J5.Tests
 
             var account = "icloud-" + Guid.NewGuid();
             Environment.SetEnvironmentVariable("J5_USER_ACCOUNT", account);
-            var first = Start(personal);
+            var first = Start(home);
             Environment.SetEnvironmentVariable("J5_USER_ACCOUNT", null);
 
             Assert.Equal(("一[いち]", "N5/00001"), (Word("一").J, Word("一").AudioFile));
@@ -112,7 +112,7 @@ namespace J5.Tests
             Assert.Equal((1048, 0, 1, account), (settings.MYMIGRATIONNUM, settings.ADMINMODE, DB.Connection.ExecuteScalarAsync<int>("SELECT VIBRATEONWRONG FROM SETTINGS").Result, settings.iCloudUnid));
             Assert.Equal(JsonConvert.SerializeObject(month), JsonConvert.SerializeObject(DB.GetProg(2).Result));
 
-            Assert.Equal(first, Start(personal));
+            Assert.Equal(first, Start(home));
         }
     }
 }

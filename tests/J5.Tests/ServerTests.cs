@@ -46,6 +46,17 @@ namespace J5.Tests
         }
 
         [Fact]
+        public async Task AnInstallWithoutAnICloudAccountStaysAGenericUser()
+        {
+            NewApp(BundledCourseCopy("j5install"));
+            await Until(() => Task.FromResult(DB.Settings.iCloudUnid == "NA"));
+            await Task.Delay(1000);
+
+            Assert.Equal(0, DB.Settings.ServerUserID);
+            Assert.DoesNotContain(standIn.Stored("users"), o => (string)o["iCloudUnid"] == "NA");
+        }
+
+        [Fact]
         public async Task ProgressMadeInALessonIsPushed()
         {
             var id = await Install("icloud-" + Guid.NewGuid());

@@ -13,8 +13,8 @@ namespace J5.Tests
         [Fact]
         public void StartOpensTheLevelListOfTheBundledCourseAndKeepsItsDatabase()
         {
-            var personal = Directory.CreateTempSubdirectory("j5personal").FullName;
-            var screen = RunExample(personal, "quit\n");
+            var home = Directory.CreateTempSubdirectory("j5home").FullName;
+            var screen = RunExample(home, "quit\n");
 
             Assert.Contains("== LevelSelectPage ==", screen);
             var rows = screen.Split('\n').Where(l => l.TrimStart().StartsWith("[")).ToList();
@@ -28,7 +28,7 @@ namespace J5.Tests
             var prog = DB.GetProgs().Result.First();
             prog.ETOK_LEVEL = 7;
             DB.UpdateAsync(prog).Wait();
-            RunExample(personal, "quit\n");
+            RunExample(home, "quit\n");
             Assert.Equal(7, DB.GetProg(prog.id).Result.ETOK_LEVEL);
         }
     }

@@ -10,6 +10,9 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
 using Headless;
+using J5.InjectedInterfaces;
+using J5.iOS.CustomRenderers;
+using J5.iOS.InjectionClasses;
 using J5.Model.Loader;
 using J5.ViewModels;
 using J5.Views;
@@ -21,7 +24,7 @@ using Xunit;
 
 namespace J5.Tests
 {
-    // What the tests share: the app on a copy of the bundled course with the headless device stand-ins, its UI thread and its element tree.
+    // What the tests share: the app on a copy of the bundled course with the iOS head's devices, its UI thread and its element tree.
     internal static class TestApp
     {
         // ServerHelper reads J5_SERVER_URI once, so the whole test assembly points it at 127.0.0.1 before any test runs.
@@ -34,23 +37,31 @@ namespace J5.Tests
             listener.Stop();
         }
 
-        // Runs the headless example on the personal folder with the typed input: returns what it printed.
-        internal static string RunExample(string personal, string input)
+        // Runs a head's example (iOS.Example or Android.Example) on the app's folder with the typed input: returns what it printed.
+        internal static string RunExample(string folder, string input, string example = "iOS.Example")
         {
-            var (stdin, stdout) = (Console.In, Console.Out);
+            var (stdin, stdout, home) = (Console.In, Console.Out, Environment.GetEnvironmentVariable("HOME"));
             var output = new StringWriter();
             try
             {
                 Console.SetIn(new StringReader(input));
                 Console.SetOut(output);
-                Assembly.Load("Headless.Example").EntryPoint.Invoke(null, new object[] { new[] { personal } });
+                Assembly.Load(example).EntryPoint.Invoke(null, new object[] { new[] { folder } });
             }
             finally
             {
                 Console.SetIn(stdin);
                 Console.SetOut(stdout);
+                Environment.SetEnvironmentVariable("HOME", home);
             }
             return output.ToString();
+        }
+
+        // A new home folder of the iOS app: returns its Personal folder.
+        internal static string NewPersonalFolder(out string home)
+        {
+            home = Directory.CreateTempSubdirectory("j5home").FullName;
+            return Directory.CreateDirectory(Path.Combine(home, "Documents")).FullName;
         }
 
         // A new folder holding the bundled course: returns its database file.
@@ -72,9 +83,9 @@ namespace J5.Tests
             }
         }
 
-        // The app on the database file with the headless device stand-ins; its hint images come from the database's folder.
+        // The app on the database file with the iOS head's devices.
         internal static App NewApp(string file, Vibration vibration = null) =>
-            new App(AppId.Male, file, new AudioPlayer(), vibration ?? new Vibration(), new UniqueID(), new MaxFontSize(), new ReviewRequest(), null, null, new BundlePathHelper(Path.GetDirectoryName(file)));
+            new App(AppId.Male, file, new AudioPlayer(), vibration ?? new Vibration(), new UniqueIDHelper(), new MaxFontSize(), new ReviewRequest(), null, null, new BundlePathHelper());
 
         // Runs the UI thread of a new app until idle: returns the navigation page it opened on.
         internal static NavigationPage Start(App app)
@@ -156,6 +167,20 @@ namespace J5.Tests
             var screen = new Screen(app);
             Wait(() => screen.Execute("draw DrawBox").StartsWith("!") ? null : screen);
             Assert.False(screen.Execute("draw DrawBox " + strokes).StartsWith("!"));
+        }
+    }
+
+    // The iOS head's vibration, counted.
+    public class Vibration : IVibration
+    {
+        readonly J5.iOS.InjectionClasses.Vibration vibration = new J5.iOS.InjectionClasses.Vibration();
+
+        public int Count { get; private set; }
+
+        public void Vibrate()
+        {
+            Count++;
+            vibration.Vibrate();
         }
     }
 

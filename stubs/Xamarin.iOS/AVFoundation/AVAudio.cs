@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.iOS (headless): AVFoundation's sound-file player and speech synthesizer; there is no audio device, so a sound or an utterance finishes as soon as it starts.
+// Stand-in for Xamarin.iOS (headless): AVFoundation's sound-file player and speech synthesizer; there is no audio device, so what would be heard is written to the console and a sound or an utterance finishes as soon as it starts.
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -17,10 +17,15 @@ namespace AVFoundation
 	{
 		public event EventHandler<AVStatusEventArgs> FinishedPlaying;
 
-		public static AVAudioPlayer FromUrl(NSUrl url) => File.Exists(url.Path) ? new AVAudioPlayer() : null;
+		AVAudioPlayer(NSUrl url) => Url = url;
+
+		public NSUrl Url { get; }
+
+		public static AVAudioPlayer FromUrl(NSUrl url) => File.Exists(url.Path) ? new AVAudioPlayer(url) : null;
 
 		public bool Play()
 		{
+			Console.WriteLine($"(play {Path.GetRelativePath(NSBundle.MainBundle.BundlePath, Url.Path)})");
 			Task.Run(() => FinishedPlaying?.Invoke(this, new AVStatusEventArgs(true)));
 			return true;
 		}
@@ -37,9 +42,9 @@ namespace AVFoundation
 
 	public class AVSpeechUtterance : NSObject
 	{
-		public AVSpeechUtterance(string speechString)
-		{
-		}
+		public AVSpeechUtterance(string speechString) => SpeechString = speechString;
+
+		public string SpeechString { get; }
 
 		public AVSpeechSynthesisVoice Voice { get; set; }
 	}
@@ -52,7 +57,10 @@ namespace AVFoundation
 	{
 		public event EventHandler<AVSpeechSynthesizerUteranceEventArgs> DidFinishSpeechUtterance;
 
-		public void SpeakUtterance(AVSpeechUtterance utterance) =>
+		public void SpeakUtterance(AVSpeechUtterance utterance)
+		{
+			Console.WriteLine($"(speak {utterance.Voice?.Language}) {utterance.SpeechString}");
 			Task.Run(() => DidFinishSpeechUtterance?.Invoke(this, new AVSpeechSynthesizerUteranceEventArgs()));
+		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.iOS (headless): CloudKit's container; no iCloud account is signed in here, so asking for the user's record answers "not authenticated".
+// Stand-in for Xamarin.iOS (headless): CloudKit's container. The signed-in iCloud account is the J5_USER_ACCOUNT setting; with none set, asking for the user's record answers "not authenticated".
 using System;
 using System.Threading.Tasks;
 using Foundation;
@@ -16,7 +16,16 @@ namespace CloudKit
 	{
 		public static CKContainer DefaultContainer { get; } = new CKContainer();
 
-		public void FetchUserRecordId(Action<CKRecordID, NSError> completionHandler) =>
-			Task.Run(() => completionHandler(null, new NSError(new NSString("CKErrorDomain"), 9)));
+		public void FetchUserRecordId(Action<CKRecordID, NSError> completionHandler)
+		{
+			var account = Environment.GetEnvironmentVariable("J5_USER_ACCOUNT");
+			Task.Run(() =>
+			{
+				if (string.IsNullOrEmpty(account))
+					completionHandler(null, new NSError(new NSString("CKErrorDomain"), 9));
+				else
+					completionHandler(new CKRecordID(account), null);
+			});
+		}
 	}
 }

@@ -13,7 +13,7 @@ namespace J5.iOS.InjectionClasses
         {
             CKContainer.DefaultContainer.FetchUserRecordId((recordId, error) =>
             {
-                ReceivedEvent?.Invoke(this, new UniqueIDReceivedEventArgs(error == null ? recordId.RecordName : "NA"));
+                ReceivedEvent?.Invoke(this, new UniqueIDReceivedEventArgs(error == null ? recordId.RecordName : null));
             });
         }
     }
