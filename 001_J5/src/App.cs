@@ -43,7 +43,9 @@ namespace J5
         public static IVibration Vibration { get; private set; }
         public static IMaxFontSize MaxFontSize { get; private set; }
         public static IBundlePathHelper BundlePathHelper { get; private set; }
+        public static IInAppPurchase InAppPurchase { get; private set; }
         internal static IUniqueID UniqueID { get; private set; }
+        static IReviewRequest ReviewRequest { get; set; }
 
         public static List<string> LoaderIssues { get; } = new List<string>();
         public static List<string> LoaderIssuesCodeOutput { get; } = new List<string>();
@@ -57,6 +59,8 @@ namespace J5
             UniqueID = uniqueID;
             MaxFontSize = maxFontSize;
             BundlePathHelper = bundlePathHelper;
+            InAppPurchase = inAppPurchase;
+            ReviewRequest = reviewRequest;
 
             DB.Init(dbPath);
             Migration.MigrateFromOldDB().GetAwaiter().GetResult();
@@ -101,6 +105,16 @@ namespace J5
         {
             if (DB.Settings.VIBRATEONWRONG == 1)
                 Vibration.Vibrate();
+        }
+
+        public static void RequestReviewOnce()
+        {
+            if (DB.Settings.RATEMESHOWN == 0)
+            {
+                DB.Settings.RATEMESHOWN = 1;
+                DB.UpdateAsync(DB.Settings).GetAwaiter().GetResult();
+                Device.BeginInvokeOnMainThread(ReviewRequest.RequestReview);
+            }
         }
 
         public static void Output(object output)

@@ -1,4 +1,4 @@
-// Stand-in for Plugin.InAppBilling: a store that takes no payment. Every purchase answers unpaid, unless a test's own call to CrossInAppBilling.SellForTest(productId) has made it sell.
+// Stand-in for Plugin.InAppBilling: a store that takes no payment. It names each product's price by its id; every purchase answers unpaid, unless a test's own call to CrossInAppBilling.SellForTest(productId) has made it sell.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -80,7 +80,7 @@ namespace Plugin.InAppBilling
             }
 
             public Task<IEnumerable<InAppBillingProduct>> GetProductInfoAsync(ItemType itemType, params string[] productIds) =>
-                Task.FromResult(productIds.Select(id => new InAppBillingProduct { ProductId = id, Description = id, LocalizedPrice = "" }));
+                Task.FromResult(productIds.Select(id => new InAppBillingProduct { ProductId = id, Description = id, LocalizedPrice = id }));
 
             public Task<IEnumerable<InAppBillingPurchase>> GetPurchasesAsync(ItemType itemType) => Task.FromResult(purchases.ToList().AsEnumerable());
 

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Headless;
 using J5.Helpers;
 using J5.Model;
@@ -236,6 +238,30 @@ namespace J5.Tests
             Assert.Equal(new[] { 4, 4 }, new[] { kana.OptionTexts.Distinct().Count(), english.OptionTexts.Distinct().Count() });
             Assert.Equal(9, kanji.Distinct().Count());
             Assert.Subset(kanji.ToHashSet(), lesson.Select(o => o.KJ[0]).ToHashSet());
+        }
+
+        [Fact]
+        public void TheFirstFinishedLessonAsksTheStoreForAReviewAndALaterOneDoesNot()
+        {
+            var (stdout, output) = (Console.Out, new StringWriter());
+            Console.SetOut(output);
+            try
+            {
+                var lessons = OpenLessons();
+                for (var finished = 1; finished <= 2; finished++)
+                {
+                    lessons.LessonTapped(KanaLesson);
+                    var quiz = navigation.Quiz<View>();
+                    while (navigation.CurrentPage is QuizPage)
+                        Answer(quiz);
+                    Assert.Single(Regex.Matches(output.ToString(), "review sheet"));
+                }
+            }
+            finally
+            {
+                Console.SetOut(stdout);
+            }
+            Assert.Equal(1, Run(() => DB.Connection.ExecuteScalarAsync<int>("SELECT RATEMESHOWN FROM SETTINGS")));
         }
 
         LessonSelectViewModel OpenLessons() => navigation.OpenLessons(3, 5, o => o.RowDatas.Count > 0);

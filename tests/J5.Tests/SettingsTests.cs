@@ -101,12 +101,12 @@ namespace J5.Tests
         public void TappingALockedLevelOpensThePurchasesPageAndAnUnpaidPurchaseLeavesItLocked()
         {
             var purchases = TapLevel("JLPT N1");
-            var vm = Wait(() => purchases.BindingContext is PurchasesViewModel o && !string.IsNullOrEmpty(o.LevelDescription) ? o : null);
+            var vm = Wait(() => purchases.BindingContext is PurchasesViewModel o && o.LevelDescription != null && o.AllLevelsDescription != null ? o : null);
             Assert.Equal(new[] { "com.learnjapanese.level4", "com.learnjapanese.all" }, new[] { vm.LevelDescription, vm.AllLevelsDescription });
 
             Tap(purchases, "Buy this level");
-            Tap(purchases, "Buy all levels");
 
+            Wait(() => Descendants(purchases).OfType<Label>().FirstOrDefault(o => o.Text == "PaymentNotAllowed 3"));
             Assert.Same(purchases, navigation.CurrentPage);
             Assert.Equal(0, Stored().PURCH4);
             navigation.PopAsync(false);

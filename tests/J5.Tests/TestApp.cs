@@ -85,7 +85,7 @@ namespace J5.Tests
 
         // The app on the database file with the iOS head's devices.
         internal static App NewApp(string file, Vibration vibration = null) =>
-            new App(AppId.Male, file, new AudioPlayer(), vibration ?? new Vibration(), new UniqueIDHelper(), new MaxFontSize(), new ReviewRequest(), null, null, new BundlePathHelper());
+            new App(AppId.Male, file, new AudioPlayer(), vibration ?? new Vibration(), new UniqueIDHelper(), new MaxFontSize(), new ReviewRequest(), new InAppPurchase(), null, new BundlePathHelper());
 
         // Runs the UI thread of a new app until idle: returns the navigation page it opened on.
         internal static NavigationPage Start(App app)

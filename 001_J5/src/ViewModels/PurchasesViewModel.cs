@@ -1,54 +1,60 @@
-using System.Collections.Generic;
-using System.Linq;
-using System.Threading.Tasks;
+using System;
 using System.Windows.Input;
-using J5.Helpers;
+using J5.EventArguments;
 using J5.Utilities;
-using Plugin.InAppBilling;
 using Xamarin.Forms;
 
 namespace J5.ViewModels
 {
 	public class PurchasesViewModel : ViewModel
 	{
-		int levelNum;
 		string levelDescription;
 		string allLevelsDescription;
+		string errorMessage;
 
 		public PurchasesViewModel(INavigation navigation, int levelNum) : base(navigation)
 		{
-			this.levelNum = levelNum;
-			LoadProducts().Forget();
+			App.InAppPurchase.ProductLoaded += ProductLoaded;
+			App.InAppPurchase.ErrorReceived += ErrorReceived;
+			App.InAppPurchase.PurchaseCompleted += PurchaseCompleted;
+			App.InAppPurchase.InitForLevel(levelNum);
 		}
 
 		public string LevelDescription { get => levelDescription; set => Set(ref levelDescription, value); }
 		public string AllLevelsDescription { get => allLevelsDescription; set => Set(ref allLevelsDescription, value); }
+		public string ErrorMessage { get => errorMessage; set => Set(ref errorMessage, value); }
 
-		public ICommand PurchaseLevelHit => new Command(async () =>
-		{
-			await InAppPurchaseHelper.PurchaseLevel(levelNum, this).ConfigureAwait(false);
-		});
-		public ICommand PurchaseAllHit => new Command(async () =>
-		{
-			await InAppPurchaseHelper.PurchaseAll(this).ConfigureAwait(false);
-		});
-		public ICommand RestorePurchasesHit => new Command(async () =>
-		{
-			await InAppPurchaseHelper.RestorePurchases().ConfigureAwait(false);
-			await PopView().ConfigureAwait(false);
-		});
+		public ICommand PurchaseLevelHit => new Command(App.InAppPurchase.PurchaseLevel);
+		public ICommand PurchaseAllHit => new Command(App.InAppPurchase.PurchaseAllLevels);
+		public ICommand RestorePurchasesHit => new Command(App.InAppPurchase.RestorePurchases);
 
-		async Task LoadProducts()
+		public override void CodeToRunBeforePoppingView()
 		{
-			var products = await InAppPurchaseHelper.GetProductDescriptions(levelNum).ConfigureAwait(false) ?? new List<InAppBillingProduct>();
-			var level = products.FirstOrDefault(o => o.ProductId == InAppPurchaseHelper.GetProductIDForLevel(levelNum));
-			var all = products.FirstOrDefault(o => o.ProductId == InAppPurchaseHelper.GetAllProductsIDForApp());
+			App.InAppPurchase.ProductLoaded -= ProductLoaded;
+			App.InAppPurchase.ErrorReceived -= ErrorReceived;
+			App.InAppPurchase.PurchaseCompleted -= PurchaseCompleted;
+		}
 
+		void ProductLoaded(object sender, InAppPurchaseProductLoadedEventArgs args)
+		{
 			Device.BeginInvokeOnMainThread(() =>
 			{
-				LevelDescription = $"{level?.Description} {level?.LocalizedPrice}".Trim();
-				AllLevelsDescription = $"{all?.Description} {all?.LocalizedPrice}".Trim();
+				if (args.IsAllLevels)
+					AllLevelsDescription = args.LocalizedPrice;
+				else
+					LevelDescription = args.LocalizedPrice;
 			});
+		}
+
+		void ErrorReceived(object sender, InAppPurchaseErrorReceivedEventArgs args)
+		{
+			Device.BeginInvokeOnMainThread(() => ErrorMessage = args.Message);
+		}
+
+		void PurchaseCompleted(object sender, EventArgs args)
+		{
+			CodeToRunBeforePoppingView();
+			PopView().Forget();
 		}
 	}
 }

@@ -44,6 +44,7 @@ namespace J5.ViewModels {
 				: group.gType == "gram" ? new GramCramQuizModel(DB.GetGrammar(group.gr).GetAwaiter().GetResult())
 				: group.gType == "kana" ? new KanaCramQuizModel(groupId)
 				: (QuizModel)new WordCramQuizModel(this, groupId);
+			model.QuizDone += (sender, args) => App.RequestReviewOnce();
 			SubscribeToEvents();
 			Initialize();
 		}

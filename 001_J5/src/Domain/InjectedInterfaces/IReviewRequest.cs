@@ -2,5 +2,6 @@ namespace J5.InjectedInterfaces
 {
     public interface IReviewRequest
     {
+        void RequestReview();
     }
 }

@@ -15,6 +15,7 @@ namespace J5.Model.SQLEntities
         public int MAINFONT { get; set; }
         public int QUESTIONFORMATCONJ { get; set; }
         public int QUESTIONFORMATSENT { get; set; }
+        public int RATEMESHOWN { get; set; }
         public int REVIEWORDERMODE { get; set; }
         public double SRSFREQ { get; set; }
         public int VIBRATEONWRONG { get; set; } = 1;

@@ -4,8 +4,16 @@ namespace J5.Droid.InjectionClasses
 {
     public class ReviewRequest : IReviewRequest
     {
+        MainActivity activity;
+
         public ReviewRequest(MainActivity activity)
         {
+            this.activity = activity;
+        }
+
+        public void RequestReview()
+        {
+            activity.ShowRateMe();
         }
     }
 }

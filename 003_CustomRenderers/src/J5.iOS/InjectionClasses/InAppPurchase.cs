@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using J5.EventArguments;
+using J5.Helpers;
 using J5.InjectedInterfaces;
 using J5.Server;
 using Plugin.InAppBilling;
@@ -14,9 +15,7 @@ namespace J5.iOS.InjectionClasses
         public event EventHandler<InAppPurchaseErrorReceivedEventArgs> ErrorReceived;
         public event EventHandler<EventArgs> PurchaseCompleted;
 
-        private readonly string[] purchIdsForLevels = { "", "level_one_one_time_purch", "level_two_one_time_purch", "level_three_one_time_purch",
-            "level_four_one_time_purch", "level_five_one_time_purch", "level_six_one_time_purch", "level_seven_one_time_purch" };
-        private const string purchIdForAllLevels = "all_levels_one_time_purch";
+        private string purchIdForAllLevels => InAppPurchaseHelper.GetAllProductsIDForApp();
         private string purchIdForLevel = "";
         private IInAppBilling billing;
 
@@ -30,7 +29,7 @@ namespace J5.iOS.InjectionClasses
 
         public void InitForLevel(int level)
         {
-            purchIdForLevel = purchIdsForLevels[level];
+            purchIdForLevel = InAppPurchaseHelper.GetProductIDForLevel(level);
             LoadProducts(purchIdForAllLevels, purchIdForLevel);
         }
 
@@ -60,7 +59,7 @@ namespace J5.iOS.InjectionClasses
 
         public void CompleteTransaction(string productId)
         {
-            var level = Array.IndexOf(purchIdsForLevels, productId);
+            var level = Enumerable.Range(1, 7).FirstOrDefault(o => InAppPurchaseHelper.GetProductIDForLevel(o) == productId);
             var all = productId == purchIdForAllLevels;
 
             if (all || level == 1) DB.Settings.PURCH1 = 1;
