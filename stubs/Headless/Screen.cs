@@ -165,14 +165,15 @@ namespace Headless
 				(number, text) = (n, words.Length > 1 ? words[1] : "");
 			var inputs = Visible(TopPage).Where(e => (e is InputView || e is Slider) && e.IsEnabled).ToList();
 			var named = inputs.Where(e => e.StyleId == parts[0]).Concat(inputs.Where(e => e.GetType().Name == parts[0])).ToList();
-			if (named.Count >= number && named[number - 1] is Slider slider)
+			var found = named.Count >= number ? named[number - 1] : null;
+			if (found is Slider slider)
 			{
 				if (!double.TryParse(text, out var value))
 					return "not a number: " + text;
 				slider.Value = value;
 				return null;
 			}
-			if (named.Count < number || !(named[number - 1] is InputView input))
+			if (!(found is InputView input))
 				return "no entry named " + parts[0];
 			input.Focus();
 			input.Text = text;

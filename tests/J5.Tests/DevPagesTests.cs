@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using Headless;
 using J5.ForMe;
 using J5.Model.Loader;
 using J5.Server;
@@ -139,7 +138,7 @@ namespace J5.Tests
             entry.SendCompleted();
             Assert.Equal("S1    |  |  | ", label.Text);
 
-            new Screen(Application.Current).Execute("tap NextButton");
+            TapOnScreen(Application.Current, "NextButton");
             Assert.Equal("E1    | S1s |  | ", label.Text);
             var safeArea = Descendants(fixer).OfType<AbsoluteLayout>().First().Children.OfType<BoxView>().Last();
             Assert.Equal(140 * 370d / 1000, AbsoluteLayout.GetLayoutBounds(safeArea).Y);

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Headless;
 using J5.ViewModels;
 using J5.ViewModels.CustomControls;
 using J5.ViewModels.QuizViewModels;
@@ -39,7 +38,7 @@ namespace J5.Tests
             var question = quiz.QuestionContent;
 
             Draw(app, A);
-            new Screen(app).Execute("tap PlayButton");
+            TapOnScreen(app, "PlayButton");
             TapOk();
 
             Wait(() => quiz.QuestionContent != question ? quiz : null);
@@ -63,7 +62,7 @@ namespace J5.Tests
             Assert.Equal(2, Descendants(question).OfType<BoxView>().Count(o => o.Parent is AbsoluteLayout layout && !layout.IsEnabled));
 
             Draw(app, A);
-            new Screen(app).Execute("tap PlayButton");
+            TapOnScreen(app, "PlayButton");
             TapOk();
             Wait(() => quiz.QuestionContent != question ? quiz : null);
             Assert.Equal("0", quiz.CompletionPercentage);
@@ -99,7 +98,7 @@ namespace J5.Tests
         {
             navigation.OpenLessons(3, 5, o => o.RowDatas.Any(row => row.detailTitle == "私, 何")).LessonTapped("私, 何");
             foreach (var text in new[] { "OK", "I; me", "OK" })
-                TapOnScreen(text);
+                TapOnScreen(app, text);
             var quiz = navigation.Quiz<KjDrawView>();
             var question = quiz.QuestionContent;
 
@@ -107,7 +106,7 @@ namespace J5.Tests
             Assert.Equal(1, vibration.Count);
             Draw(app, "414,161 161,252; 131,422 464,384; 311,232 311,864; 281,488 116,714; 344,508 451,584; 646,229 476,810 775,746; 711,528 858,825");
             TapOk();
-            TapOnScreen("what");
+            TapOnScreen(app, "what");
 
             var again = Wait(() => quiz.QuestionContent != question && quiz.QuestionContent?.BindingContext is KjDrawViewModel vm && vm.IsDrawModeVisible ? vm : null);
             Assert.Equal("私", again.HintChar);
@@ -139,13 +138,6 @@ namespace J5.Tests
             return quiz;
         }
 
-        void TapOk() => TapOnScreen("OK");
-
-        // Taps the text on the screen once it shows there.
-        void TapOnScreen(string text)
-        {
-            var screen = new Screen(app);
-            Wait(() => screen.Execute("tap " + text).StartsWith("!") ? null : screen);
-        }
+        void TapOk() => TapOnScreen(app, "OK");
     }
 }

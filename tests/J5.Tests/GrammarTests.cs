@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using Headless;
 using J5.Helpers;
 using J5.Model.SQLEntities;
 using J5.ViewModels;
@@ -25,7 +24,7 @@ namespace J5.Tests
 
         readonly NavigationPage navigation;
         readonly Vibration vibration = new Vibration();
-        readonly Screen screen;
+        readonly App app;
 
         public GrammarTests()
         {
@@ -57,9 +56,8 @@ namespace J5.Tests
                 db.Execute("INSERT INTO PROG (id, CLOUDUNID, ETOK_LEVEL, KTOE_LEVEL) VALUES (9110, '書きます|かきます', 0, 0)");
             }
 
-            var app = NewApp(file, vibration);
+            app = NewApp(file, vibration);
             navigation = Start(app);
-            screen = new Screen(app);
         }
 
         [Fact]
@@ -174,7 +172,7 @@ namespace J5.Tests
         void Tap(SentPickerButton tile)
         {
             var word = Wait(() => Descendants(tile).OfType<Label>().Select(o => o.FormattedText?.ToString()).FirstOrDefault(o => !string.IsNullOrEmpty(o)));
-            Assert.DoesNotContain("!", screen.Execute("tap " + word).Split('\n')[0]);
+            TapOnScreen(app, word);
             Thread.Sleep(100);
             HeadlessDispatcher.RunUntilIdle();
         }
@@ -197,7 +195,7 @@ namespace J5.Tests
         void Press(List<Button> buttons, Button button)
         {
             var number = buttons.TakeWhile(o => o != button).Count(o => o.Text == button.Text) + 1;
-            Assert.DoesNotContain("!", screen.Execute($"tap {button.Text} @{number}").Split('\n')[0]);
+            TapOnScreen(app, $"{button.Text} @{number}");
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Headless;
 using J5.Helpers;
 using J5.Model;
 using J5.Model.SQLEntities;
@@ -84,7 +83,6 @@ namespace J5.Tests
             var lessons = navigation.OpenLessons(1, 0, o => o.RowDatas.Count > 0);
             lessons.LessonTapped("あ, い, う, え, お");
             var quiz = navigation.Quiz<View>();
-            var screen = new Screen(app);
 
             while (navigation.CurrentPage is QuizPage)
             {
@@ -92,7 +90,7 @@ namespace J5.Tests
                 var options = Wait(() => Descendants(question).OfType<Button>().Where(o => o.IsVisible && o.IsEnabled).Select(o => o.Text).ToList() is var list && (list.Contains("OK") || list.Count == 4) ? list : null);
                 var asked = kana.Single(k => Descendants(question).OfType<Label>().Any(o => o.Text == k.J || o.Text == k.E));
                 var answer = options.Contains(asked.J) ? asked.J : options.Contains(asked.E) ? asked.E : "OK";
-                Assert.DoesNotContain("!", screen.Execute("tap " + answer).Split('\n')[0]);
+                TapOnScreen(app, answer);
                 Wait(() => quiz.QuestionContent != question || !(navigation.CurrentPage is QuizPage) ? quiz : null);
             }
 

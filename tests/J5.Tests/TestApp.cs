@@ -161,6 +161,13 @@ namespace J5.Tests
         // Taps the button with the text once it shows under the element.
         internal static void TapWhenVisible(Element element, string text) => Tap(Wait(() => Descendants(element).OfType<Button>().FirstOrDefault(o => o.Text == text && o.IsVisible)));
 
+        // Touches the text on the screen once it shows there.
+        internal static void TapOnScreen(Application app, string text)
+        {
+            var screen = new Screen(app);
+            Wait(() => screen.Execute("tap " + text).StartsWith("!") ? null : screen);
+        }
+
         // Draws the strokes ("x,y x,y; x,y ...") on the draw box once it shows.
         internal static void Draw(App app, string strokes)
         {
