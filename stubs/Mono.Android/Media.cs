@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android (headless): text to speech and the media player. There is no speaker: what would be heard is written to the console and the end is reported at once.
+// Stand-in for Mono.Android (headless): text to speech and the media player. There is no speaker: what would be heard is written to the console and the end is reported a short sound's length after the start.
 using System;
 using System.Threading.Tasks;
 using Android.Content;
@@ -58,9 +58,10 @@ namespace Android.Speech.Tts
 			if (!bound)
 				return OperationResult.Error;
 			Console.WriteLine($"(speak {language}) {text}");
-			Task.Run(() =>
+			Task.Run(async () =>
 			{
 				progressListener?.OnStart(utteranceId);
+				await Task.Delay(Media.MediaPlayer.ShortSound).ConfigureAwait(false);
 				progressListener?.OnDone(utteranceId);
 			});
 			return OperationResult.Success;
@@ -72,6 +73,8 @@ namespace Android.Media
 {
 	public class MediaPlayer : Java.Lang.Object
 	{
+		internal static readonly TimeSpan ShortSound = TimeSpan.FromMilliseconds(300);
+
 		AssetFileDescriptor source;
 		bool prepared;
 
@@ -86,7 +89,7 @@ namespace Android.Media
 			if (!prepared)
 				throw new InvalidOperationException("not prepared");
 			Console.WriteLine($"(play {source.FileName})");
-			Task.Run(() => Completion?.Invoke(this, EventArgs.Empty));
+			Task.Delay(ShortSound).ContinueWith(_ => Completion?.Invoke(this, EventArgs.Empty));
 		}
 
 		public void Release()

@@ -15,7 +15,7 @@ namespace J5.Tests
         {
             var data = Directory.CreateTempSubdirectory("j5android").FullName;
 
-            var screen = RunExample(data, "tap 今\ntap はい\ntap OK\nquit\n", "Android.Example");
+            var screen = RunExample(data, "tap 今\ntap はい\nwait 500\ntap OK\nquit\n", "Android.Example");
 
             Assert.True(File.Exists(Path.Combine(data, "files", "j5.sqlite")));
             Assert.Contains("[2] 今 | Lesson 1", screen);

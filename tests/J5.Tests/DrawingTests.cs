@@ -38,7 +38,6 @@ namespace J5.Tests
             var question = quiz.QuestionContent;
 
             Draw(app, A);
-            TapOnScreen(app, "PlayButton");
             TapOk();
 
             Wait(() => quiz.QuestionContent != question ? quiz : null);
@@ -62,7 +61,6 @@ namespace J5.Tests
             Assert.Equal(2, Descendants(question).OfType<BoxView>().Count(o => o.Parent is AbsoluteLayout layout && !layout.IsEnabled));
 
             Draw(app, A);
-            TapOnScreen(app, "PlayButton");
             TapOk();
             Wait(() => quiz.QuestionContent != question ? quiz : null);
             Assert.Equal("0", quiz.CompletionPercentage);

@@ -88,8 +88,10 @@ namespace J5.Tests
 
             while (navigation.CurrentPage is QuizPage)
                 PickConjugation(quiz, false);
-            var prog = Wait(() => DB.GetProg(9110).GetAwaiter().GetResult() is var p && p.KTOE_LEVEL == 1 ? p : null);
-            Assert.Equal(1, prog.ETOK_LEVEL);
+            var prog = Run(() => DB.GetProg(9110));
+            Assert.Equal((1, 1), (prog.ETOK_LEVEL, prog.KTOE_LEVEL));
+            var lessons = (LessonSelectViewModel)navigation.CurrentPage.BindingContext;
+            Wait(() => lessons.RowDatas.Single(o => o.detailTitle == ConjLesson).status == "Learned" ? lessons : null);
         }
 
         [Fact]

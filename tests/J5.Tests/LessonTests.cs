@@ -113,8 +113,8 @@ namespace J5.Tests
             Assert.Equal(5, asked.Count);
             Assert.Equal(Words(29).Select(o => o.K).OrderBy(o => o), asked.Skip(1).Select(o => o.K).OrderBy(o => o));
             var progs = Wait(() => Progs(29) is var list && list.All(o => o.KTOE_PASS > DateTime.Now.AddMinutes(-1)) ? list : null);
-            // Right a day late: due in 3.5 days (level 7), or level 6 when the quiz's end moved the last one's date before its answer was stored.
-            Assert.Equal(new[] { 1, 3 }, new[] { progs.Count(o => o.KTOE_LEVEL == 1), progs.Count(o => o.KTOE_LEVEL >= 6 && o.KTOE_NEXTR > DateTime.Now.AddDays(1.5)) });
+            // Right a day late: due in 3.5 days (level 7).
+            Assert.Equal(new[] { 1, 3 }, new[] { progs.Count(o => o.KTOE_LEVEL == 1), progs.Count(o => o.KTOE_LEVEL == 7 && o.KTOE_NEXTR > DateTime.Now.AddDays(3.4)) });
             Assert.All(progs, o => Assert.Equal(4, o.ETOK_LEVEL));
             Wait(() => lessons.IsReviewPastDueButtonVisible ? null : lessons);
         }
@@ -268,7 +268,7 @@ namespace J5.Tests
         W Answer(QuizViewModel quiz, bool wrongFirst = false)
         {
             var question = quiz.QuestionContent;
-            var buttons = Wait(() => Descendants(question).OfType<Button>().Where(o => o.IsVisible && !string.IsNullOrEmpty(o.Text)).ToList() is var list && (list.Any(o => o.Text == "OK") || list.Count == 4) ? list : null);
+            var buttons = Wait(() => Descendants(question).OfType<Button>().Where(o => o.IsVisible && o.IsEnabled && !string.IsNullOrEmpty(o.Text)).ToList() is var list && (list.Any(o => o.Text == "OK") || list.Count == 4) ? list : null);
             var labels = Descendants(question).OfType<Label>().Select(o => o.Text).ToList();
             var asked = words.FirstOrDefault(w => labels.Contains(w.KShow) || labels.Contains(w.ENG));
             var right = buttons.FirstOrDefault(o => asked != null && (o.Text == asked.KShow || o.Text == asked.ENG));

@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.iOS (headless): AVFoundation's sound-file player and speech synthesizer; there is no audio device, so what would be heard is written to the console and a sound or an utterance finishes as soon as it starts.
+// Stand-in for Xamarin.iOS (headless): AVFoundation's sound-file player and speech synthesizer; there is no audio device, so what would be heard is written to the console and a sound or an utterance finishes a short sound's length after it starts.
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -15,6 +15,8 @@ namespace AVFoundation
 
 	public class AVAudioPlayer : NSObject
 	{
+		internal static readonly TimeSpan ShortSound = TimeSpan.FromMilliseconds(300);
+
 		public event EventHandler<AVStatusEventArgs> FinishedPlaying;
 
 		AVAudioPlayer(NSUrl url) => Url = url;
@@ -26,7 +28,7 @@ namespace AVFoundation
 		public bool Play()
 		{
 			Console.WriteLine($"(play {Path.GetRelativePath(NSBundle.MainBundle.BundlePath, Url.Path)})");
-			Task.Run(() => FinishedPlaying?.Invoke(this, new AVStatusEventArgs(true)));
+			Task.Delay(ShortSound).ContinueWith(_ => FinishedPlaying?.Invoke(this, new AVStatusEventArgs(true)));
 			return true;
 		}
 	}
@@ -60,7 +62,7 @@ namespace AVFoundation
 		public void SpeakUtterance(AVSpeechUtterance utterance)
 		{
 			Console.WriteLine($"(speak {utterance.Voice?.Language}) {utterance.SpeechString}");
-			Task.Run(() => DidFinishSpeechUtterance?.Invoke(this, new AVSpeechSynthesizerUteranceEventArgs()));
+			Task.Delay(AVAudioPlayer.ShortSound).ContinueWith(_ => DidFinishSpeechUtterance?.Invoke(this, new AVSpeechSynthesizerUteranceEventArgs()));
 		}
 	}
 }

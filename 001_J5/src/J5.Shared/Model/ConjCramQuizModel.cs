@@ -170,7 +170,7 @@ namespace J5.Model
 
             if(numAnsweredCorrectly == NUM_CORRECT_QUESTIONS_TO_PASS)
             {
-                ProgUnlocker.UnlockProgsForGID(group.id);
+                ProgUnlocker.UnlockProgsForGID(group.id).GetAwaiter().GetResult();
                 if (grammar != null)
                     ProgressModel.InitializeProgressForConj(grammar).GetAwaiter().GetResult();
 				Server.ServerProgressHelper.SyncFireAndForget();

@@ -113,7 +113,7 @@ namespace J5.Model
 			}
 
 			// Don't forget here.  Unfortunate naming conventions
-			ProgressModel.SetProgressForW(currentReviewData.W, correctly, currentReviewData.EToK).Forget();
+			ProgressModel.SetProgressForW(currentReviewData.W, correctly, currentReviewData.EToK).GetAwaiter().GetResult();
 
 			LoadNext();
 		}

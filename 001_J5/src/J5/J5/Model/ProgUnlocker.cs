@@ -8,9 +8,9 @@ namespace J5.Model
 {
     public static class ProgUnlocker
     {
-        public static void UnlockProgsForGID(int groupId)
+        public static Task UnlockProgsForGID(int groupId)
         {
-            var _ = Task.Run(async () =>
+            return Task.Run(async () =>
             {
                 (await DB.GetWordsWithUnlockGroupId(groupId).ConfigureAwait(false)).ForEach(o =>
                 {
