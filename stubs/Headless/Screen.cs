@@ -3,12 +3,17 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Threading;
+using CoreGraphics;
+using Foundation;
 using J5.Model;
 using J5.ViewModels.CustomControls;
 using Plugin.Segmented.Control;
+using UIKit;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
+using Xamarin.Forms.Platform.iOS;
 
 namespace Headless
 {
@@ -181,21 +186,31 @@ namespace Headless
 			return null;
 		}
 
+		// Each stroke goes to the drawing box's view as UIKit hands a finger's touches on: began at the first point, moved to each next one, ended at the last.
 		string Draw(string arg)
 		{
 			var parts = arg.Split(new[] { ' ' }, 2);
 			var visible = Visible(TopPage).ToList();
 			var writeView = visible.Select(e => NameScope.GetNameScope(e)?.FindByName(parts[0])).OfType<VisualElement>().Where(visible.Contains).SelectMany(Visible).OfType<WriteViewModel>().FirstOrDefault();
-			if (writeView == null)
+			if (!(writeView != null && Platform.GetRenderer(writeView)?.NativeView is UIView view))
 				return "nothing to draw on named " + parts[0];
+			if (!Touchable(writeView))
+				return "the drawing box takes no touches now: " + parts[0];
+			NFloat x = 0, y = 0;
+			for (var v = view; v != null; v = v.Superview)
+			{
+				x += v.Frame.X;
+				y += v.Frame.Y;
+			}
 			foreach (var stroke in (parts.Length > 1 ? parts[1] : "").Split(';'))
 			{
-				var cords = stroke.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(o => new Cord(o)).ToList();
-				if (cords.Count == 0)
+				var touches = stroke.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(o => new Cord(o))
+					.Select(o => new NSSet(new UITouch(new CGPoint(x + o.x * view.Frame.Width / 1000, y + o.y * view.Frame.Height / 1000), UITouchType.Direct))).ToList();
+				if (touches.Count == 0)
 					continue;
-				writeView.CheckTouchDown(cords[0]);
-				cords.Skip(1).ToList().ForEach(o => writeView.CheckTouchMove(o));
-				writeView.CheckTouchEnd(cords[cords.Count - 1]);
+				view.TouchesBegan(touches[0], new UIEvent());
+				touches.Skip(1).ToList().ForEach(o => view.TouchesMoved(o, new UIEvent()));
+				view.TouchesEnded(touches[touches.Count - 1], new UIEvent());
 				Settle();
 			}
 			return null;

@@ -105,6 +105,12 @@ namespace Android.Graphics
 
 	public class Canvas : Java.Lang.Object
 	{
+		internal Canvas(int width, int height)
+		{
+			Width = width;
+			Height = height;
+		}
+
 		public int Width { get; }
 		public int Height { get; }
 

@@ -1,5 +1,6 @@
-// Stand-in for Mono.Android (headless): the window, views and widgets; there is no screen, so their settings and drawing requests have no effect.
+// Stand-in for Mono.Android (headless): the window, views and widgets; there is no screen, so their settings have no effect and an invalidated view draws on a canvas that draws nothing.
 using System;
+using System.Threading;
 using Android.Content;
 using Android.Content.Res;
 using Android.Graphics;
@@ -35,12 +36,33 @@ namespace Android.Views
 		{
 		}
 
-		public void SetWillNotDraw(bool willNotDraw)
+		bool willNotDraw;
+		bool invalidated;
+
+		public int Width { get; private set; }
+
+		public int Height { get; private set; }
+
+		public void Layout(int l, int t, int r, int b)
 		{
+			Width = r - l;
+			Height = b - t;
 		}
 
+		public void SetWillNotDraw(bool willNotDraw) => this.willNotDraw = willNotDraw;
+
+		// The view is drawn once on the next turn of the thread that asked (the UI thread), if it then has a size, on a canvas of that size.
 		public void Invalidate()
 		{
+			if (invalidated)
+				return;
+			invalidated = true;
+			(SynchronizationContext.Current ?? new SynchronizationContext()).Post(_ =>
+			{
+				invalidated = false;
+				if (!willNotDraw && Width > 0 && Height > 0)
+					Draw(new Canvas(Width, Height));
+			}, null);
 		}
 
 		public virtual void Draw(Canvas canvas)

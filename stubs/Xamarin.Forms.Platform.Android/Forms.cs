@@ -1,5 +1,8 @@
-// Stand-in for Xamarin.Forms.Platform.Android (headless): Forms.Init, renderer registration and the activity that loads the Forms application.
+// Stand-in for Xamarin.Forms.Platform.Android (headless): Forms.Init, renderer registration and the activity that loads the Forms application and shows it through the renderers.
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -36,11 +39,28 @@ namespace Xamarin.Forms.Platform.Android
 
 		public Application Application { get; private set; }
 
+		Dictionary<Type, Type> renderers;
+
 		protected void LoadApplication(Application application)
 		{
 			if (Forms.Context == null)
 				throw new InvalidOperationException("You MUST call Xamarin.Forms.Forms.Init(); prior to using it.");
 			Application = application ?? throw new ArgumentNullException(nameof(application));
+			renderers = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetCustomAttributes<ExportRendererAttribute>()).ToDictionary(o => o.Handler, o => o.Target);
+			Application.Show(Show);
+		}
+
+		// Shows an element put on the application's pages: the renderer exported for its type or its nearest registered base type, made with this activity as its Context.
+		void Show(VisualElement element)
+		{
+			var type = element.GetType();
+			while (type != null && !renderers.ContainsKey(type))
+				type = type.BaseType;
+			if (type == null)
+				return;
+			var rendererType = renderers[type];
+			var renderer = rendererType.GetConstructor(new[] { typeof(Context) }) != null ? Activator.CreateInstance(rendererType, this) : Activator.CreateInstance(rendererType);
+			((IVisualElementRenderer)renderer).SetElement(element);
 		}
 	}
 }

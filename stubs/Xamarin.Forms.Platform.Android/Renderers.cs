@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms.Platform.Android (headless): renderer base classes. SetElement hands a Forms element to the renderer, which makes its native control and follows the element's property changes.
+// Stand-in for Xamarin.Forms.Platform.Android (headless): renderer base classes. SetElement hands a Forms element to the renderer, which makes its native control, lays its view out at the element's bounds and follows the element's property changes.
 using System;
 using System.ComponentModel;
 using Android.Content;
@@ -18,7 +18,12 @@ namespace Xamarin.Forms.Platform.Android
 		public TElement NewElement { get; }
 	}
 
-	public abstract class ViewRenderer<TView, TNativeView> : global::Android.Views.View where TView : View where TNativeView : global::Android.Views.View
+	public interface IVisualElementRenderer
+	{
+		void SetElement(VisualElement element);
+	}
+
+	public abstract class ViewRenderer<TView, TNativeView> : global::Android.Views.View, IVisualElementRenderer where TView : View where TNativeView : global::Android.Views.View
 	{
 		protected ViewRenderer(Context context) : base(context)
 		{
@@ -39,12 +44,28 @@ namespace Xamarin.Forms.Platform.Android
 		{
 			var oldElement = Element;
 			if (oldElement != null)
-				oldElement.PropertyChanged -= OnElementPropertyChanged;
+				oldElement.PropertyChanged -= ElementPropertyChanged;
 			Element = element;
 			if (element != null)
-				element.PropertyChanged += OnElementPropertyChanged;
+			{
+				element.PropertyChanged += ElementPropertyChanged;
+				UpdateLayout();
+			}
 			OnElementChanged(new ElementChangedEventArgs<TView>(oldElement, element));
 		}
+
+		void IVisualElementRenderer.SetElement(VisualElement element) => SetElement((TView)element);
+
+		// The native view is laid out at the element's bounds (one pixel a unit) before the renderer hears of the change.
+		void ElementPropertyChanged(object sender, PropertyChangedEventArgs e)
+		{
+			if (e.PropertyName == VisualElement.XProperty.PropertyName || e.PropertyName == VisualElement.YProperty.PropertyName
+				|| e.PropertyName == VisualElement.WidthProperty.PropertyName || e.PropertyName == VisualElement.HeightProperty.PropertyName)
+				UpdateLayout();
+			OnElementPropertyChanged(sender, e);
+		}
+
+		void UpdateLayout() => Layout((int)Element.X, (int)Element.Y, (int)(Element.X + Math.Max(0, Element.Width)), (int)(Element.Y + Math.Max(0, Element.Height)));
 
 		protected virtual void OnElementChanged(ElementChangedEventArgs<TView> e)
 		{

@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms.Platform.iOS (headless): Forms start-up (the headless Forms needs no platform services set up) and the application delegate that holds the loaded Forms Application.
+// Stand-in for Xamarin.Forms.Platform.iOS (headless): Forms start-up (the headless Forms needs no platform services set up) and the application delegate that holds the loaded Forms Application and, once launched, shows it through the renderers.
 using System;
 using Foundation;
 using UIKit;
@@ -25,6 +25,7 @@ namespace Xamarin.Forms.Platform.iOS
 		{
 			if (Application == null)
 				throw new InvalidOperationException("You MUST invoke LoadApplication () before calling base.FinishedLaunching ()");
+			Application.Show(Platform.Show);
 			return true;
 		}
 	}

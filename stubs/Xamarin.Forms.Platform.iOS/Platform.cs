@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms.Platform.iOS (headless): renderer registration by [assembly: ExportRenderer], renderer creation, and the CoreGraphics conversions of Forms values.
+// Stand-in for Xamarin.Forms.Platform.iOS (headless): renderer registration by [assembly: ExportRenderer], renderer creation for the elements of the shown application, and the CoreGraphics conversions of Forms values.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,22 +32,53 @@ namespace Xamarin.Forms.Platform.iOS
 {
 	public static class Platform
 	{
+		static readonly BindableProperty RendererProperty = BindableProperty.CreateAttached("Renderer", typeof(IVisualElementRenderer), typeof(Platform), null);
+
+		static Dictionary<Type, Type> renderers;
+
 		public static IVisualElementRenderer CreateRenderer(VisualElement element)
 		{
-			var renderers = new Dictionary<Type, Type>();
-			var platform = typeof(Platform).Assembly;
-			foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies().OrderBy(a => a != platform))
-			{
-				foreach (var export in assembly.GetCustomAttributes<ExportRendererAttribute>())
-					renderers[export.HandlerType] = export.TargetType;
-			}
-
-			var type = element.GetType();
-			while (!renderers.ContainsKey(type))
-				type = type.BaseType;
-			var renderer = (IVisualElementRenderer)Activator.CreateInstance(renderers[type]);
+			var renderer = (IVisualElementRenderer)Activator.CreateInstance(RendererType(element.GetType()));
 			renderer.SetElement(element);
 			return renderer;
+		}
+
+		public static IVisualElementRenderer GetRenderer(VisualElement element) => (IVisualElementRenderer)element.GetValue(RendererProperty);
+
+		// The renderer exported for the type, else for its nearest registered base type (null for a page).
+		static Type RendererType(Type type)
+		{
+			if (renderers == null)
+			{
+				renderers = new Dictionary<Type, Type>();
+				var platform = typeof(Platform).Assembly;
+				foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies().OrderBy(a => a != platform))
+				{
+					foreach (var export in assembly.GetCustomAttributes<ExportRendererAttribute>())
+						renderers[export.HandlerType] = export.TargetType;
+				}
+			}
+
+			while (type != null && !renderers.ContainsKey(type))
+				type = type.BaseType;
+			return type == null ? null : renderers[type];
+		}
+
+		// Shows an element put on the application's pages: makes its renderer and adds the native view to that of its nearest rendered ancestor.
+		internal static void Show(VisualElement element)
+		{
+			if (RendererType(element.GetType()) == null)
+				return;
+			var renderer = CreateRenderer(element);
+			element.SetValue(RendererProperty, renderer);
+			for (var parent = element.Parent; parent != null; parent = parent.Parent)
+			{
+				if (parent is VisualElement visual && GetRenderer(visual) is IVisualElementRenderer parentRenderer)
+				{
+					parentRenderer.NativeView.AddSubview(renderer.NativeView);
+					return;
+				}
+			}
 		}
 	}
 

@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms.Platform.iOS (headless): renderer base classes that pair a Forms element with its native UIKit view and pass on its changes.
+// Stand-in for Xamarin.Forms.Platform.iOS (headless): renderer base classes that pair a Forms element with its native UIKit view, keep the view's frame at the element's bounds and pass on its changes.
 using System;
 using System.ComponentModel;
 using UIKit;
@@ -34,12 +34,26 @@ namespace Xamarin.Forms.Platform.iOS
 		{
 			var oldElement = Element;
 			if (oldElement != null)
-				oldElement.PropertyChanged -= OnElementPropertyChanged;
+				oldElement.PropertyChanged -= ElementPropertyChanged;
 			Element = (TElement)element;
 			if (element != null)
-				element.PropertyChanged += OnElementPropertyChanged;
+			{
+				element.PropertyChanged += ElementPropertyChanged;
+				UpdateFrame();
+			}
 			OnElementChanged(new ElementChangedEventArgs<TElement>(oldElement, Element));
 		}
+
+		// The native view follows the element's bounds (relative to its parent) before the renderer hears of the change.
+		void ElementPropertyChanged(object sender, PropertyChangedEventArgs e)
+		{
+			if (e.PropertyName == VisualElement.XProperty.PropertyName || e.PropertyName == VisualElement.YProperty.PropertyName
+				|| e.PropertyName == VisualElement.WidthProperty.PropertyName || e.PropertyName == VisualElement.HeightProperty.PropertyName)
+				UpdateFrame();
+			OnElementPropertyChanged(sender, e);
+		}
+
+		void UpdateFrame() => Frame = new CoreGraphics.CGRect(Element.X, Element.Y, Math.Max(0, Element.Width), Math.Max(0, Element.Height));
 
 		protected virtual void OnElementChanged(ElementChangedEventArgs<TElement> e)
 		{

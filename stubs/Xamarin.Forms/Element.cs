@@ -226,9 +226,16 @@ namespace Xamarin.Forms
 			style?.Apply(this);
 		}
 
-		/// <summary>Arranges this element at <paramref name="bounds"/> (relative to its parent) and lays out its children.</summary>
+		bool rendered;
+
+		/// <summary>Arranges this element at <paramref name="bounds"/> (relative to its parent) and lays out its children; on a shown page its renderer is made first.</summary>
 		public void Layout(Rectangle bounds)
 		{
+			if (!rendered && ShownBy()?.CreateRenderer is Action<VisualElement> createRenderer)
+			{
+				rendered = true;
+				createRenderer(this);
+			}
 			var sizeChanged = bounds.Width != Width || bounds.Height != Height;
 			SetValue(XProperty, bounds.X);
 			SetValue(YProperty, bounds.Y);
@@ -244,6 +251,14 @@ namespace Xamarin.Forms
 		}
 
 		protected virtual void OnSizeAllocated(double width, double height) => LayoutChildren();
+
+		Application ShownBy()
+		{
+			Element e = this;
+			while (e.Parent != null)
+				e = e.Parent;
+			return e as Application;
+		}
 
 		/// <summary>Arranges the children inside the current bounds.</summary>
 		internal virtual void LayoutChildren() { }

@@ -186,6 +186,16 @@ namespace Xamarin.Forms
 
 		internal ResourceDictionary ResourcesIfAny => resources;
 
+		/// <summary>Makes the renderer of an element put on the pages, once the head's Forms platform shows this application.</summary>
+		internal Action<VisualElement> CreateRenderer { get; private set; }
+
+		/// <summary>The head's Forms platform shows this application: the main page is sized to the screen, its elements getting their renderers.</summary>
+		internal void Show(Action<VisualElement> createRenderer)
+		{
+			CreateRenderer = createRenderer;
+			mainPage?.Layout(new Rectangle(0, 0, HeadlessDispatcher.ScreenSize.Width, HeadlessDispatcher.ScreenSize.Height));
+		}
+
 		public ResourceDictionary Resources
 		{
 			get => resources ?? (Resources = new ResourceDictionary());
@@ -197,7 +207,7 @@ namespace Xamarin.Forms
 			}
 		}
 
-		/// <summary>Setting it shows the page: it is sized to <see cref="HeadlessDispatcher.ScreenSize"/> and appears on the next pump.</summary>
+		/// <summary>Setting it shows the page: it is sized to <see cref="HeadlessDispatcher.ScreenSize"/> (once the platform shows the application) and appears on the next pump.</summary>
 		public Page MainPage
 		{
 			get => mainPage;
@@ -207,7 +217,8 @@ namespace Xamarin.Forms
 				mainPage = value;
 				Swap(old, value);
 				OnPropertyChanged();
-				value?.Layout(new Rectangle(0, 0, HeadlessDispatcher.ScreenSize.Width, HeadlessDispatcher.ScreenSize.Height));
+				if (CreateRenderer != null)
+					value?.Layout(new Rectangle(0, 0, HeadlessDispatcher.ScreenSize.Width, HeadlessDispatcher.ScreenSize.Height));
 				Device.BeginInvokeOnMainThread(() =>
 				{
 					old?.SendDisappearing();

@@ -21,6 +21,7 @@ namespace J5.Tests
             Assert.Contains("[2] 今 | Lesson 1", screen);
             Assert.Contains("(speak ja_JP) あのう", screen);
             Assert.Contains("Which of these is...", screen);
+            Assert.Contains("text: OK  font: SFUIText-Light.ttf#SF UI Text", screen);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Headless;
 using J5.ViewModels;
 using J5.ViewModels.CustomControls;
 using J5.ViewModels.QuizViewModels;
@@ -38,6 +39,7 @@ namespace J5.Tests
             var question = quiz.QuestionContent;
 
             Draw(app, A);
+            Assert.StartsWith("! the drawing box takes no touches", new Screen(app).Execute("draw DrawBox " + A));
             TapOk();
 
             Wait(() => quiz.QuestionContent != question ? quiz : null);

@@ -20,6 +20,7 @@ using Microsoft.AspNetCore.Builder;
 using Newtonsoft.Json.Linq;
 using SQLite;
 using Xamarin.Forms;
+using Xamarin.Forms.Platform.iOS;
 using Xunit;
 
 namespace J5.Tests
@@ -83,9 +84,23 @@ namespace J5.Tests
             }
         }
 
-        // The app on the database file with the iOS head's devices.
-        internal static App NewApp(string file, Vibration vibration = null) =>
-            new App(AppId.Male, file, new AudioPlayer(), vibration ?? new Vibration(), new UniqueIDHelper(), new MaxFontSize(), new ReviewRequest(), new InAppPurchase(), null, new BundlePathHelper());
+        // The app on the database file with the iOS head's devices, shown by the iOS platform through the head's renderers.
+        internal static App NewApp(string file, Vibration vibration = null)
+        {
+            var app = new App(AppId.Male, file, new AudioPlayer(), vibration ?? new Vibration(), new UniqueIDHelper(), new MaxFontSize(), new ReviewRequest(), new InAppPurchase(), null, new BundlePathHelper());
+            new IosPlatform(app);
+            return app;
+        }
+
+        // The iOS platform launched with the app, as the head's AppDelegate hands it on.
+        class IosPlatform : FormsApplicationDelegate
+        {
+            internal IosPlatform(App app)
+            {
+                LoadApplication(app);
+                FinishedLaunching(UIKit.UIApplication.SharedApplication, null);
+            }
+        }
 
         // Runs the UI thread of a new app until idle: returns the navigation page it opened on.
         internal static NavigationPage Start(App app)

@@ -1,5 +1,6 @@
-// Stand-in for Xamarin.iOS (headless): the view tree (frames, subviews) and the views the renderers hold; with no screen, display and layout requests have nothing to redraw.
+// Stand-in for Xamarin.iOS (headless): the view tree (frames, subviews) and the views the renderers hold; a display request draws the view on the next turn of the UI thread, and layout requests have nothing to redo.
 using System.Collections.Generic;
+using System.Threading;
 using CoreGraphics;
 
 namespace UIKit
@@ -45,8 +46,20 @@ namespace UIKit
 			Superview = null;
 		}
 
+		bool needsDisplay;
+
+		// The view is drawn once on the next turn of the thread that asked (the UI thread), if it then has a size.
 		public void SetNeedsDisplay()
 		{
+			if (needsDisplay)
+				return;
+			needsDisplay = true;
+			(SynchronizationContext.Current ?? new SynchronizationContext()).Post(_ =>
+			{
+				needsDisplay = false;
+				if (Frame.Width > 0 && Frame.Height > 0)
+					Draw(Bounds);
+			}, null);
 		}
 
 		public void SetNeedsLayout()

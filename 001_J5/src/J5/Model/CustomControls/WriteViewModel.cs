@@ -20,7 +20,7 @@ namespace J5.ViewModels.CustomControls
         public event EventHandler<EventArgs> Reset;
         public event EventHandler<EventArgs> LineComplete;
         public event EventHandler<WriteViewIncorrectStrokeEventArgs> IncorrectStroke;
-        public Action ClearStrokes = () => { };
+        public Action ClearStrokes;
 
         private PointType pointType;
         private List<Line> lines = new List<Line>();
