@@ -38,15 +38,13 @@ namespace Android.Views
 
 		bool willNotDraw;
 		bool invalidated;
-
-		public int Width { get; private set; }
-
-		public int Height { get; private set; }
+		int width;
+		int height;
 
 		public void Layout(int l, int t, int r, int b)
 		{
-			Width = r - l;
-			Height = b - t;
+			width = r - l;
+			height = b - t;
 		}
 
 		public void SetWillNotDraw(bool willNotDraw) => this.willNotDraw = willNotDraw;
@@ -60,8 +58,8 @@ namespace Android.Views
 			(SynchronizationContext.Current ?? new SynchronizationContext()).Post(_ =>
 			{
 				invalidated = false;
-				if (!willNotDraw && Width > 0 && Height > 0)
-					Draw(new Canvas(Width, Height));
+				if (!willNotDraw && width > 0 && height > 0)
+					Draw(new Canvas(width, height));
 			}, null);
 		}
 
