@@ -1,5 +1,6 @@
-// Stand-in for Mono.Android (headless): text to speech and the media player. There is no speaker: what would be heard is written to the console and the end is reported a short sound's length after the start.
+// Stand-in for Mono.Android (headless): text to speech and the media player. There is no speaker: what would be heard is written to the console and the end is reported a short sound's length after the start (a sound's on the thread that started it).
 using System;
+using System.Threading;
 using System.Threading.Tasks;
 using Android.Content;
 using Android.Content.Res;
@@ -89,7 +90,7 @@ namespace Android.Media
 			if (!prepared)
 				throw new InvalidOperationException("not prepared");
 			Console.WriteLine($"(play {source.FileName})");
-			Task.Delay(ShortSound).ContinueWith(_ => Completion?.Invoke(this, EventArgs.Empty));
+			Task.Delay(ShortSound).ContinueWith(_ => Completion?.Invoke(this, EventArgs.Empty), SynchronizationContext.Current == null ? TaskScheduler.Default : TaskScheduler.FromCurrentSynchronizationContext());
 		}
 
 		public void Release()

@@ -1,6 +1,7 @@
-// Stand-in for Xamarin.iOS (headless): AVFoundation's sound-file player and speech synthesizer; there is no audio device, so what would be heard is written to the console and a sound or an utterance finishes a short sound's length after it starts.
+// Stand-in for Xamarin.iOS (headless): AVFoundation's sound-file player and speech synthesizer; there is no audio device, so what would be heard is written to the console and a sound or an utterance finishes a short sound's length after it starts, on the thread that started it.
 using System;
 using System.IO;
+using System.Threading;
 using System.Threading.Tasks;
 using Foundation;
 
@@ -15,7 +16,11 @@ namespace AVFoundation
 
 	public class AVAudioPlayer : NSObject
 	{
-		internal static readonly TimeSpan ShortSound = TimeSpan.FromMilliseconds(300);
+		static readonly TimeSpan ShortSound = TimeSpan.FromMilliseconds(300);
+
+		// The end of a sound started now, a short sound's length later, on the thread that started it (the UI thread), as the delegate callbacks come.
+		internal static void AfterShortSound(Action end) =>
+			Task.Delay(ShortSound).ContinueWith(_ => end(), SynchronizationContext.Current == null ? TaskScheduler.Default : TaskScheduler.FromCurrentSynchronizationContext());
 
 		public event EventHandler<AVStatusEventArgs> FinishedPlaying;
 
@@ -28,7 +33,7 @@ namespace AVFoundation
 		public bool Play()
 		{
 			Console.WriteLine($"(play {Path.GetRelativePath(NSBundle.MainBundle.BundlePath, Url.Path)})");
-			Task.Delay(ShortSound).ContinueWith(_ => FinishedPlaying?.Invoke(this, new AVStatusEventArgs(true)));
+			AfterShortSound(() => FinishedPlaying?.Invoke(this, new AVStatusEventArgs(true)));
 			return true;
 		}
 	}
@@ -62,7 +67,7 @@ namespace AVFoundation
 		public void SpeakUtterance(AVSpeechUtterance utterance)
 		{
 			Console.WriteLine($"(speak {utterance.Voice?.Language}) {utterance.SpeechString}");
-			Task.Delay(AVAudioPlayer.ShortSound).ContinueWith(_ => DidFinishSpeechUtterance?.Invoke(this, new AVSpeechSynthesizerUteranceEventArgs()));
+			AVAudioPlayer.AfterShortSound(() => DidFinishSpeechUtterance?.Invoke(this, new AVSpeechSynthesizerUteranceEventArgs()));
 		}
 	}
 }
