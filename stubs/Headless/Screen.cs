@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
-using System.Threading;
 using CoreGraphics;
 using Foundation;
 using J5.Model;
@@ -59,7 +58,7 @@ namespace Headless
 				case "type": error = Type(arg); break;
 				case "draw": error = Draw(arg); break;
 				case "back": Back(); break;
-				case "wait": Thread.Sleep(int.TryParse(arg, out var ms) ? ms : 500); break;
+				case "wait": HeadlessDispatcher.RunFor(int.TryParse(arg, out var ms) ? ms : 500); break;
 				default: error = "unknown command: " + parts[0]; break;
 			}
 			Settle();

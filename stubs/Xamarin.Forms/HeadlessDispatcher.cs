@@ -50,14 +50,31 @@ namespace Xamarin.Forms
 						return;
 					continue;
 				}
-				try { action(); }
-				catch (Exception e)
-				{
-					if (UnhandledException == null)
-						Console.Error.WriteLine("Unhandled exception on the UI thread: " + e);
-					UnhandledException?.Invoke(null, e);
-				}
+				Run(action);
 				quiet.Restart();
+			}
+		}
+
+		/// <summary>Runs queued work on the calling thread as it comes, for <paramref name="ms"/> milliseconds.</summary>
+		public static void RunFor(int ms)
+		{
+			if (!IsUiThread)
+				MakeCurrentThreadUiThread();
+			var clock = Stopwatch.StartNew();
+			int left;
+			while ((left = ms - (int)clock.ElapsedMilliseconds) > 0)
+				if (queue.TryTake(out var action, left))
+					Run(action);
+		}
+
+		static void Run(Action action)
+		{
+			try { action(); }
+			catch (Exception e)
+			{
+				if (UnhandledException == null)
+					Console.Error.WriteLine("Unhandled exception on the UI thread: " + e);
+				UnhandledException?.Invoke(null, e);
 			}
 		}
 

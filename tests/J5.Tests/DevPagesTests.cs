@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using Headless;
 using J5.ForMe;
 using J5.Model.Loader;
 using J5.Server;
@@ -156,7 +157,7 @@ namespace J5.Tests
             Wait(() => Descendants(page).OfType<Label>().FirstOrDefault(o => o.Text?.StartsWith("Lesson 1: ") == true));
             Tap(page, "Play");
 
-            Wait(() => Descendants(page).OfType<Label>().FirstOrDefault(o => o.Text == "Done"));
+            Assert.Contains("Label: \"Done\"", new Screen((Application)navigation.Parent).Execute("wait 15000"));
         }
 
         [Fact]
