@@ -71,8 +71,15 @@ namespace J5.Server
 
 				if (settings != null && settings.ServerUserID != 0 && settings.ServerUserID > 1 && settings.iCloudUnid != null && !settings.iCloudUnid.Contains("NA") && settings.iCloudUnid != "NULL")
 				{
-					await Pull(settings).ConfigureAwait(false);
-					await Push(settings).ConfigureAwait(false);
+					try
+					{
+						await Pull(settings).ConfigureAwait(false);
+						await Push(settings).ConfigureAwait(false);
+					}
+					finally
+					{
+						syncing = false;
+					}
 				}
 
 				syncing = false;
@@ -95,7 +102,7 @@ namespace J5.Server
 			{
                 var progresses = await ServerHelper.GetUpdatedProgresses(settings.ServerSyncVersion).ConfigureAwait(false);
 
-                var highestSyncVersion = (uint)0;
+                var highestSyncVersion = (uint)settings.ServerSyncVersion;
                 var updatedLocalProgs = new List<Prog>();
 
 				if (progresses != null)
