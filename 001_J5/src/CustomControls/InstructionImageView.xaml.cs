@@ -151,6 +151,7 @@ namespace J5.Views.CustomControls
 
 
 
+            InstructionImageAbsoluteLayoutView.Children.Clear();
             DrawBlurredBackground();
             DrawBackground();
             DrawTitle(startYOfBackground + titleY, titleHeight);
