@@ -33,9 +33,9 @@ namespace J5.ForMe
 
 
 
-        List<Jisho> jishos;
+        List<Jisho> jishos = new List<Jisho>();
 
-        public void LoadVocabData(Vocab vocab)
+        public async void LoadVocabData(Vocab vocab)
         {
             this.vocab = vocab;
             UseKj = vocab.KjAppKj;
@@ -44,12 +44,14 @@ namespace J5.ForMe
             AppendixIsChecked = vocab.KjAppAppendix;
             ExcludeIsChecked = vocab.KjAppExclude;
             SpecialNote = vocab.KjAppSpecialType;
-            this.jishos = ServerHelper.GetAllWithKana(vocab.K).ConfigureAwait(false).GetAwaiter().GetResult();
+            this.jishos = await ServerHelper.GetAllWithKana(vocab.K).ConfigureAwait(false) ?? new List<Jisho>();
             jishos = jishos.Where(o => o.k==vocab.K || o.k.Contains("[" + vocab.K + ",") || o.k.Contains(", " + vocab.K + ",") || o.k.Contains(", " + vocab.K + "]")).ToList();
             jishos = jishos.OrderByDescending(o => o.summary.Contains(vocab.Eng)).ToList();
 
             Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
             {
+                JishoDatas.Clear();
+                Notice = null;
                 bool jishoHasKanji = false;
 
                 jishos.ForEach(o =>
@@ -94,7 +96,7 @@ namespace J5.ForMe
         void AddLinesForJishoEntry(Jisho jisho)
         {
             var vKj = vocab.Kj;
-            if (string.IsNullOrEmpty(vKj) || jisho.kj.Contains("[" + vKj + ",") || jisho.kj == vKj || jisho.kj.Contains(", " + vKj + ",") || jisho.kj.Contains(", " + vKj + "]"))
+            if (string.IsNullOrEmpty(vKj) || (jisho.kj != null && (jisho.kj.Contains("[" + vKj + ",") || jisho.kj == vKj || jisho.kj.Contains(", " + vKj + ",") || jisho.kj.Contains(", " + vKj + "]"))))
             {
                 var firstLine = string.IsNullOrEmpty(jisho.kj) ? $"{jisho.freq} {jisho.k}" : $"{jisho.freq} {jisho.kj}  -  {jisho.k}";
                 JishoDatas.Add(new JishoRowData(Color.White, firstLine));
