@@ -1,6 +1,7 @@
 using J5.Server;
 using J5.ViewModels;
 using System;
+using System.Collections.Generic;
 using System.Windows.Input;
 using WebModels;
 using Xamarin.Forms;
@@ -45,7 +46,7 @@ namespace J5.ForMe
         {
             get => new Command(async () =>
             {
-                var allVocab = ServerHelper.GetAll().GetAwaiter().GetResult();
+                var allVocab = await ServerHelper.GetAll() ?? new List<Vocab>();
                 int maxId = 0;
                 allVocab.Where(o => o.JlptLevel == 6).ToList().ForEach(o =>
                 {
@@ -56,7 +57,7 @@ namespace J5.ForMe
                 int jlpt;
                 if (int.TryParse(JlptLevelText, out jlpt))
                 {
-                    if (ServerHelper.AddOrUpdateVocab(new Vocab(jlpt, maxId + 1, 0, KjText, KText, EngText, "", "", "", "", "", 9999999, 1)).GetAwaiter().GetResult())
+                    if (await ServerHelper.AddOrUpdateVocab(new Vocab(jlpt, maxId + 1, 0, KjText, KText, EngText, "", "", "", "", "", 9999999, 1)))
                     {
                         JlptLevelText = "6";
                         KjText = string.Empty;
