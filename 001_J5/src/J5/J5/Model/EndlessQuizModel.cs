@@ -19,6 +19,7 @@ namespace J5.Model
         public override event EventHandler<EventArgs> InstructionImageChanged;
 
         List<W> unlearnedWordsInOrder = new List<W>();
+        volatile bool unlearnedWordsListSet;
 
         int initialProgCount;
 
@@ -65,11 +66,12 @@ namespace J5.Model
                     tempList.Add(o);
             });
             unlearnedWordsInOrder.AddRange(tempList);
+            unlearnedWordsListSet = true;
         }
 
         async Task WaitUntilLearnedWordsListSet() 
         {
-            for (int timeoutCount = 0; unlearnedWordsInOrder.Count == 0 && timeoutCount < 10000; ++timeoutCount)
+            for (int timeoutCount = 0; !unlearnedWordsListSet && timeoutCount < 10000; ++timeoutCount)
             {
                 await Task.Delay(100).ConfigureAwait(false);
             }
@@ -159,7 +161,8 @@ namespace J5.Model
                 var nextWord = unlearnedWordsInOrder[0];
                 unlearnedWordsInOrder.RemoveAt(0);
                 var prog = await DB.GetProg(nextWord.PROG).ConfigureAwait(false);
-                AddRecentWordToRecentList(prog);
+                if (prog != null)
+                    AddRecentWordToRecentList(prog);
                 return new NextData(nextWord, prog, QuizMode.KjShow, true);
             }
 
@@ -240,6 +243,7 @@ namespace J5.Model
                 correctly = false;
             else if (!correctly && overrideAnswerGradeType == OverrideAnswerGradeType.SetAsCorrect)
                 correctly = true;
+            overrideAnswerGradeType = OverrideAnswerGradeType.None;
 
             ProgressModel.SetProgressForW(lastData.W, correctly, lastData.EToK, 1).Forget();
 
