@@ -54,6 +54,7 @@ namespace J5.Model
             if ((this.kanas.Count < 2))
             {
                 this.CompletionPercentage = 100;
+                return;
             }
             this.cramProgs = new List<int>();
             this.kanas.ForEach(delegate (K o)
