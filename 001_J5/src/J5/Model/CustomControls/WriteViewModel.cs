@@ -319,6 +319,7 @@ namespace J5.ViewModels.CustomControls
                 currentPoint = currentLine.midPoints[midPointIndex];
 
                 maxInApexDirection = currentPoint.ArchDirection == "3" || currentPoint.ArchDirection == "9" ? previousPoint.Cord.x : previousPoint.Cord.y;
+                possibleApex = null;
             }
             if (pointType == PointType.End)
             {
