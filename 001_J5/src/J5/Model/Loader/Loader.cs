@@ -46,6 +46,12 @@ namespace J5.Model.Loader
             for (int i = 0; i < words.Count; i++)
             {
                 await AddWordToGroup(words[i],i,learnedKj,cordLoader,g.pk,WordID, kjList).ConfigureAwait(false);
+                if (KanaHelper.IsSingleKjWord(words[i].KjAppKj) && !kjList.Contains(KanaHelper.StringWithoutKanas(words[i].KjAppKj))){
+                    kjList = kjList + KanaHelper.StringWithoutKanas(words[i].KjAppKj);
+                }
+                if (KanaHelper.IsSingleKjWord(words[i].KjAppKj) && !learnedKj.Contains(KanaHelper.StringWithoutKanas(words[i].KjAppKj))){
+                    learnedKj = learnedKj + KanaHelper.StringWithoutKanas(words[i].KjAppKj);
+                }
                 WordID++;
             }
 
