@@ -305,7 +305,8 @@ namespace J5.Model
                 if (kat.l != 2)
                 {
                     hadErrors = true;
-                    DB.ExecuteAsync($"UPDATE G set L = 20000 where L = {kat.l}").GetAwaiter().GetResult();
+                    var katPks = groups.Where(o => o.l == kat.l && IsKatakanaIcon(o.iconChar)).Select(o => o.pk);
+                    DB.ExecuteAsync($"UPDATE G set L = 20000 where pk in ({string.Join(",", katPks)})").GetAwaiter().GetResult();
                 }
             }
             G kan = groups.Where(o => o.sortOrder == 1 && o.iconChar == "一").FirstOrDefault();
@@ -466,6 +467,11 @@ namespace J5.Model
                 prog.CLOUDUNID = newUnid;
                 await DB.UpdateAsync(prog).ConfigureAwait(false);
             }
+        }
+
+        private static bool IsKatakanaIcon(string icon)
+        {
+            return !string.IsNullOrEmpty(icon) && icon.All(c => c >= '\u30A0' && c <= '\u30FF');
         }
 
         private static string EscapeSql(string value)
