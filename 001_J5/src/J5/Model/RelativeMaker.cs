@@ -73,10 +73,10 @@ namespace J5.Model
                 var midCount = 1;
                 n.ForEach((o) => 
                 {
-                    if (o.y > thisCord.y + FudgeFactor && o.y < northCord.y) { north = "A" + lineCount + midCount + "-" + thisCord.direction  + "n"; northCord = o; }
-                    if (o.y < thisCord.y - FudgeFactor && o.y > southCord.y) { south =  "A"+ lineCount + midCount + "-" + thisCord.direction  + "s"; southCord = o; }
-                    if (o.x > thisCord.x + FudgeFactor && o.x < westCord.x) { west =  "A"+ lineCount + midCount + "-" + thisCord.direction  + "w"; westCord = o; }
-                    if (o.x < thisCord.x - FudgeFactor && o.x > eastCord.x) { east =  "A"+ lineCount + midCount + "-" + thisCord.direction  + "e"; eastCord = o; }
+                    if (o.y > thisCord.y + FudgeFactor && o.y < northCord.y) { north = "A" + lineCount + midCount + "-" + o.direction  + "n"; northCord = o; }
+                    if (o.y < thisCord.y - FudgeFactor && o.y > southCord.y) { south =  "A"+ lineCount + midCount + "-" + o.direction  + "s"; southCord = o; }
+                    if (o.x > thisCord.x + FudgeFactor && o.x < westCord.x) { west =  "A"+ lineCount + midCount + "-" + o.direction  + "w"; westCord = o; }
+                    if (o.x < thisCord.x - FudgeFactor && o.x > eastCord.x) { east =  "A"+ lineCount + midCount + "-" + o.direction  + "e"; eastCord = o; }
                     midCount++;
                 });
             });
