@@ -105,7 +105,7 @@ namespace J5.Model.Revamp
                                 if (!found && kana.StartsWith(kun.Without(".")))
                                 {
                                     returnString += $"{o}<{kun}>";
-                                    kanaIndex += kun.Length;
+                                    kanaIndex += kun.Without(".").Length;
                                     found = true;
                                 }
                             });
@@ -168,7 +168,6 @@ namespace J5.Model.Revamp
                     {
                         returnString += kanaBuildString;
                         kanaBuildString = "";
-                        kanaIndex++;
                     }
 
                     if (kanaIndex > kanaParts.Length - 1)
@@ -184,8 +183,8 @@ namespace J5.Model.Revamp
 
                     var reading = readings.GetReadingsForKanji(o.ToString());
 
-                    var onReadings = reading.OnReadings;
-                    var kunReadings = reading.KunReadings;
+                    var onReadings = reading?.OnReadings ?? new List<string>();
+                    var kunReadings = reading?.KunReadings ?? new List<string>();
 
                     var readingsOnAll = new List<string>();
                     var readingsKunAll = new List<string>();
