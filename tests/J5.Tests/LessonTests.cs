@@ -172,7 +172,12 @@ namespace J5.Tests
             prog.ETOK_LEVEL = 4;
             prog.ETOK_PASS = DateTime.Now.AddDays(-1);
             prog.ETOK_NEXTR = DateTime.Now.AddHours(-1);
+            prog.KTOE_LEVEL = 4;
+            prog.KTOE_PASS = DateTime.Now.AddDays(-1);
+            prog.KTOE_NEXTR = DateTime.Now.AddHours(-1);
             Run(() => DB.UpdateAsync(prog));
+            DB.Settings.REVIEWORDERMODE = 1;
+            Run(() => DB.UpdateAsync(DB.Settings));
             var lessons = OpenLessons();
             Wait(() => lessons.IsReviewPastDueButtonVisible ? lessons : null).ReviewPastDueHit.Execute(null);
             var quiz = navigation.Quiz<View>();
@@ -184,10 +189,18 @@ namespace J5.Tests
             Assert.StartsWith("Writing issue", (string)comment["addr"]);
             Report(quiz, "I knew how to write");
             Draw(app, "193,219 234,818; 224,236 774,820; 366,392 390,609; 394,408 597,554; 405,577 610,564; 254,776 745,753");
+            var writing = quiz.QuestionContent;
             TapOk(quiz);
 
             var answered = Wait(() => Run(() => DB.GetProg("回|かい")) is var o && o.ETOK_PASS > DateTime.Now.AddMinutes(-1) ? o : null);
             Assert.True(answered.ETOK_LEVEL >= 6 && answered.ETOK_NEXTR > DateTime.Now.AddDays(1.5));
+            // The next question, answered wrong first, counts wrong.
+            Wait(() => quiz.QuestionContent != writing ? quiz : null);
+            TapOnScreen(app, Wait(() => Descendants(quiz.QuestionContent).OfType<Button>().FirstOrDefault(o => o.IsVisible && o.IsEnabled && !string.IsNullOrEmpty(o.Text) && o.Text != "かい" && o.Text != "OK")).Text);
+            TapOnScreen(app, "かい");
+            TapOnScreen(app, "times");
+            answered = Wait(() => Run(() => DB.GetProg("回|かい")) is var o && o.KTOE_PASS > DateTime.Now.AddMinutes(-1) ? o : null);
+            Assert.Equal(1, answered.KTOE_LEVEL);
         }
 
         // J35's examples (SRSFREQ 0.5): the gap between the pass and the next review sets the level.

@@ -105,6 +105,7 @@ namespace J5.Model
 			{
 				correctly = true;
 			}
+			overrideAnswerGradeType = OverrideAnswerGradeType.None;
 
 			if (correctly)
 			{
