@@ -43,6 +43,7 @@ namespace J5.Model
 			if(words.Count < 2)
 			{
 				CompletionPercentage = 100;
+				return;
 			}
 
 			CompletionPercentage = 20;
