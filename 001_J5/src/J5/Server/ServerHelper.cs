@@ -106,7 +106,7 @@ namespace J5.Server
         public static async Task<Progress> GetProgress(string unid)
         {
             var progresses = await GetProgresses(unid).ConfigureAwait(false);
-            return progresses.FirstOrDefault();
+            return progresses?.FirstOrDefault();
         }
 
         public static async Task<List<Progress>> GetProgresses(string unid)
