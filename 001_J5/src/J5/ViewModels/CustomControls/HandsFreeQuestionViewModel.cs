@@ -117,12 +117,12 @@ namespace J5.ViewModels.CustomControls
             missedQuestion = !missedQuestion;
             if (missedQuestion)
             {
+                ReviewData.MissedQuestion = true;
                 MissedQuestionColor = (Color)Theme.FlatOrange;
                 MissedToggledTrue?.Invoke(this, new EventArgs());
             }
             else
             {
-                ReviewData.MissedQuestion = true;
                 MissedQuestionColor = Color.White;
                 MissedToggledFalse?.Invoke(this, new EventArgs());
             }
@@ -264,7 +264,8 @@ namespace J5.ViewModels.CustomControls
 
                 if (App.AudioPlayer.CanPlayMp3(ReviewData.W.AudioFile))
                 {
-                    questionAudioFile = ReviewData.W.AudioFile;
+                    questionEngAudioString = ReviewData.W.ENG;
+                    App.AudioPlayer.PlayEng(ReviewData.W.ENG);
                     audioFile = ReviewData.W.AudioFile;
                 }
                 else
@@ -355,11 +356,11 @@ namespace J5.ViewModels.CustomControls
                 var gender = DB.Settings.VOICEGENDER == 0 ? "M" : "F";
                 if (gender == "M")
                 {
-                    audioFile = audioPathM;
+                    newAudioFile = audioPathM;
                 }
                 else
                 {
-                    audioFile = audioPathF;
+                    newAudioFile = audioPathF;
                 }
             }
             else
