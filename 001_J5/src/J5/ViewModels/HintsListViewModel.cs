@@ -69,7 +69,7 @@ namespace J5.ViewModels
                         scrollToHintRow = hintListRow;
                     }
                 });
-                RowDatas.AddRange(hintListRows);
+                Device.BeginInvokeOnMainThread(() => RowDatas.AddRange(hintListRows));
 
                 await Task.Run(async () =>
                 {
