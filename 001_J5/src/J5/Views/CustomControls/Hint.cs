@@ -554,6 +554,7 @@ namespace J5.Views.CustomControls
                 AbsoluteLayout.SetLayoutBounds(img, rect);
                 HintAbsoluteLayoutView.Children.Add(img);
                 startY += height;
+                return incrementStartY ? startY : returnStartY;
             }
             else if (mainTextParam == "splitLine")
             {
@@ -589,6 +590,7 @@ namespace J5.Views.CustomControls
                 if (furiganaText != "")
                 {
                     var label = new FuriganaLabel();
+                    label.LabelText = mainTextParam;
                     label.KanjiColor = GetColorFromColorString(colorText, color);
                     label.FuriganaColor = GetColorFromColorString(colorText, color);
                     label.KanjiFontName = App.KanjiFont;
