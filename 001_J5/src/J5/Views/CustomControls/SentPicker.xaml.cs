@@ -120,6 +120,10 @@ namespace J5.Views.CustomControls
             trickyButtons.Clear();
             correctButtons.Clear();
             CurrentCorrectLocationIndex = 0;
+            done = false;
+            incorrectButton = null;
+            incorrectButtonData = null;
+            CorrectFirstTime = true;
             try {
                 InitiateButtonData();
             }catch(Exception exc)
@@ -330,7 +334,7 @@ namespace J5.Views.CustomControls
             {
                 return;
             }
-            Task.Run(async () =>
+            Device.BeginInvokeOnMainThread(async () =>
             {
                 if (incorrectButtonData != null && incorrectButton != button)
                 {
@@ -390,7 +394,7 @@ namespace J5.Views.CustomControls
                 Execute(DoneCommand);
                 trickyButtons.ForEach(o =>
                 {
-                    Task.Run(() =>
+                    Device.BeginInvokeOnMainThread(() =>
                     {
                         if (!o.IsGreen && !o.IsAuxWord)
                         {
@@ -400,7 +404,7 @@ namespace J5.Views.CustomControls
                 });
                 correctButtons.ForEach(o =>
                 {
-                    Task.Run(() =>
+                    Device.BeginInvokeOnMainThread(() =>
                     {
                         if (!o.IsGreen && !o.IsAuxWord)
                         {
