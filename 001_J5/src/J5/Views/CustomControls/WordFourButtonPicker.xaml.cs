@@ -22,6 +22,7 @@ namespace J5.Views.CustomControls
         Button button4;
 
         bool AnsweredIncorrectly = false;
+        bool Answered = false;
 
         #endregion
 
@@ -163,7 +164,7 @@ namespace J5.Views.CustomControls
         #endregion
 
         #region DoneCorrectCommand
-        public static readonly BindableProperty DoneCorrectCommandProperty = BindableProperty.Create("DoneCorrectCommand", typeof(ICommand), typeof(Hint), null, BindingMode.OneWayToSource);
+        public static readonly BindableProperty DoneCorrectCommandProperty = BindableProperty.Create("DoneCorrectCommand", typeof(ICommand), typeof(Hint), null, BindingMode.OneWay);
         public ICommand DoneCorrectCommand
         {
             get { return (ICommand)GetValue(DoneCorrectCommandProperty); }
@@ -172,7 +173,7 @@ namespace J5.Views.CustomControls
         #endregion
 
         #region DoneWrongCommand
-        public static readonly BindableProperty DoneWrongCommandProperty = BindableProperty.Create("DoneWrongCommand", typeof(ICommand), typeof(Hint), null, BindingMode.OneWayToSource);
+        public static readonly BindableProperty DoneWrongCommandProperty = BindableProperty.Create("DoneWrongCommand", typeof(ICommand), typeof(Hint), null, BindingMode.OneWay);
         public ICommand DoneWrongCommand
         {
             get { return (ICommand)GetValue(DoneWrongCommandProperty); }
@@ -226,6 +227,8 @@ namespace J5.Views.CustomControls
         {
             #region Remove Old Stuff
             AbsoluteLayoutView.Children.Clear();
+            AnsweredIncorrectly = false;
+            Answered = false;
             #endregion
 
             var ButtonHeight = width/ Button_Width_To_Height_Ratio;
@@ -322,8 +325,11 @@ namespace J5.Views.CustomControls
         }
         private void ButtonPressed(Button button, string text)
         {
+            if (Answered || !button.IsEnabled)
+                return;
             if (text == CorrectAnswer)
             {
+                Answered = true;
                 if (button1 != button)
                 {
                     GreyOutButton(button1, 0.15, false);
