@@ -69,7 +69,7 @@ namespace J5.Views
 			await WaitTillWidthAndHeightSet().ConfigureAwait(false);
 			List<string> kjsForLevel = await GetDataKanjisForLevel(lvl);
 
-			GridAbsoluteLayoutView.Children.Clear();
+			Device.BeginInvokeOnMainThread(() => GridAbsoluteLayoutView.Children.Clear());
 			labelsToAdd.Clear();
 
 			int buttonSize = 41;
@@ -102,7 +102,7 @@ namespace J5.Views
 
 					List<List<string>> kanjisForLevels = await GetDataKanjisForLevels(filterString).ConfigureAwait(false);
 
-					GridAbsoluteLayoutView.Children.Clear();
+					Device.BeginInvokeOnMainThread(() => GridAbsoluteLayoutView.Children.Clear());
 					labelsToAdd.Clear();
 					n5ButtonsToAdd.Clear();
 					n4ButtonsToAdd.Clear();
@@ -130,11 +130,11 @@ namespace J5.Views
 
 					List<AbsoluteLayout> absoluteViews = new List<AbsoluteLayout>();
 
-					Task.Run(()=>absoluteViews.Add(MakeListView(n5Start, n5Height, 0, n5ButtonsToAdd)));
-					Task.Run(()=>absoluteViews.Add(MakeListView(n4Start, n4Height, 1, n4ButtonsToAdd)));
-					Task.Run(()=>absoluteViews.Add(MakeListView(n3Start, n3Height, 2, n3ButtonsToAdd)));
-					Task.Run(()=>absoluteViews.Add(MakeListView(n2Start, n2Height, 3, n2ButtonsToAdd)));
-					Task.Run(()=>absoluteViews.Add(MakeListView(n1Start, n1Height, 4, n1ButtonsToAdd)));
+					absoluteViews.Add(MakeListView(n5Start, n5Height, 0, n5ButtonsToAdd));
+					absoluteViews.Add(MakeListView(n4Start, n4Height, 1, n4ButtonsToAdd));
+					absoluteViews.Add(MakeListView(n3Start, n3Height, 2, n3ButtonsToAdd));
+					absoluteViews.Add(MakeListView(n2Start, n2Height, 3, n2ButtonsToAdd));
+					absoluteViews.Add(MakeListView(n1Start, n1Height, 4, n1ButtonsToAdd));
 
 					Device.BeginInvokeOnMainThread(() =>
 						{
