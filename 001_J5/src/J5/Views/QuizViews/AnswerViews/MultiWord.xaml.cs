@@ -298,6 +298,7 @@ namespace J5.Views.QuizViews.AnswerViews
             if (buttonNum == correctIndex)
             {
                 DisableAllButCorrect();
+                acceptingWideButton1Taps = acceptingWideButton2Taps = acceptingWideButton3Taps = acceptingWideButton4Taps = false;
                 if (currentQuestionMode == QuestionMode.k && eToK) questionAnswerViewModel.ShowKana();
                 if (currentQuestionMode == QuestionMode.k && !eToK) questionAnswerViewModel.ShowFurigana();
                 SetNextQuestionMode();
