@@ -50,9 +50,10 @@ namespace J5.Helpers
                 {
                     string nonColorText = data.Substring(0, colorStart);
                     string startChar = data.Substring(colorStart, 1);
-                    int endCharPos = data.IndexOf(GetEndChar(startChar));
+                    int endCharPos = data.IndexOf(GetEndChar(startChar), colorStart + 1);
+                    if (endCharPos == -1) { endCharPos = data.Length; }
                     string colorText = data.Substring(colorStart + 1, endCharPos - colorStart - 1);
-                    data = data.Substring(endCharPos + 1);
+                    data = data.Substring(Math.Min(endCharPos + 1, data.Length));
 
                     Span thisSpan = new Span
                     {
