@@ -104,6 +104,11 @@ namespace J5.Helpers
                 returnList.Add(new FuriganaData(kanjiHold, kanaHold, currentColor));
                 currentColor = baseColor;
             }
+            else if (!String.IsNullOrEmpty(kanaHold))
+            {
+                returnList.Add(new FuriganaData("", kanaHold, currentColor));
+                currentColor = baseColor;
+            }
 
             return returnList;
         }
