@@ -227,7 +227,7 @@ namespace J5.ForMe
 
             App.Output($"all kanji: {kanjiListString.Length}");
 
-            var vocabsFromServer = J5.Server.ServerHelper.GetAll().ConfigureAwait(false).GetAwaiter().GetResult();
+            var vocabsFromServer = J5.Server.ServerHelper.GetAll().ConfigureAwait(false).GetAwaiter().GetResult() ?? new List<WebModels.Vocab>();
 
             var oldVocabsFromServer = new List<WebModels.Vocab>();
             var oldVocabsFromServerAboveLevel = new List<WebModels.Vocab>();
@@ -236,7 +236,7 @@ namespace J5.ForMe
             {
                 for (int i = 5; i >= 1; i--)
                 {
-                    var lessons = J5.Server.ServerHelper.GetAllForAppAndLevel("OldKj", i).GetAwaiter().GetResult();
+                    var lessons = J5.Server.ServerHelper.GetAllForAppAndLevel("OldKj", i).GetAwaiter().GetResult() ?? new List<WebModels.Lesson>();
                     if (i >= level)
                     {
                         lessons.ForEach(o =>
@@ -582,13 +582,14 @@ namespace J5.ForMe
                         o.Warning = "Duplicate English with " + dupEng1.KJ + "-" + dupEng1.K + "-" + dupEng1.ENG;
                     }
 
-                    var dupEng2 = previousWordsInLevel.Where(oo => oo.Eng == o.Vocab.KjAppEng).FirstOrDefault();
+                    var dupEng2 = previousWordsInLevel.Where(oo => oo.KjAppEng == o.Vocab.KjAppEng).FirstOrDefault();
                     if (dupEng2 != null)
                     {
                         warningsToAddAsRowsLater.Add("Dup Eng " + o.Vocab.KjAppKj + "-" + o.Vocab.KjAppK + " with " + dupEng2.KjAppKj + "-" + dupEng2.KjAppK + "-" + dupEng2.KjAppEng);
                         o.Warning = "Duplicate English with " + dupEng2.KjAppKj + "-" + dupEng2.KjAppK + "-" + dupEng2.KjAppEng;
                     }
 
+                    previousWordsInLevel.Add(o.Vocab);
                 });
 
 
@@ -709,7 +710,7 @@ namespace J5.ForMe
             }
             else if (mode == LessonBuilderLessonListMode.LessonFinalCheckCurrentData)
             {
-                var jishos = J5.Server.ServerHelper.GetAllJisho().ConfigureAwait(false).GetAwaiter().GetResult();
+                var jishos = J5.Server.ServerHelper.GetAllJisho().ConfigureAwait(false).GetAwaiter().GetResult() ?? new List<WebModels.Jisho>();
                 List<WebModels.Vocab> filteredList = new List<WebModels.Vocab>();
                 vocabsFromServer.Where(o => !o.KjAppExclude).ToList().ForEach(o =>
                 {
