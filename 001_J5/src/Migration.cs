@@ -63,20 +63,20 @@ namespace J5.Model
             var progs = await DB.GetProgs().ConfigureAwait(false);
             var exersWrong = progs.Where(o => o.ETOK_NEXTR > new DateTime(2025, 1, 1)).ToList();
             var toksWrong = progs.Where(o => o.KTOE_NEXTR > new DateTime(2025, 1, 1)).ToList();
-            exersWrong.ForEach(async o =>
+            foreach (var o in exersWrong)
             {
                 o.ETOK_NEXTR = DateTime.Now;
                 o.ETOK_DIRTY = 1;
                 o.LASTMODIFIED = DateTime.Now;
                 await DB.AddOrUpdateAsync(o).ConfigureAwait(false);
-            });
-            toksWrong.ForEach(async o =>
+            }
+            foreach (var o in toksWrong)
             {
                 o.KTOE_NEXTR = DateTime.Now;
                 o.KTOE_DIRTY = 1;
                 o.LASTMODIFIED = DateTime.Now;
                 await DB.AddOrUpdateAsync(o).ConfigureAwait(false);
-            });
+            }
         }
     }
 }
