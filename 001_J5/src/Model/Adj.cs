@@ -174,7 +174,7 @@ namespace J5.Model
 
             var seemsStem = stem == "よ" ? "よさ" : stem;
             forms.Add(new AdjForm(seemsStem + "そう", "seems to be " + adj.English, AdjTense.seems));
-            forms.Add(new AdjForm(seemsStem + "くなさそう", "doesn't seem to be " + adj.English, AdjTense.seemsNeg));
+            forms.Add(new AdjForm(stem + "くなさそう", "doesn't seem to be " + adj.English, AdjTense.seemsNeg));
             if (stem != "遅" && stem != "よ" && stem != "早")
             {
                 forms.Add(new AdjForm(stem + "く", "", AdjTense.connector));
