@@ -283,6 +283,7 @@ namespace J5.ViewModels.QuizViewModels
         {
             if (DB.Settings.AUDIOSPEED > 0)
             {
+                App.AudioPlayer.audioFinished -= AudioFinished;
                 App.AudioPlayer.audioFinished += AudioFinished;
                 PlayWordAudio(w);
             }
