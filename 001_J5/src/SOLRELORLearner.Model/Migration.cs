@@ -63,6 +63,7 @@ namespace J5.Model
                     wordUpdate.KJ = newKj;
                     wordUpdate.K = newK;
                     wordUpdate.ENG = newEng;
+                    wordUpdate.SUBTYPE = newSpecialNote;
                     await DB.UpdateAsync(wordUpdate).ConfigureAwait(false);
                 }
             }
@@ -302,7 +303,7 @@ namespace J5.Model
                 App.Output($"{progsToSetDirty.Count} learn progresses being set dirty");
                 App.Output("--------------------------------------------------");
                 App.Output("--------------------------------------------------");
-                progsToSetDirty.ForEach(async o =>
+                await progsToSetDirty.ForEachAsync(async o =>
                 {
                     if (o.ETOK_LEVEL > 0)
                     {
@@ -313,7 +314,7 @@ namespace J5.Model
                         o.KTOE_DIRTY = 1;
                     }
                     await DB.AddOrUpdateAsync(o).ConfigureAwait(false);
-                });
+                }).ConfigureAwait(false);
             }
             catch (Exception)
             {
