@@ -45,7 +45,7 @@ namespace J5.Model
             "[S1;A11-9,S1s,S1w;E1,A11-9s,A11-9e|S2,S1e;E2,S2e,S2s|S3,S1e;E3,S3e,S3s]").ConfigureAwait(false);
             await Migration_Live.EditKanaCordsAndRels("げ", "[216,195;436,390;678,153;782,123;868,59],[;;;;],[289,625;847,346;557,875;879,228;963,159]",
             "[S1;E1,S1s|S2,S1s,E1n,S1e;E2,S1s,E1n,S2e|S3,E2n,S2e,E2w;E3,S2s,S1e,S3w|S4,S2e;E4,S4e,S4s|S5,S2e;E5,S5e,S5s]").ConfigureAwait(false);
-            await Migration_Live.EditKanaCordsAndRels("ご", "280,234;246,663;764,200;849,135],[;;;],[546,367;722,786;855,303;944,234]",
+            await Migration_Live.EditKanaCordsAndRels("ご", "[280,234;246,663;764,200;849,135],[;;;],[546,367;722,786;855,303;944,234]",
             "[S1;E1,S1e|S2,S1s,E1w;E2,S1s,S2e|S3,S1e;E3,S3e,S3s|S4,S1e;E4,S4e,S4s]").ConfigureAwait(false);
             await Migration_Live.EditKanaCordsAndRels("さ", "[186,387;440,137;316,679],[;;],[780,256;583,551;618,857]",
             "[S1;E1,S1e|S2,E1n,S1e,E1w;E2,S1e,S1s,E1w|S3,S1s,E1w;E3,S1e,S1s]").ConfigureAwait(false);
@@ -61,7 +61,7 @@ namespace J5.Model
             "[S1;E1,S1e|S2,E1n,S1e,E1w;E2,S1e,S1s,E1w|S3,S1s,E1w;E3,S1e,S1s|S4,S2e;E4,S4e,S4s|S5,S2e;E5,S5e,S5s]").ConfigureAwait(false);
             await Migration_Live.EditKanaCordsAndRels("じ", "[340,167;577,272;660,205],[531,839(6);;],[781,654;665,368;750,298]",
             "[S1;A11-6,S1s,S1e;E1,S1s,A11-6n,A11-6e|S2,S1e;E2,S2e,S2s|S3,S1e;E3,S3e,S3s]").ConfigureAwait(false);
-            await Migration_Live.EditKanaCordsAndRels("ず", "[125,331;554,114;753,83;865,48],[;463,683(6)|463,683(6)|348,550(9)|348,550(9)|458,430(0);;;;],[837,267;421,887;836,178;951,137],[837,267;421,887;833,178;948,137;500,500;500,500]",
+            await Migration_Live.EditKanaCordsAndRels("ず", "[125,331;554,114;753,83;865,48],[;463,683(6)|463,683(6)|348,550(9)|348,550(9)|458,430(0);;],[837,267;421,887;836,178;951,137]",
             "[S1;E1,S1e|S2,E1n,S1e,E1w;A21-6,S1s,S1e,S2w;A22-9,S1s,A21-6n,S1e,A21-6w;A23-0,S1s,A22-9n,A22-9e,S2w;E2,A21-6s,S1e,S2w|S3,S2e;E3,S3e,S3s|S4,S2e;E4,S4e,S4s]").ConfigureAwait(false);
             await Migration_Live.EditKanaCordsAndRels("ぜ", "[95,474;684,133;299,223;789,120;878,60],[;;;;],[887,328;540,541;739,795;876,218;961,147]",
             "[S1;E1,S1e|S2,S1n,S1e,E1w;E2,S1s,S1e,E1w|S3,S2w,S1n;E3,S3e,S2s|S4,S3e;E4,S4e,S4s|S5,S3e;E5,S5e,S5s]").ConfigureAwait(false);
@@ -150,7 +150,7 @@ namespace J5.Model
             await Migration_Live.EditKanaCordsAndRels("る", "[339,202],[678,187(3)|180,582(9)|809,629(3)|310,729(9)|432,647(0)],[627,785]",
             "[S1;A11-3,S1e;A12-9,S1s,A11-3w;A13-3,S1s,A12-9e;A14-9,S1s,A12-9e;A15-0,S1s;E1,S1s,A15-0e]").ConfigureAwait(false);
             await Migration_Live.EditKanaCordsAndRels("れ", "[340,168;166,402],[;369,341(3)|369,341(3)|156,696(9)|156,696(9)|704,266(0)|704,266(0)|743,753(6)],[320,844;879,682]",
-            "[S1;E1,S1s|S2,S1s,E1n,E1w;A21-3,S1s,E1n,S2e;A22-9,S2s,E1n,S1w;A23-0,A21-3e,E1n;A24-6;E1eE2,S1s,E1e]").ConfigureAwait(false);
+            "[S1;E1,S1s|S2,S1s,E1n,E1w;A21-3,S1s,E1n,S2e;A22-9,S2s,E1n,S1w;A23-0,A21-3e,E1n;A24-6,E1e;E2,S1s,E1e]").ConfigureAwait(false);
             await Migration_Live.EditKanaCordsAndRels("ろ", "[331,199],[678,196(3)|185,607(9)|810,627(3)],[487,880]",
             "[S1;A11-3,S1e;A12-9,S1s,A11-3w;A13-3,S1s,A12-9e;E1,A13-3s,A12-9e,A13-3w]").ConfigureAwait(false);
             await Migration_Live.EditKanaCordsAndRels("わ", "[329,131;134,382],[;389,331(3)|389,331(3)|168,685(9)|168,685(9)|658,388(0)|658,388(0)|841,568(3)],[309,887;658,814]",
