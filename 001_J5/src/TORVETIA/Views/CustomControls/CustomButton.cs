@@ -12,7 +12,7 @@ namespace J5.Views.CustomControls
                 propertyChanged: MaxHeightOverridePropertyChanged,
                 defaultValue: (double)-1);
 
-        public double MaxHeightOverride { get; set; }
+        public double MaxHeightOverride { get; set; } = -1;
 
         private static void MaxHeightOverridePropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
@@ -27,7 +27,7 @@ namespace J5.Views.CustomControls
                 propertyChanged: MaxWidthOverridePropertyChanged,
                 defaultValue: (double)-1);
 
-        public double MaxWidthOverride { get; set; }
+        public double MaxWidthOverride { get; set; } = -1;
 
         private static void MaxWidthOverridePropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
