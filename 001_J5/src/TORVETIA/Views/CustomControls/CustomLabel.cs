@@ -27,7 +27,7 @@ namespace J5.Views.CustomControls
                 propertyChanged: FontHeightPercentagePropertyChanged,
                 defaultValue: 100);
 
-        public int FontHeightPercentage { get; set; }
+        public int FontHeightPercentage { get; set; } = 100;
 
         private static void FontHeightPercentagePropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
@@ -42,7 +42,7 @@ namespace J5.Views.CustomControls
                 propertyChanged: FontWidthPercentagePropertyChanged,
                 defaultValue: 90);
 
-        public int FontWidthPercentage { get; set; }
+        public int FontWidthPercentage { get; set; } = 90;
 
         private static void FontWidthPercentagePropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
