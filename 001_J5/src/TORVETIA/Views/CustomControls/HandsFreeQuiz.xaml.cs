@@ -136,7 +136,10 @@ namespace J5.Views.CustomControls
 
                 maxQuestionsToShow = (int)Math.Floor((startButtonLocation / (questionButtonHeight + paddingBetweenQuestions)));
 
-                Initialize();
+                if (startStopButton == null)
+                {
+                    Initialize();
+                }
             }
         }
 
@@ -243,10 +246,10 @@ namespace J5.Views.CustomControls
 
                 if (progs.Any())
                 {
-                    var prog1 = progs.OrderBy(o => o.ETOK_NEXTR).FirstOrDefault();
-                    var prog2 = progs.OrderBy(o => o.KTOE_NEXTR).FirstOrDefault();
+                    var prog1 = progs.Where(o => o.ETOK_NEXTR > minDateTime && o.ETOK_NEXTR < DateTime.Now).OrderBy(o => o.ETOK_NEXTR).FirstOrDefault();
+                    var prog2 = progs.Where(o => o.KTOE_NEXTR > minDateTime && o.KTOE_NEXTR < DateTime.Now).OrderBy(o => o.KTOE_NEXTR).FirstOrDefault();
 
-                    var minWordWasETOK = (prog1.ETOK_NEXTR < prog2.KTOE_NEXTR);
+                    var minWordWasETOK = prog2 == null || (prog1 != null && prog1.ETOK_NEXTR < prog2.KTOE_NEXTR);
 
                     rd = new ReviewData(
                             minWordWasETOK ? prog1 : prog2,
@@ -270,10 +273,10 @@ namespace J5.Views.CustomControls
 
                     if (progs.Any())
                     {
-                        var prog1 = progs.OrderBy(o => o.ETOK_NEXTR).FirstOrDefault();
-                        var prog2 = progs.OrderBy(o => o.KTOE_NEXTR).FirstOrDefault();
+                        var prog1 = progs.Where(o => o.ETOK_NEXTR > minDateTime && o.ETOK_NEXTR < DateTime.Now).OrderBy(o => o.ETOK_NEXTR).FirstOrDefault();
+                        var prog2 = progs.Where(o => o.KTOE_NEXTR > minDateTime && o.KTOE_NEXTR < DateTime.Now).OrderBy(o => o.KTOE_NEXTR).FirstOrDefault();
 
-                        var minWordWasETOK = (prog1.ETOK_NEXTR < prog2.KTOE_NEXTR);
+                        var minWordWasETOK = prog2 == null || (prog1 != null && prog1.ETOK_NEXTR < prog2.KTOE_NEXTR);
 
                         rd = new ReviewData(
                                 minWordWasETOK ? prog1 : prog2,
@@ -758,6 +761,7 @@ namespace J5.Views.CustomControls
                             {
                                 // Get grammar from prog, add unconditionally as we already know it's due
                                 var gram = DB.GetGrammarWithProgId(o.id).GetAwaiter().GetResult();
+                                if (gram == null) return;
                                 var sents = DB.GetSentsForGram(gram.pk).GetAwaiter().GetResult();
 
                                 if (sents != null && sents.Count > 0)
