@@ -149,7 +149,11 @@ namespace J5.Views.CustomControls
 
 			if (propertyName == WidthProperty.PropertyName ||
 			   propertyName == HeightProperty.PropertyName ||
-			   propertyName == IsVisibleProperty.PropertyName)
+			   propertyName == IsVisibleProperty.PropertyName ||
+			   propertyName == Button1TextProperty.PropertyName ||
+			   propertyName == Button2TextProperty.PropertyName ||
+			   propertyName == Button3TextProperty.PropertyName ||
+			   propertyName == Button4TextProperty.PropertyName)
 				if (Height > -1 && Width > -1 && IsVisible)
 				{
 					Device.BeginInvokeOnMainThread(() =>
@@ -262,6 +266,8 @@ namespace J5.Views.CustomControls
 				if (button4.Text != CorrectAnswer)
 					GreyOutButton(button4, 0.15, false, false);
 
+				button.IsEnabled = false;
+
 
 				Device.BeginInvokeOnMainThread(async () =>
 				{
@@ -269,6 +275,7 @@ namespace J5.Views.CustomControls
 						Execute(DoneWrongCommand);
 					else
 						Execute(DoneCorrectCommand);
+					AnsweredIncorrectly = false;
 				});
 			}
 			else
