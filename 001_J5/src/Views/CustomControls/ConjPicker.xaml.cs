@@ -105,9 +105,9 @@ namespace J5.Views.CustomControls
         {
             AbsoluteLayoutView.Children.Clear(); // Remove previously drawn buttons before redrawing
 
-            string[] stems = StemsCSV.Split(',');
+            string[] stems = (StemsCSV ?? "").Split(',');
 
-            string[] endings = EndingsCSV.Split(',');
+            string[] endings = (EndingsCSV ?? "").Split(',');
 
             if (stems.Length < 5 || endings.Length < 5)
             {
@@ -126,6 +126,10 @@ namespace J5.Views.CustomControls
             string endingText5 = endings[4];
 
             bool needVisible = false;
+            correctStemPicked = false;
+            correctMidPicked = true;
+            correctEndingPicked = false;
+            AnsweredIncorrectly = false;
             correctMid = "";
             string midText1 = "";
             string midText2 = "";
@@ -137,7 +141,7 @@ namespace J5.Views.CustomControls
                 string[] mids = MidsCSV.Split(',');
                 if (mids.Length == 5)
                 {
-                    correctMidPicked = mids[0] == "";
+                    correctMidPicked = mids[0] == "" || !IncludeCenters;
                     needVisible = true;
                     correctMid = mids[0];
                     midText1 = mids[1];
@@ -223,6 +227,10 @@ namespace J5.Views.CustomControls
             Button sentButton = eventArgs.ButtonID == "s1" ? stem1 : eventArgs.ButtonID == "s2" ? stem2 : eventArgs.ButtonID == "s3" ? stem3 : eventArgs.ButtonID == "s4" ? stem4
                 : eventArgs.ButtonID == "m1" ? mid1 : eventArgs.ButtonID == "m2" ? mid2 : eventArgs.ButtonID == "m3" ? mid3 : eventArgs.ButtonID == "m4" ? mid4
                 : eventArgs.ButtonID == "e1" ? ending1 : eventArgs.ButtonID == "e2" ? ending2 : eventArgs.ButtonID == "e3" ? ending3 : eventArgs.ButtonID == "e4" ? ending4 : null;
+            if (sentButton == null || !sentButton.IsEnabled || (correctStemPicked && correctMidPicked && correctEndingPicked))
+            {
+                return;
+            }
             if (eventArgs.ButtonID.StartsWith("s"))
             {
                 if (sentButton.Text == correctStem)
