@@ -48,7 +48,7 @@ namespace J5.Views.CustomControls
                 BindingMode.OneWay, null,
                 KanjiColorPropertyChanged);
 
-        public Color KanjiColor { get; set; }
+        public Color KanjiColor { get => (Color)GetValue(KanjiColorProperty); set => SetValue(KanjiColorProperty, value); }
         private static void KanjiColorPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
             ((FuriganaLabel)bindable).KanjiColor = (Color)newValue;
@@ -63,7 +63,7 @@ namespace J5.Views.CustomControls
                 BindingMode.OneWay, null,
                 FuriganaColorPropertyChanged);
 
-        public Color FuriganaColor { get; set; }
+        public Color FuriganaColor { get => (Color)GetValue(FuriganaColorProperty); set => SetValue(FuriganaColorProperty, value); }
         private static void FuriganaColorPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
             ((FuriganaLabel)bindable).FuriganaColor = (Color)newValue;
@@ -78,7 +78,7 @@ namespace J5.Views.CustomControls
                 BindingMode.OneWay, null,
                 FuriganaHeightPercentPropertyChanged);
 
-        public int FuriganaHeightPercent { get; set; }
+        public int FuriganaHeightPercent { get => (int)GetValue(FuriganaHeightPercentProperty); set => SetValue(FuriganaHeightPercentProperty, value); }
         private static void FuriganaHeightPercentPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
             ((FuriganaLabel)bindable).FuriganaHeightPercent = (int)newValue;
@@ -93,7 +93,7 @@ namespace J5.Views.CustomControls
                 BindingMode.OneWay, null,
                 IsFuriganaVisiblePropertyChanged);
 
-        public bool IsFuriganaVisible { get; set; }
+        public bool IsFuriganaVisible { get => (bool)GetValue(IsFuriganaVisibleProperty); set => SetValue(IsFuriganaVisibleProperty, value); }
 
         private static void IsFuriganaVisiblePropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
@@ -151,7 +151,7 @@ namespace J5.Views.CustomControls
                 TextAlignment.Center,
                 BindingMode.OneWay, null,
                 HorizontalTextAlignmentPropertyPropertyChanged);
-        public TextAlignment HorizontalTextAlignment { get; set; }
+        public TextAlignment HorizontalTextAlignment { get => (TextAlignment)GetValue(HorizontalTextAlignmentProperty); set => SetValue(HorizontalTextAlignmentProperty, value); }
         private static void HorizontalTextAlignmentPropertyPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
             ((FuriganaLabel)bindable).HorizontalTextAlignment = (TextAlignment)newValue;
@@ -165,7 +165,7 @@ namespace J5.Views.CustomControls
         protected override void OnPropertyChanged(string propertyName = null)
         {
             base.OnPropertyChanged(propertyName);
-            if (propertyName == "AccentType" || propertyName == "LabelText" || propertyName == "KanjiTextColor" ||
+            if (propertyName == "AccentType" || propertyName == "LabelText" || propertyName == "KanjiColor" || propertyName == "FuriganaColor" ||
                     propertyName == "Width" || propertyName == "KanjiFontName" || propertyName == "IsFuriganaVisible")
             {
                 if (!String.IsNullOrEmpty(LabelText) && this.Width > -1)
