@@ -387,6 +387,7 @@ namespace J5.Views.ForMe
 
 		private void UpButton_Released(object sender, EventArgs e)
 		{
+			if (rels == null || currentRelIndex < 0 || currentRelIndex >= rels.Count) return;
 			SelectedPoint = "S";
 			var currentRel = rels[currentRelIndex];
 			if (currentRel.hasSouthOfPoint)
@@ -399,6 +400,7 @@ namespace J5.Views.ForMe
 
 		private void LeftButton_Released(object sender, EventArgs e)
 		{
+			if (rels == null || currentRelIndex < 0 || currentRelIndex >= rels.Count) return;
 			SelectedPoint = "E";
 			var currentRel = rels[currentRelIndex];
 			if (currentRel.hasEastOfPoint)
@@ -411,6 +413,7 @@ namespace J5.Views.ForMe
 
 		private void BottomButton_Released(object sender, EventArgs e)
 		{
+			if (rels == null || currentRelIndex < 0 || currentRelIndex >= rels.Count) return;
 			SelectedPoint = "N";
 			var currentRel = rels[currentRelIndex];
 			if (currentRel.hasNorthOfPoint)
@@ -423,6 +426,7 @@ namespace J5.Views.ForMe
 
 		private void RightButton_Released(object sender, EventArgs e)
 		{
+			if (rels == null || currentRelIndex < 0 || currentRelIndex >= rels.Count) return;
 			SelectedPoint = "W";
 			var currentRel = rels[currentRelIndex];
 			if (currentRel.hasWestOfPoint)
