@@ -71,7 +71,7 @@ namespace J5.iOS.CustomRenderers
             if (rectPercent > 0)
             {
                 myPaint.Color = progColor;
-                canvas.DrawRect(radius, 0, (float)(rectLen * rectPercent), height, myPaint);
+                canvas.DrawRect(radius, 0, (float)(radius + rectLen * rectPercent), height, myPaint);
             }
 
             //right circle progress
