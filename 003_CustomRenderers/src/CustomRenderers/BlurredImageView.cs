@@ -11,6 +11,8 @@ namespace J5.iOS.CustomRenderers
 {
 	public class BlurredImageViewRenderer : ImageRenderer
 	{
+		private UIVisualEffectView blurr;
+
 		protected override void OnElementChanged(ElementChangedEventArgs<Image> e)
 		{
 			base.OnElementChanged(e);
@@ -32,7 +34,8 @@ namespace J5.iOS.CustomRenderers
 			{
 				var blurredImage = sender as BlurredImage;
 
-				var blurr = new UIVisualEffectView(UIBlurEffect.FromStyle(UIBlurEffectStyle.Dark));
+				blurr?.RemoveFromSuperview();
+				blurr = new UIVisualEffectView(UIBlurEffect.FromStyle(UIBlurEffectStyle.Dark));
 				blurr.Frame = new CGRect(blurredImage.Bounds.X, blurredImage.Bounds.Y, blurredImage.Bounds.Width,
 					blurredImage.Bounds.Height);
 
