@@ -1,17 +1,32 @@
+using System.Collections.Generic;
+
 namespace J5.Model
 {
-    public class VerbForm
+    public class Verb
     {
-        public string J;
-        public string E;
-        public VerbTense tense;
+        public List<VerbForm> Forms = new List<VerbForm>();
+        public string DictionaryForm;
+        public VerbType VerbType;
 
+        public string EngInfinitive;
+        public string EngThirdPerson;
+        public string EngPastSimple;
+        public string EngPastParticiple;
+        public string EngGerund;
 
-        public VerbForm(string j, string e, VerbTense tense)
+        public string usageInfo;
+
+        public Verb(string dictionaryForm, VerbType verbType, string usageInfo, string engInfinitive, string engThirdPerson, string engPastSimple, string engPastParticiple, string engGerund)
         {
-            J = j;
-            E = e;
-            this.tense = tense;
+            DictionaryForm = dictionaryForm;
+            VerbType = verbType;
+            this.usageInfo = usageInfo;
+            EngInfinitive = engInfinitive;
+            EngThirdPerson = engThirdPerson;
+            EngPastSimple = engPastSimple;
+            EngPastParticiple = engPastParticiple;
+            EngGerund = engGerund;
+            Forms = VerbForms.GetConjugationsForVerb(this);
         }
     }
 }
