@@ -56,12 +56,12 @@ namespace J5.Model
             if (!string.IsNullOrEmpty(cordsString))
             {
                 var split = cordsString.Split(new string[] { "],[" }, StringSplitOptions.None);
-                var strokeOuts = split[0].TrimStart(new char[] { '[' }).Split(new char[] { ';' });
-                var strokeIns = split[1].TrimStart(new char[] { '[' }).Split(new char[] { ';' });
-                var midCords = split[2].TrimEnd(new char[] { ']' }).Split(new char[] { ';' });
-                for (int i = 0; i < strokeOuts.Length; i++)
+                var startCords = split[0].TrimStart(new char[] { '[' }).Split(new char[] { ';' });
+                var midCords = split[1].TrimStart(new char[] { '[' }).Split(new char[] { ';' });
+                var endCords = split[2].TrimEnd(new char[] { ']' }).Split(new char[] { ';' });
+                for (int i = 0; i < startCords.Length; i++)
                 {
-                    strokes.Add(new Stroke(strokeOuts[i], strokeIns[i], midCords[i]));
+                    strokes.Add(new Stroke(startCords[i], midCords[i], endCords[i]));
                 }
             }
         }
