@@ -64,10 +64,10 @@ namespace J5.Model
             this.currentTwoIndexOne = 0;
             this.currentTwoIndexTwo = 1;
             this.lastIndex = 0;
-            QuizMode mode = ((QuizMode)(this.WritingAvailableForKana(this.kanas[0]) ? QuizMode.KanaDraw100 : QuizMode.KanaKToE));
+            QuizMode mode = this.WritingAvailableForKana(this.kanas[0]) ? QuizMode.KanaDraw100 : QuizMode.KanaKToE;
             await this.ShowHintIfNeeded(this.kanas[0], 0).ConfigureAwait(false);
             this.SetDataForMode(this.kanas[0], this, mode, this.cramProgs[0], true);
-            this.currentLessonSummary = string.Format("Cram {0}|{1} {2}", this.kanas[0].J, this.kanas[0].E, ((QuizMode)(mode)));
+            this.currentLessonSummary = string.Format("Cram {0}|{1} {2}", this.kanas[0].J, this.kanas[0].E, mode);
         }
         
         public override void RunCodeBeforeQuizIsClosedViaBackButton()
@@ -157,13 +157,11 @@ namespace J5.Model
         {
             int totalProgress = this.cramProgs.Sum();
             int totalCount = 0;
-            int index = 0;
             this.kanas.ForEach(delegate (K o)
             {
                 totalCount = (totalCount + this.GetMaxProgForKana(o));
-                index++;
             });
-            this.CompletionPercentage = ((int)((double)(((double)(totalProgress) / totalCount) * 100)));
+            this.CompletionPercentage = (int)((double)totalProgress / totalCount * 100);
         }
 
         
@@ -261,7 +259,7 @@ namespace J5.Model
             QuizMode mode = this.GetQuizModeForNext(next, this.cramProgs[nextIndex]);
             this.ShowHintIfNeeded(next, this.cramProgs[nextIndex]).GetAwaiter().GetResult();
             this.SetDataForMode(next, this, mode, this.cramProgs[nextIndex], true);
-            this.currentLessonSummary = string.Format("Cram {0}|{1} {2}", next.J, next.E, ((QuizMode)(mode)));
+            this.currentLessonSummary = string.Format("Cram {0}|{1} {2}", next.J, next.E, mode);
             this.lastIndex = nextIndex;
         }
         
