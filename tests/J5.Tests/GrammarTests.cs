@@ -138,6 +138,8 @@ namespace J5.Tests
             }
 
             var asked = Descendants(page).OfType<HandsFreeQuestion>().Select(o => o.ViewModel).ToList();
+            var english = Descendants(page).OfType<FuriganaLabel>().First(o => o.LabelText == asked[0].AnswerText);
+            Assert.Equal(Color.Transparent, Descendants(english).OfType<Label>().Single().BackgroundColor);
             Assert.Equal(new[] { "学生[がくせい]", "彼[かれ]" }, asked.Select(o => o.JQuestionText).OrderBy(o => o));
             var expected = asked.SelectMany(o => new[] { "(speak ja-JP) " + FuriganaHelper.KanaFromFuriganaString(o.JQuestionText), "(speak en-US) " + o.AnswerText });
             Assert.Equal(expected, heard.ToString().Split('\n').Where(o => o.StartsWith("(speak")).Select(o => o.Trim()));

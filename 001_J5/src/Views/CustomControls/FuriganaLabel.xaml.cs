@@ -212,7 +212,7 @@ namespace J5.Views.CustomControls
                         KanjiFontName, LabelText);
 
                     DrawLabel(LabelText, 0, 0, width, height, fontSize, KanjiColor,
-                        TextAlignment.Center, Color.Purple);
+                        TextAlignment.Center, Color.Transparent);
                 }
             }
             catch (Exception e)
