@@ -120,13 +120,13 @@ namespace J5.Model
             await Migration_Live.EditKanaCordsAndRels("ぱ", "[197,195;427,361;667,161;881,42],[;;540,821(6)|540,821(6)|408,714(9);947,129(3)|947,129(3)|862,216(6)|862,216(6)|771,130(9);],[268,662;817,320;833,799;837,43]",
             "[S1;E1,S1s|S2,S1s,E1n,S1e;E2,S1s,E1n,S2e|S3,E2n,S2e,E2w;A31-6,S2s,S2e,S3w;A32-9,S2s,A31-6n,S1e,A31-6w;A33-0,S2s,A32-9n,A32-9e,S3w;E3,A33-0s,S3e|S4,S2e;A41-3,S4e,S4s;A42-6,S4s;A43-9,A42-6n,A42-6w;E4,A43-9n]").ConfigureAwait(false);
             await Migration_Live.EditKanaCordsAndRels("ぴ", "[154,259;889,52],[427,198(3)|427,198(3)|372,834(6)|372,834(6)|711,276(0);956,135(3)|956,135(3)|875,225(6)|875,225(6)|781,140(9);],[870,540;844,54]",
-            "[S1;A11-3,S1e;A12-6,S1s,S1e;A13-0,A12-6n,A11-3e;E1,S1s,A12-6n,A13-0e|S2,S1e;E2,S2e,S2s|S3,S1e;E3,S3s]").ConfigureAwait(false);
+            "[S1;A11-3,S1e;A12-6,S1s,S1e;A13-0,A12-6n,A11-3e;E1,S1s,A12-6n,A13-0e|S2,A11-3e;A21-3,S2e,S2s;A22-6,S2s;A23-9,A22-6n,A22-6w;E2,A23-9n]").ConfigureAwait(false);
             await Migration_Live.EditKanaCordsAndRels("ぷ", "[420,150;456,495;107,633;770,570;842,158],[;584,758(3);;;915,248(3)|915,248(3)|826,334(6)|826,334(6)|738,249(9);],[498,309;362,798;241,726;900,728;798,161]",
-            "[S1;A11-3,S1e;E1,S1s|S2,E1s;A21-3,S2s;E2,A21-3s|S3,E2w,E1s;E3,S3s,S3e|S4,S2e,S1s;E4,S4e,S4s|S5,S1e;E5,S5e,S5s|S6,S1e;E6,S6s]").ConfigureAwait(false);
+            "[S1;A11-3,S1e;E1,S1s|S2,E1s;A21-3,S2s;E2,A21-3s|S3,E2w,E1s;E3,S3s,S3e|S4,S2e,S1s;E4,S4e,S4s|S5,S1e;A51-3,S5e,S5s;A52-6,S5s;A53-9,A52-6n,A52-6w;E5,A53-9n]").ConfigureAwait(false);
             await Migration_Live.EditKanaCordsAndRels("ぺ", "[128,552;751,168],[363,307(0);],[863,728;712,171]",
-            "[S1;A11-0,S1n,S1e;E1,S1s,A11-0e|S2,S1e;E2,S2e,S2s|S3,S1e;E3,S3e,S3s]").ConfigureAwait(false);
+            "[S1;A11-0,S1n,S1e;E1,S1s,A11-0e|S2,S1e;A21-3,S2e,S2s;A22-6,S2s;A23-9,A22-6n,A22-6w;E2,A23-9n]").ConfigureAwait(false);
             await Migration_Live.EditKanaCordsAndRels("ぽ", "[182,198;434,233;457,441;656,270;909,31],[;;;527,838(6)|527,838(6)|393,745(9);],[254,668;762,213;797,411;837,826;870,32]",
-            "[S1;E1,S1s|S2,E1n,S1e;E2,E1n,S2e|S3,S2s,E1n,S1e,E2w;E3,S2s,E1n,S2e|S4,E3n,S2e,E2w;A41-6,S3s,S2e,S4w;A42-9,S3s,A41-6n,S1e,A41-6w;A43-0,S3s,A42-9n,S2e,S4w;E4,A43-0s,S4e|S5,S4e;E5,S5e,S5s|S6,S4e;E6,S6s]").ConfigureAwait(false);
+            "[S1;E1,S1s|S2,E1n,S1e;E2,E1n,S2e|S3,S2s,E1n,S1e,E2w;E3,S2s,E1n,S2e|S4,E3n,S2e,E2w;A41-6,S3s,S2e,S4w;A42-9,S3s,A41-6n,S1e,A41-6w;A43-0,S3s,A42-9n,S2e,S4w;E4,A43-0s,S4e|S5,S2e;A51-3,S5e,S5s;A52-6,S5s;A53-9,A52-6n,A52-6w;E5,A53-9n]").ConfigureAwait(false);
             await Migration_Live.EditKanaCordsAndRels("ま", "[246,293;304,487;531,123],[;;376,845(6)|376,845(6)|228,759(9)|228,759(9)|371,690(0)],[704,257;680,464;732,830]",
             "[S1;E1,S1e|S2,S1s,E1w;E2,S1s,S2e|S3,S1n,S2e,E2w;A31-6,S2s,S2e,S3w;A32-9,S2s,A31-6n,A31-6w;A33-0,S2s,A32-9n,A32-9e;E3,A33-0s,S3e]").ConfigureAwait(false);
             await Migration_Live.EditKanaCordsAndRels("み", "[301,214;788,461],[572,193(3)|572,193(3)|214,782(6)|214,782(6)|148,666(9);],[873,651;600,864]",
