@@ -316,8 +316,9 @@ namespace J5.Model
                     await DB.AddOrUpdateAsync(o).ConfigureAwait(false);
                 }).ConfigureAwait(false);
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                App.Output(e);
             }
         }
 

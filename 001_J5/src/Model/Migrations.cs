@@ -33,8 +33,9 @@ namespace J5.Model
                     wordsWithCords.ForEach(o => o.RELS = RelativeMaker.Make(o.CORDS));
                     await DB.UpdateAllAsync(wordsWithCords);
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    App.Output(e);
                 }
             }
             if(settings.MYMIGRATIONNUM < 1001)
